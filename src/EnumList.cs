@@ -225,12 +225,12 @@ public class ArtbookGroupHelper
                 mamager.AddPosterInfo(info.id, poster);
 
                 string str = string.Format("poster info, id:{0}, poster:{1}", info.id, poster);
-                SOLROREL.Logger.Instance.Log(str);
+                AGF.Logger.Instance.Log(str);
             }
         }
 
         mamager.Save();
-        SOLROREL.Logger.Instance.Log("poster count:" + inUseCount);
+        AGF.Logger.Instance.Log("poster count:" + inUseCount);
     }
 }
 
@@ -409,13 +409,13 @@ public class ArtbookUnlockHelper
                 // info.image can be null here if ArtBook.json had no entry for this id.
                 manager.AddCatPiece(info.id, info.image);
                 string str = string.Format("cat piece info, id:{0}, image:{1}", info.id, info.image);
-                SOLROREL.Logger.Instance.Log(str);
+                AGF.Logger.Instance.Log(str);
             }
         }
         manager.Save();
         string output = string.Format("GetAllCatPieceResource count:{0}", count);
         Debug.Log(output);
-        SOLROREL.Logger.Instance.Log(output);
+        AGF.Logger.Instance.Log(output);
     }
 
     public int GetArtbookGroupIdByArtbookId(int id)

@@ -1,0 +1,84 @@
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Does what Unity does with the launch scene: sets the paths, creates the scenes' objects with the
+/// game's own components, and runs frames until stdin closes or "quit" is typed.
+/// </summary>
+public static class Program
+{
+    const float FrameTime = 1f / 30f;
+
+    public static string FindRoot()
+    {
+        string dir = AppContext.BaseDirectory;
+        while (dir != null && !File.Exists(Path.Combine(dir, "Game.csproj")))
+        {
+            dir = Path.GetDirectoryName(dir);
+        }
+        return dir ?? Directory.GetCurrentDirectory();
+    }
+
+    // The scenes: what each one holds, created in code.
+    public static void RegisterScenes()
+    {
+        SceneManager.RegisterScene("LaunchLevel", delegate
+        {
+            new GameObject("Main");
+        });
+    }
+
+    public static int Main(string[] args)
+    {
+        string root = FindRoot();
+        Application.dataPath = Path.Combine(root, "Assets");
+        string saves = Environment.GetEnvironmentVariable("GAME_PERSISTENT_PATH");
+        if (!string.IsNullOrEmpty(saves))
+        {
+            Application.persistentDataPath = saves;
+        }
+        RegisterScenes();
+        SceneManager.LoadScene("LaunchLevel");
+        Debug.Log("started: " + SceneManager.GetActiveScene().name);
+
+        BlockingCollection<string> lines = new BlockingCollection<string>();
+        Thread reader = new Thread(delegate ()
+        {
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                lines.Add(line);
+            }
+            lines.CompleteAdding();
+        });
+        reader.IsBackground = true;
+        reader.Start();
+
+        while (!EngineHost.quitRequested)
+        {
+            string line;
+            while (lines.TryTake(out line))
+            {
+                if (line.Trim() == "quit")
+                {
+                    EngineHost.quitRequested = true;
+                    break;
+                }
+                Debug.Log("> " + line);
+            }
+            if (lines.IsCompleted)
+            {
+                break;
+            }
+            EngineHost.Tick(FrameTime);
+            Thread.Sleep((int)(FrameTime * 1000));
+        }
+        EngineHost.Quit();
+        Debug.Log("quit after " + Time.frameCount + " frames");
+        return 0;
+    }
+}
