@@ -97,6 +97,15 @@ namespace UnityEngine
         // Host side: what a build would bake into the Resources folder as a prefab is made in code.
         public static void Register(string path, Object obj) { s_registered[path] = obj; }
 
+        // Every loaded object of the type, inactive scene objects included.
+        public static T[] FindObjectsOfTypeAll<T>() where T : Object
+        {
+            Object[] all = Object.Find(typeof(T), true);
+            T[] res = new T[all.Length];
+            for (int i = 0; i < all.Length; i++) res[i] = (T)all[i];
+            return res;
+        }
+
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
         public static Object Load(string path) { return Load(path, typeof(Object)); }
         public static Object Load(string path, Type systemTypeInstance)
