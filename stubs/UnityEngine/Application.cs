@@ -94,8 +94,14 @@ namespace UnityEngine
         static Dictionary<string, Object> s_registered = new Dictionary<string, Object>();
         static readonly string[] s_textExtensions = { ".txt", ".json", ".bytes", ".xml", ".csv", ".lua" };
 
-        // Host side: what a build would bake into the Resources folder as a prefab is made in code.
-        public static void Register(string path, Object obj) { s_registered[path] = obj; }
+        // Host side: what a build would bake into the Resources folder as a prefab is made in code. A
+        // registered GameObject is an asset from then on: out of the scene, only its copies live there.
+        public static void Register(string path, Object obj)
+        {
+            s_registered[path] = obj;
+            GameObject go = obj as GameObject;
+            if (go != null) go.MakeAsset();
+        }
 
         // Every loaded object of the type, inactive scene objects included.
         public static T[] FindObjectsOfTypeAll<T>() where T : Object

@@ -204,6 +204,12 @@ namespace UnityEngine
             return clone;
         }
 
+        internal void MakeAsset()
+        {
+            s_all.Remove(this);
+            foreach (Transform child in m_transform.m_children) child.gameObject.MakeAsset();
+        }
+
         internal override void DestroyNow()
         {
             if (m_destroyed) return;
