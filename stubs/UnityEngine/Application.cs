@@ -126,6 +126,13 @@ namespace UnityEngine
                 so.name = Path.GetFileName(path);
                 return so;
             }
+            // A material is a blank placeholder file: nothing is drawn, so only its name matters.
+            if (systemTypeInstance.IsAssignableFrom(typeof(Material)) && File.Exists(file + ".mat"))
+            {
+                Material m = new Material(Shader.Find("Standard"));
+                m.name = Path.GetFileName(path);
+                return m;
+            }
             if (systemTypeInstance.IsAssignableFrom(typeof(TextAsset)))
             {
                 foreach (string ext in s_textExtensions)

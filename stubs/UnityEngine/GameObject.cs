@@ -188,7 +188,7 @@ namespace UnityEngine
             clone.m_dontDestroy = false;
             foreach (Component c in m_components)
             {
-                Component cc = (Component)c.CloneShallow();
+                Component cc = c is MonoBehaviour ? ((MonoBehaviour)c).CloneSerialized() : (Component)c.CloneShallow();
                 cc.m_gameObject = clone;
                 map[c] = cc;
                 clone.m_components.Add(cc);

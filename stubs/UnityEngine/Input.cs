@@ -44,7 +44,7 @@ namespace UnityEngine
 
     public static partial class LayerMask
     {
-        static readonly string[] s_layers = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
+        static readonly string[] s_layers = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "PreviewPiece" };
         public static int NameToLayer(string layerName)
         {
             int i = System.Array.IndexOf(s_layers, layerName);
