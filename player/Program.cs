@@ -43,6 +43,8 @@ public static class Program
         }
         RegisterScenes();
         SceneManager.LoadScene("LaunchLevel");
+        // Lua starts as GamePatcher starts it, here until the login joins.
+        LuaFramework.LuaHelper.ConditionalStarupLuaManager(null, LuaFramework.LuaHelper.ExtractABResourceLevel.Full);
         Debug.Log("started: " + SceneManager.GetActiveScene().name);
 
         BlockingCollection<string> lines = new BlockingCollection<string>();

@@ -1,6 +1,3 @@
-using GASGame;
-using GASLite;
-using GASLite.Model;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,11 +1,9 @@
 using UnityEngine;
 
-namespace LuaFramework
+/// <summary>
+/// Base of the framework's managers, which AppFacade keeps by name. Global, as
+/// LuaFramework_GameManagerWrap names it unqualified.
+/// </summary>
+public class Manager : MonoBehaviour
 {
-    /// <summary>
-    /// Base of the framework's managers, which AppFacade keeps by name.
-    /// </summary>
-    public class Manager : MonoBehaviour
-    {
-    }
 }

@@ -1,0 +1,25 @@
+using LuaInterface;
+
+/// <summary>
+/// Registers every wrap under the module its type's namespace names, plus the engine calls Lua uses.
+/// </summary>
+public static class LuaBinder
+{
+    public static void Bind(LuaState L)
+    {
+        L.BeginModule(null);
+        CountDownOfRankWrap.Register(L);
+        FW_RedPointDataWrap.Register(L);
+        FW_RedPointSystemWrap.Register(L);
+        FW_SettingContentWrap.Register(L);
+        L.BeginModule("LuaFramework");
+        LuaFramework_GameManagerWrap.Register(L);
+        L.EndModule();
+        L.BeginModule("UnityEngine");
+        L.BeginModule("SceneManagement");
+        UnityEngine_SceneManagement_SceneManagerWrap.Register(L);
+        L.EndModule();
+        L.EndModule();
+        L.EndModule();
+    }
+}
