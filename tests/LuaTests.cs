@@ -1,0 +1,97 @@
+using System;
+using LuaFramework;
+using LuaInterface;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class LuaTests
+{
+    // Lua as the game starts it.
+    static LuaState Lua()
+    {
+        LuaHelper.ConditionalStarupLuaManager(null, LuaHelper.ExtractABResourceLevel.Full);
+        return AppFacade.Instance.GetManager<LuaManager>("LuaManager").State;
+    }
+
+    static object[] Run(string body, params object[] args)
+    {
+        Lua().DoString("function LuaTest_f(...) " + body + " end");
+        return Util.CallMethod("_G", "LuaTest_f", args);
+    }
+
+    [Fact]
+    public void RedPointSystemAndDataFromLua()
+    {
+        FW_RedPointSystem rp = FW_RedPointSystem.Instance;
+        object[] r = Run("local s = ... s:AddToPreview(41) local d = FW_RedPointData.New() d.bCatLevelNeedRedPoint = true " +
+            "return s:HasPreview(41), s.PlayerRPContent, s, d.bCatLevelNeedRedPoint, FW_RedPointSystem.filePath, tostring(d)", rp);
+        Assert.Equal(true, r[0]);
+        Assert.Same(rp.PlayerRPContent, r[1]);
+        Assert.Same(rp, r[2]);
+        Assert.Equal(true, r[3]);
+        Assert.Equal(FW_RedPointSystem.filePath, r[4]);
+        Assert.Equal("FW_RedPointData", r[5]);
+        rp.RemovePreview(41);
+    }
+
+    [Fact]
+    public void SettingContentFieldsFromLua()
+    {
+        object[] r = Run("local c = FW_SettingContent.New() c.GraphicsQuality = 2 c.UserId = 'u7' c.LoginTimeStamp = 1700000000123 c.topOffSet = 1.5 " +
+            "return c, c.GraphicsQuality, c.UserId, c.LoginTimeStamp, c.topOffSet");
+        FW_SettingContent c = (FW_SettingContent)r[0];
+        Assert.Equal(2, c.GraphicsQuality);
+        Assert.Equal(1700000000123L, c.LoginTimeStamp);
+        Assert.Equal(new object[] { 2.0, "u7", 1700000000123.0, 1.5 }, r[1..]);
+    }
+
+    [Fact]
+    public void GameManagerAndCountDownFromLua()
+    {
+        GameManager gm = LuaHelper.GetGameManager();
+        CountDownOfRank cd = new GameObject("rank").AddComponent<CountDownOfRank>();
+        object[] r = Run("local gm, cd, cd2 = ... local got = {} local f = function(m) got[#got + 1] = m end " +
+            "gm.onLogger = gm.onLogger + f gm:CheckExtractResource(0) gm.onLogger = gm.onLogger - f gm:CheckExtractResource(1) " +
+            "gm:SetLocalVersion('1.2') local ok, id = gm:GetLocalVersion('', '') " +
+            "LuaFramework.GameManager.bShowGlobalActionProgressUI = false cd:StartCountDown(1700000000000) " +
+            "return gm:HasInitialized(), #got, got[1], ok, id, LuaFramework.GameManager.bShowGlobalActionProgressUI, cd == cd, cd == cd2",
+            gm, cd, new GameObject("other").AddComponent<CountDownOfRank>());
+        Assert.Equal(new object[] { true, 1.0, "resources ready (Minimum): " + Application.dataPath, true, "1.2", false, true, false }, r);
+        Assert.False(GameManager.bShowGlobalActionProgressUI);
+        GameManager.bShowGlobalActionProgressUI = true;
+    }
+
+    [Fact]
+    public void LuaLoadsASceneThroughTheEngineBinding()
+    {
+        SceneManager.RegisterScene("LuaTestLevel", delegate { new GameObject("fromLua"); });
+        Run("UnityEngine.SceneManagement.SceneManager.LoadScene('LuaTestLevel')");
+        Assert.Equal("LuaTestLevel", SceneManager.GetActiveScene().name);
+        Assert.NotNull(GameObject.Find("fromLua"));
+    }
+
+    [Fact]
+    public void WrongArgumentsAreLuaErrorsTheCallerSees()
+    {
+        GameManager gm = LuaHelper.GetGameManager();
+        LuaException e = Assert.Throws<LuaException>(() => Run("FW_RedPointSystem.New():HasPreview('x')"));
+        Assert.Contains("bad argument #2 (number expected, got string)", e.Message);
+        object[] r = Run("return pcall(FW_RedPointSystem.New().HasPreview, FW_RedPointData.New(), 1)");
+        Assert.Equal(new object[] { false, "bad argument #1 (FW_RedPointSystem expected, got FW_RedPointData)" }, r);
+        // an error in a Lua handler C# calls, inside a C# call from Lua
+        e = Assert.Throws<LuaException>(() => Run("LuaTest_h = function() error('in handler') end local gm = ... gm.onLogger = gm.onLogger + LuaTest_h gm:CheckExtractResource(0)", gm));
+        Assert.Contains("in handler", e.Message);
+        Run("local gm = ... gm.onLogger = gm.onLogger - LuaTest_h", gm);
+        Assert.Throws<LuaException>(() => Run("local c = FW_SettingContent.New() c.bMusicOn = 1"));
+        Assert.Equal(new object[] { 3.0 }, Run("return 1 + 2"));
+    }
+
+    [Fact]
+    public void CallMethodCallsModuleFunctions()
+    {
+        Lua().DoString("LuaTest = {} function LuaTest.Sum(a, b, c) return a + b, c end");
+        Assert.Equal(new object[] { 5.0, "x" }, Util.CallMethod("LuaTest", "Sum", 2, 3, "x"));
+        Assert.Null(Util.CallMethod("LuaTest", "Missing", 1));
+    }
+}
