@@ -109,4 +109,25 @@ public static class GameUtil
     {
         return Resources.FindObjectsOfTypeAll<T>();
     }
+
+    /// <summary>Turns every UI canvas's pointer input off (true) or on again.</summary>
+    public static void BlockAllUICanvas(bool bBlock)
+    {
+        foreach (UnityEngine.UI.GraphicRaycaster raycaster in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.GraphicRaycaster>())
+        {
+            raycaster.enabled = !bBlock;
+        }
+    }
+
+    /// <summary>A triangle's index, section and inner angles in degrees.</summary>
+    public static string GetTriangleDebugInfo(PolyMeshGenerator.Triangle t)
+    {
+        float[] angles = new float[3];
+        for (int i = 0; i < 3; i++)
+        {
+            Vector3 a = t.verticePos[(i + 1) % 3] - t.verticePos[i], b = t.verticePos[(i + 2) % 3] - t.verticePos[i];
+            angles[i] = Vector3.Angle(a, b);
+        }
+        return string.Format("index:{0} section:{1} angles:{2:F1},{3:F1},{4:F1}", t.index, t.SectionID, angles[0], angles[1], angles[2]);
+    }
 }

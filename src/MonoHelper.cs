@@ -4,7 +4,7 @@ using LuaFramework;
 public class MonoHelper : MonoBehaviour
 {
     private PlayerData PD;
-    private PolyGameSample_Sphere polyGame;
+    private PolyGameSample polyGame;
     private TargetMeshSwitch_UI targetMeshSwitch_UI;
     private int groupId;
     private bool IsEnterFinished;
@@ -49,7 +49,7 @@ public class MonoHelper : MonoBehaviour
         _monoHelper = this;
 
         PD = PlayerData.GetInstance();
-        polyGame = FindObjectOfType<PolyGameSample_Sphere>();
+        polyGame = FindObjectOfType<PolyGameSample>();
         if (polyGame != null) {
             polyGame.OnInitOk += OnInitOk;
         }

@@ -593,13 +593,16 @@ public class PolyGameSample : MonoBehaviour {
     public string[] FinishEffects;
 
     bool bFirstRefresh = true;
+    int lastFinalCount;
     /// <summary>
     /// The first call only sets the label. Later calls restart the animation label showing the
-    /// previous count (finalCount + 1).
+    /// previous count.
     /// </summary>
     void OnUpdateUIInfo( int completeCount , int totalCount ) {
         int finalCount = totalCount - completeCount;
         PieceCountLabel.GetComponent<Text>().text = finalCount.ToString();
+        int previousCount = lastFinalCount;
+        lastFinalCount = finalCount;
 
         if ( bFirstRefresh ) {
             bFirstRefresh = false;
@@ -607,7 +610,7 @@ public class PolyGameSample : MonoBehaviour {
         }
 
         PieceCountLabelAnimation.SetActive( false );
-        PieceCountLabelAnimation.GetComponent<Text>().text = ( finalCount + 1 ).ToString();
+        PieceCountLabelAnimation.GetComponent<Text>().text = previousCount.ToString();
         PieceCountLabelAnimation.SetActive( true );
     }
     Vector3 startCamPos;

@@ -301,10 +301,15 @@ public class PolyMeshTarget : PolyPGMHolderBase, IPolyChangable
     public void OnRefreshByIndex(int index)
     {
         // A placement counts toward the combo only while the timer from the previous placement is
-        // still running. Every placement restarts the timer at MaxComboTime seconds.
+        // still running; once it has run out the combo starts over. Every placement restarts the
+        // timer at MaxComboTime seconds.
         if(_comboTime > 0)
         {
             _comboCount++;
+        }
+        else
+        {
+            _comboCount = 0;
         }
 
         _comboTime = MaxComboTime;

@@ -171,7 +171,7 @@ public class PolyPiecePreview : MonoBehaviour
 
     private void PlayAssembledSoundEffect()
     {
-        var sound_name = "07_Putin0" + UnityEngine.Random.Range(1, 2);
+        var sound_name = "07_Putin0" + UnityEngine.Random.Range(1, 3);
         LuaFramework.LuaHelper.GetSoundManager().PlaySoundEffect(sound_name, "SoundEffect", false, false);
     }
     public event Action<Vector3, float> OnRevertCameraState;
@@ -274,10 +274,10 @@ public class PolyPiecePreview : MonoBehaviour
                 }
             }
             AssembledAnimation(gameObject, bNeedScale);
-            // This fires in any frame where 0.08 to 0.1 s remain, so how many times depends on
-            // frame length.
-            if (_changAlphaTime < 0.1f && _changAlphaTime > 0.08f)
+            // One flow light, in the first frame where 0.08 to 0.1 s remain.
+            if (_changAlphaTime < 0.1f && _changAlphaTime > 0.08f && !bSpawnedFlowLight)
             {
+                bSpawnedFlowLight = true;
                 int layer = UILayerValue;
                 int matindex = 2;
                 // Assembled-snap effects do not get the flow light.
@@ -296,6 +296,7 @@ public class PolyPiecePreview : MonoBehaviour
         }
     }
     bool bStartAnimation;
+    bool bSpawnedFlowLight;
 
     /// <summary>
     /// Flow-light pieces simply live for _flashTime seconds.
@@ -782,7 +783,7 @@ public class PolyPiecePreview : MonoBehaviour
             // opposite sides. The comparison is strict, so an endpoint exactly on the other
             // segment gives 0 and does not count.
             if (((pos3.x - pos1.x) * (pos3.y - pos4.y) - (pos3.y - pos1.y) * (pos3.x - pos4.x)) *
-                ((pos3.x - pos2.x) * (pos3.y - pos4.y) - (pos3.y - pos2.y) * (pos3.x - pos4.x)) < 0 ||
+                ((pos3.x - pos2.x) * (pos3.y - pos4.y) - (pos3.y - pos2.y) * (pos3.x - pos4.x)) < 0 &&
                 ((pos1.x - pos3.x) * (pos1.y - pos2.y) - (pos1.y - pos3.y) * (pos1.x - pos2.x)) *
                 ((pos1.x - pos4.x) * (pos1.y - pos2.y) - (pos1.y - pos4.y) * (pos1.x - pos2.x)) < 0)
             {
@@ -798,8 +799,8 @@ public class PolyPiecePreview : MonoBehaviour
         // Intersection of the two lines through the segments. Parallel lines make the divisor
         // zero, and float division then gives Infinity or NaN rather than throwing. It is only
         // called after IsTwoLineSegmentCross succeeded.
-        interPosX = ((pos2.y - pos1.y) * (pos4.x - pos3.x) * pos1.x - (pos4.y - pos3.y) * (pos2.x - pos1.x) * pos3.x) / ((pos2.y - pos1.y) * (pos4.x - pos3.x) - (pos4.y - pos3.y) * (pos2.x - pos1.x));
-        interPosY = ((pos2.x - pos1.x) * (pos4.y - pos3.y) * pos1.y - (pos4.x - pos3.x) * (pos2.y - pos1.y) * pos3.y) / ((pos2.x - pos1.x) * (pos4.y - pos3.y) - (pos4.x - pos3.x) * (pos2.y - pos1.y));
+        interPosX = ((pos2.y - pos1.y) * (pos4.x - pos3.x) * pos1.x - (pos4.y - pos3.y) * (pos2.x - pos1.x) * pos3.x + (pos3.y - pos1.y) * (pos2.x - pos1.x) * (pos4.x - pos3.x)) / ((pos2.y - pos1.y) * (pos4.x - pos3.x) - (pos4.y - pos3.y) * (pos2.x - pos1.x));
+        interPosY = ((pos2.x - pos1.x) * (pos4.y - pos3.y) * pos1.y - (pos4.x - pos3.x) * (pos2.y - pos1.y) * pos3.y + (pos3.x - pos1.x) * (pos2.y - pos1.y) * (pos4.y - pos3.y)) / ((pos2.x - pos1.x) * (pos4.y - pos3.y) - (pos4.x - pos3.x) * (pos2.y - pos1.y));
         return new Vector2(interPosX, interPosY);
     }
 
@@ -872,7 +873,7 @@ public class PolyPiecePreview : MonoBehaviour
         HintsCenter = new Vector3((posX.x + negativeX.x) / 2, (posY.y + negativeY.y) / 2, 0);
         Debug.Log(meshTarget.transform.TransformPoint(HintsCenter) + "," + meshTarget.transform.TransformPoint(posX) + "," + meshTarget.transform.TransformPoint(negativeX) + "," +
         meshTarget.transform.TransformPoint(posY) + "," + meshTarget.transform.TransformPoint(negativeY));
-        float temp = (negativeX.x - posX.x) / maxXScale > (negativeY.y - posY.y) / maxYScale ? (negativeY.y - posY.y) / maxYScale : (negativeX.x - posX.x) / maxXScale;
+        float temp = (posX.x - negativeX.x) / maxXScale > (negativeY.y - posY.y) / maxYScale ? (negativeY.y - posY.y) / maxYScale : (posX.x - negativeX.x) / maxXScale;
         // temp is the smaller of the two spans, each divided by its max scale, clamped below at
         // the controller's minOrthCamSize. The result caps zoom-in in ChangeCameraSize.
         temp = temp < _camController.minOrthCamSize ? _camController.minOrthCamSize : temp;

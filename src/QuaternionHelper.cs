@@ -28,10 +28,10 @@ public static class QuaternionHelper
     }
 
     public static Vector3 Axis(this Quaternion value) {
-        float factor = 1 / (value.w * value.w);
+        float factor = Mathf.Sqrt(1 - value.w * value.w);
         if (factor < 0.00001f)
             return Vector3.right;
         else
-            return new Vector3(value.x * factor, value.y * factor, value.z * factor);
+            return new Vector3(value.x / factor, value.y / factor, value.z / factor);
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's EventSystem: pointer events for UI objects, fed from Input (the
 // first touch, else the left mouse button). A press goes to the last active object whose RectTransform
-// (screen pixels, as on an overlay canvas) holds the pointer and which handles it; moves while held and
-// the release go to that same object.
+// (screen pixels, as on an overlay canvas) holds the pointer and which handles it, unless its canvas's
+// GraphicRaycaster is off; moves while held and the release go to that same object.
 using System.Collections.Generic;
 
 namespace UnityEngine.EventSystems
@@ -39,7 +39,10 @@ namespace UnityEngine.EventSystems
                 m_data = new PointerEventData();
                 m_data.position = m_data.pressPosition = pos;
                 foreach (MonoBehaviour mb in FindObjectsOfType<MonoBehaviour>())
-                    if (mb is IPointerDownHandler && mb.isActiveAndEnabled && mb.transform is RectTransform && Contains((RectTransform)mb.transform, pos)) m_pressed = mb;
+                {
+                    UI.GraphicRaycaster raycaster = mb.GetComponentInParent<UI.GraphicRaycaster>();
+                    if (mb is IPointerDownHandler && mb.isActiveAndEnabled && (raycaster == null || raycaster.enabled) && mb.transform is RectTransform && Contains((RectTransform)mb.transform, pos)) m_pressed = mb;
+                }
                 if (m_pressed != null) ((IPointerDownHandler)m_pressed).OnPointerDown(m_data);
             }
             else if (down)
