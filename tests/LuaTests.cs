@@ -63,6 +63,19 @@ public class LuaTests
     }
 
     [Fact]
+    public void TimerHelperCallsLuaBack()
+    {
+        Common.Util.TimerHelper timer = new GameObject("timer").AddComponent<Common.Util.TimerHelper>();
+        object[] r = Run("local T = Common.Util.TimerHelper LuaTest_hits = {} " +
+            "return T.addCallback(function(a) LuaTest_hits[#LuaTest_hits + 1] = a end, 0.25, 'arg', 0, false), T.getInst()");
+        Assert.Same(timer, r[1]);
+        TestSetup.Frames(5);
+        Assert.Equal(new object[] { 1.0, "arg" }, Run("return #LuaTest_hits, LuaTest_hits[1]"));
+        Assert.Equal(new object[] { false }, Run("return Common.Util.TimerHelper.dropCallback(...)", r[0]));
+        UnityEngine.Object.DestroyImmediate(timer.gameObject);
+    }
+
+    [Fact]
     public void LuaLoadsASceneThroughTheEngineBinding()
     {
         SceneManager.RegisterScene("LuaTestLevel", delegate { new GameObject("fromLua"); });

@@ -12,6 +12,11 @@ public static class LuaBinder
         FW_RedPointDataWrap.Register(L);
         FW_RedPointSystemWrap.Register(L);
         FW_SettingContentWrap.Register(L);
+        L.BeginModule("Common");
+        L.BeginModule("Util");
+        Common_Util_TimerHelperWrap.Register(L);
+        L.EndModule();
+        L.EndModule();
         L.BeginModule("LuaFramework");
         LuaFramework_GameManagerWrap.Register(L);
         L.EndModule();

@@ -16,6 +16,15 @@ namespace LuaInterface
             this.reference = reference;
         }
 
+        // A reference C# dropped undisposed is released by the Lua thread at its next call.
+        ~LuaBaseRef()
+        {
+            if (reference > 0)
+            {
+                state.dropped.Enqueue(reference);
+            }
+        }
+
         internal void Push(IntPtr L)
         {
             LuaDLL.lua_rawgeti(L, LuaDLL.LUA_REGISTRYINDEX, reference);
@@ -27,6 +36,7 @@ namespace LuaInterface
             {
                 state.Unref(reference);
                 reference = 0;
+                GC.SuppressFinalize(this);
             }
         }
 

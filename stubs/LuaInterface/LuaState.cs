@@ -3,6 +3,7 @@
 // over one dispatcher (which catches every exception), wrapped in a Lua function that raises error()
 // when the C# side returned the error marker, so no Lua error ever unwinds a managed frame.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.InteropServices;
@@ -66,6 +67,7 @@ return wrap, newclass, function(m) return debug.traceback(tostring(m), 2) end";
         readonly Dictionary<object, int> handles = new Dictionary<object, int>(ReferenceEqualityComparer.Instance);
         int nextHandle = 1;
         readonly List<string> searchPaths = new List<string>();
+        internal readonly ConcurrentQueue<int> dropped = new ConcurrentQueue<int>();
 
         static LuaState()
         {
@@ -422,6 +424,11 @@ return wrap, newclass, function(m) return debug.traceback(tostring(m), 2) end";
         // Calls the function below its nargs arguments on top of the stack and returns its results.
         internal object[] PCall(int nargs)
         {
+            int r;
+            while (dropped.TryDequeue(out r))
+            {
+                Unref(r);
+            }
             int func = LuaDLL.lua_gettop(L) - nargs;
             PushRef(tracebackRef);
             LuaDLL.lua_rotate(L, func, 1);
