@@ -29,6 +29,7 @@ public static class Program
         SceneManager.RegisterScene("LaunchLevel", delegate
         {
             new GameObject("Main");
+            new GameObject("LangUtil").AddComponent<LangUtil>();
         });
     }
 

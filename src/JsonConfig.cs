@@ -1,5 +1,4 @@
 using UnityEngine;
-using BestHTTP;
 using LuaFramework;
 using SimpleJson;
 

@@ -1,4 +1,6 @@
 -- The main script LuaManager runs at start.
+require "DataManager"
+require "LocalizationManager"
 function Main()
     print("Lua started, global action progress UI:", LuaFramework.GameManager.bShowGlobalActionProgressUI)
 end
