@@ -41,11 +41,14 @@ public class ConfigTests
         string iapID = DataManager.GetIAPIDByGooglePlayId("gp.diamond300");
         Assert.Equal(new List<int> { 900001, 300 }, DataManager.GetIAPInfoByProductID(iapID));
         Assert.Equal(102, DataManager.GetShopItemIDByIAPID(iapID));
-        Assert.Null(DataManager.GetIAPInfoByProductID("ios.diamond300"));
+        string unknown = DataManager.GetIAPIDByAppStoreId("gp.diamond300");
+        Assert.Null(DataManager.GetIAPInfoByProductID(unknown));
+        Assert.Equal(0, DataManager.GetShopItemIDByIAPID(unknown));
         Assert.Equal(50u, DataManager.GetCatConfig<uint>("playerInitSprite"));
         Assert.Equal(0, DataManager.GetCatConfig<int>("noSuchKey"));
         Assert.Equal(new List<int> { 900002, 30 }, DataManager.GetFoodCostPrice(DataManager.GetFoodTotalCount()[0]));
         Assert.Equal("Loading...", DataManager.GetLocalizedStr("Loading"));
+        Assert.Equal(0.1f, JsonConfig.Instance.AdjacentPercent);
     }
 
     [Fact]

@@ -110,6 +110,7 @@ local function iapIDBy(field, productId)
     for iapID, iap in pairs(this.IAPs) do
         if iap[field] == productId then return iapID end
     end
+    return nil
 end
 function DataManager.GetIAPIDByAppStoreId(productId) return iapIDBy("appStoreId", productId) end
 function DataManager.GetIAPIDByGooglePlayId(productId) return iapIDBy("googlePlayId", productId) end
@@ -121,6 +122,7 @@ function DataManager.GetShopItemIDByIAPID(iapID)
     for id, item in pairs(this.ShopItems) do
         if item.iapID == iapID then return id end
     end
+    return nil
 end
 
 function DataManager.GetLoginBonusID() return this.LoginBonusIDs end
