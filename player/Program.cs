@@ -28,8 +28,8 @@ public static class Program
     {
         SceneManager.RegisterScene("LaunchLevel", delegate
         {
-            new GameObject("Main");
             new GameObject("LangUtil").AddComponent<LangUtil>();
+            new GameObject("Main");
         });
     }
 
