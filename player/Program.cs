@@ -28,6 +28,7 @@ public static class Program
     {
         SceneManager.RegisterScene("LaunchLevel", delegate
         {
+            new GameObject("LangUtil").AddComponent<LangUtil>();
             new GameObject("Main");
         });
     }
