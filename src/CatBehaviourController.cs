@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using AGF;
 using LuaFramework;
-using UnityStandardAssets.ImageEffects;
 
 
 /// <summary>
@@ -133,24 +132,24 @@ public class CatBehaviourController : MonoBehaviour
         {
             pointPrefab = LuaHelper.GetResManager().LoadAssetByAssetName("Cat/CatPoint", ".prefab", "Assets/Content/Prefabs/AB_Prefab") as GameObject;
         }
-        if (targetCamera != null)
+        if (targetCamera == null)
         {
-            //然后计算 生成区域
-            //1. 计算屏幕区域
             targetCamera = FindObjectOfType<Camera>();
-            // World-space width of the screen, measured between the bottom-left and top-right
-            // screen corners.
-            ScreenTotalWidth = Mathf.Abs(targetCamera.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height)).x
-                - targetCamera.ScreenToWorldPoint(new Vector3(0f, 0f)).x);
-            // Floors are numbered 1, 2 and 3 in the order added, via areaList.Count+1. Each
-            // floor's height comes from its right point.
-            areaList.Add(new SpawnArea(FirstFloorMostLeftPoint.transform.position.x,
-                FirstFloorMostRightPoint.transform.position.x, FirstFloorMostRightPoint.transform.position.y,areaList.Count+1));
-            areaList.Add(new SpawnArea(SecondFloorMostLeftPoint.transform.position.x,
-                SecondFloorMostLeftPoint.transform.position.x, SecondFloorMostRightPoint.transform.position.y, areaList.Count+1));
-            areaList.Add(new SpawnArea(ThirdFloorMostLeftPoint.transform.position.x,
-                ThirdFloorMostRightPoint.transform.position.x, ThirdFloorMostRightPoint.transform.position.y, areaList.Count+1));
         }
+        //然后计算 生成区域
+        //1. 计算屏幕区域
+        // World-space width of the screen, measured between the bottom-left and top-right
+        // screen corners.
+        ScreenTotalWidth = Mathf.Abs(targetCamera.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height)).x
+            - targetCamera.ScreenToWorldPoint(new Vector3(0f, 0f)).x);
+        // Floors are numbered 1, 2 and 3 in the order added, via areaList.Count+1. Each
+        // floor's height comes from its right point.
+        areaList.Add(new SpawnArea(FirstFloorMostLeftPoint.transform.position.x,
+            FirstFloorMostRightPoint.transform.position.x, FirstFloorMostRightPoint.transform.position.y,areaList.Count+1));
+        areaList.Add(new SpawnArea(SecondFloorMostLeftPoint.transform.position.x,
+            SecondFloorMostLeftPoint.transform.position.x, SecondFloorMostRightPoint.transform.position.y, areaList.Count+1));
+        areaList.Add(new SpawnArea(ThirdFloorMostLeftPoint.transform.position.x,
+            ThirdFloorMostRightPoint.transform.position.x, ThirdFloorMostRightPoint.transform.position.y, areaList.Count+1));
         // In the main level the cat is put at startMoveToPoint's height and walks to it.
         // Otherwise, unless travelling, a first random point is spawned on floor 1 and the cat is
         // placed on it.
@@ -473,7 +472,10 @@ public class CatBehaviourController : MonoBehaviour
             timeScale *= JumpDownTimeScale;
         }
         jumpTime += Time.deltaTime * (1f / (JumpSpeedScale * timeScale));
-        CatObj.transform.position = Vector3.Lerp(startPoint.transform.position, landPoint.transform.position, jumpTime);
+        // The cat keeps its own depth through the jump, as SpawnPoint keeps it.
+        Vector3 pos = Vector3.Lerp(startPoint.transform.position, landpos, jumpTime);
+        pos.z = landpos.z;
+        CatObj.transform.position = pos;
     }
 
     /// <summary>

@@ -128,9 +128,9 @@ public class CatPoint : MonoBehaviour
 
     public bool IsNeedTriggerEvent()
     {
-        // The int overload excludes its upper bound, so this draws 0 to 100, which is 101 values.
-        // Weight 50 passes 50 times in 101. Weight 100 passes 100 times in 101.
-        int random = Random.Range(0, 101);
+        // The int overload excludes its upper bound, so this draws 0 to 99: weight W passes W
+        // times in 100, and weight 100 always.
+        int random = Random.Range(0, 100);
         bool bsucceed = false;
         if (random < Weight)
             bsucceed = true;

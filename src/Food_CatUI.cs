@@ -660,7 +660,7 @@ public class Food_CatUI : MonoBehaviour
 
     /// <summary>
     /// bClaimed is set first so Update stops its return handling. If ClientClaimCatPiece throws,
-    /// result stays null and is still passed to both handlers below.
+    /// nothing is handed out and the claim button stays enabled for another try.
     /// </summary>
     private void OnReceivePiece()
     {
@@ -679,6 +679,7 @@ public class Food_CatUI : MonoBehaviour
                 string msg = "OnReceivePiece get exception:" + ex.Message;
                 Debug.Log(msg);
                 ClientApp.Instance.AddDebugInfo(msg);
+                return;
             }
 
             PlayerDataComponent.GetInstance().OnServerClaimCatPiece(result);

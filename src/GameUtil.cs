@@ -109,4 +109,12 @@ public static class GameUtil
     {
         return Resources.FindObjectsOfTypeAll<T>();
     }
+
+    /// <summary>Draws the canvas through the given camera (screen space, camera).</summary>
+    public static void setCanvasMode(GameObject canvas, Camera cam)
+    {
+        Canvas c = canvas.GetComponent<Canvas>();
+        c.renderMode = RenderMode.ScreenSpaceCamera;
+        c.worldCamera = cam;
+    }
 }

@@ -49,6 +49,7 @@ namespace UnityEngine
             List<MonoBehaviour> live = Live();
             foreach (MonoBehaviour mb in live)
                 if (!mb.m_started && Alive(mb)) { mb.m_started = true; mb.CallMessage("Start", null); }
+            Physics.Simulate();
             foreach (MonoBehaviour mb in live)
                 if (Alive(mb)) mb.CallMessage("Update", null);
             foreach (MonoBehaviour mb in live)
@@ -63,6 +64,7 @@ namespace UnityEngine
                 foreach (Coroutine co in mb.m_coroutines.ToArray())
                     if (Alive(mb)) Step(co);
             }
+            Animator.PlayAll(Time.deltaTime);
             foreach (MonoBehaviour mb in live)
                 if (Alive(mb)) mb.CallMessage("LateUpdate", null);
 
