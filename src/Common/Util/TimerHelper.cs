@@ -92,9 +92,7 @@ namespace Common.Util
 				cb(_args[i]);
 				if (PreviousCallbackDropped)
 				{
-					i -= 1;
 					PreviousCallbackDropped = false;
-					continue;
 				}
 
 				// The slot is freed only after the call, so a one-shot callback that adds a timer

@@ -69,7 +69,7 @@ namespace Common.Util
                 TransformUtilEx.SwitchLayer(go, uguilayer);
 			}
 
-			return null;
+			return go;
 		}
 
 		/// <summary>
@@ -158,11 +158,6 @@ namespace Common.Util
 			}
 
 			Transform[] tArray = root.GetComponentsInChildren<Transform>(true);
-
-			if (tArray.Length < 2)
-			{
-				return;
-			}
 
 			for (int i = 0; i < tArray.Length; i++)
 			{

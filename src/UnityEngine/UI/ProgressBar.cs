@@ -150,6 +150,7 @@ namespace UnityEngine.UI
 
 					Numerator = AnimNumeratorTo;
 					Denominator = AnimDenominatorTo;
+					fProgress = Mathf.Clamp(Numerator / Denominator, 0, 1);
 
 					if(OnAnimEnd != null)
 					{

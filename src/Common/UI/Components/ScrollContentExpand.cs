@@ -350,8 +350,10 @@ namespace Common.UI.Components
 
             for (int index = 0; index < _cellSizes.Count; index++)
             {
-                RectTransform itemTemplate = ContentItemList[_searchIndex].transform as RectTransform;
-                Vector3 curPosition = itemTemplate.transform.localPosition;
+                // The pooled object showing this data index, if any; hidden rows still count.
+                int itemIndex = _contentIndexList.IndexOf(index);
+                RectTransform itemTemplate = itemIndex < 0 ? null : ContentItemList[itemIndex].transform as RectTransform;
+                Vector3 curPosition = itemTemplate == null ? Vector3.zero : itemTemplate.transform.localPosition;
                 float height = _cellSizes[index];
 
                 if (index <= destDataIndex)
@@ -364,7 +366,7 @@ namespace Common.UI.Components
                     curPosition.y = totalHeight + height;
                 }
 
-                itemTemplate.localPosition = curPosition;
+                if (itemTemplate != null) itemTemplate.localPosition = curPosition;
             }
 
             // True only if the vertical velocity is positive at the moment of the call.
