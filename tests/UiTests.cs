@@ -84,4 +84,24 @@ public class UiTests
         Assert.True(gone == null && empty == null);
         Assert.NotNull(TransformUtil.Find("Deep", root, true));
     }
+
+    [Fact]
+    public void ProgressBarFillAndLabelReachTheTarget()
+    {
+        GameObject go = new GameObject("RewardBar");
+        go.SetActive(false);
+        ProgressBar pb = go.AddComponent<ProgressBar>();
+        Image bar = Rect("Bar", go.transform, 1).gameObject.AddComponent<Image>();
+        pb.CachedLabel = Rect("Label", go.transform, 1).gameObject;
+        Text label = pb.CachedLabel.AddComponent<Text>();
+        go.SetActive(true);
+        GameObject ended = null;
+        pb.OnAnimEnd += delegate (GameObject g) { ended = g; };
+        pb.StarGrowAnimation(2, 8, 10);
+        Assert.Equal("2/10", label.text);
+        TestSetup.Frames(4, 0.15f);
+        Assert.Equal(0.8f, bar.fillAmount, 3);
+        Assert.Equal("8/10", label.text);
+        Assert.Same(go, ended);
+    }
 }
