@@ -1,29 +1,20 @@
+using Common.Util;
 using UnityEngine;
 
 /// <summary>
-/// Transform lookups the UI code uses. Global, because some callers have only UnityEngine usings.
+/// Transform extensions the game calls unqualified.
 /// </summary>
 public static class TransformExtension
 {
-    /// <summary>
-    /// The first descendant named exactly name, depth first, or null. Inactive objects are searched
-    /// too, like Transform.Find; includeInactive only says so at the call.
-    /// </summary>
-    public static Transform FindDeepChildByName(this Transform root, string name, bool includeInactive = false)
-    {
-        for (int i = 0; i < root.childCount; i++)
-        {
-            Transform child = root.GetChild(i);
-            if (child.name == name)
-            {
-                return child;
-            }
-            Transform found = child.FindDeepChildByName(name, includeInactive);
-            if (found != null)
-            {
-                return found;
-            }
-        }
-        return null;
-    }
+	// Inactive descendants are always searched; the flag is kept for the callers that pass it.
+	public static Transform FindDeepChildByName(this Transform root, string name, bool includeInactive = false)
+	{
+		return TransformUtilEx.Find(name, root);
+	}
+
+	// Sets the layer (not the tag) of the transform and all its descendants.
+	public static void ChangeTagOnSelfAndChildren(this Transform root, int layer)
+	{
+		TransformUtilEx.SwitchLayer(root, layer);
+	}
 }
