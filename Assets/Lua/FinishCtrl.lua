@@ -1,0 +1,9 @@
+-- The finish panel's controller.
+FinishCtrl = FinishCtrl or {}
+
+-- The hearts have flown in and the reward bar has grown.
+function FinishCtrl.OnHeartAdded()
+    print("Finish: hearts added to the reward bar")
+end
+
+return FinishCtrl
