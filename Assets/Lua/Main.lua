@@ -2,3 +2,5 @@
 function Main()
     print("Lua started, global action progress UI:", LuaFramework.GameManager.bShowGlobalActionProgressUI)
 end
+require "CtrlManager"
+require "MainBarCtrl"
