@@ -45,18 +45,23 @@ this.ShopItems = {
 }
 
 this.CatConfig = { tutorialTime = 60, initValue = 10, playerInitSprite = 50 }
+-- the first cat trip (the tutorial's) brings firstPiece; later trips a piece of the cat groups' books
+this.CatPieces = { firstPiece = 2001, tutorialGroups = { 2 } }
 
 -- price = { price type (900001 diamond, 900002 spirit), amount }
-this.FoodIDs = { 1, 2, 3 }
+-- the cat tutorial guides to the fourth entry
+this.FoodIDs = { 1, 2, 3, 4 }
 this.Foods = {
     [1] = { path = "Food/food_fish", price = { 900002, 30 }, name = "FoodName1", describe = "FoodTip1", outImage = "Food/out_fish", infoID = 101 },
     [2] = { path = "Food/food_milk", price = { 900002, 60 }, name = "FoodName2", describe = "", outImage = "Food/out_milk", infoID = 102 },
     [3] = { path = "Food/food_can", price = { 900001, 20 }, name = "FoodName3", describe = "FoodTip3", outImage = "Food/out_can", infoID = 103 },
+    [4] = { path = "Food/food_cake", price = { 900002, 10 }, name = "FoodName4", describe = "FoodTip4", outImage = "Food/out_cake", infoID = 104 },
 }
 this.FoodInfos = {
     [101] = { finishHour = 1, image = "Food/bowl_fish" },
     [102] = { finishHour = 2, image = "Food/bowl_milk" },
     [103] = { finishHour = 4, image = "Food/bowl_can" },
+    [104] = { finishHour = 1, image = "Food/bowl_cake" },
 }
 
 this.LoginBonusIDs = { 1, 2, 3, 4, 5, 6, 7 }
@@ -105,6 +110,15 @@ function DataManager.GetFoodInfoID(id) return this.Foods[id].infoID end
 function DataManager.GetFoodFinishHour(infoID) return this.FoodInfos[infoID].finishHour end
 function DataManager.GetFoodImagePath(infoID) return this.FoodInfos[infoID].image end
 function DataManager.GetCatConfig(key) return this.CatConfig[key] end
+function DataManager.GetFirstCatPiece() return this.CatPieces.firstPiece end
+function DataManager.GetAllCatTutorialGroup() return this.CatPieces.tutorialGroups end
+function DataManager.GetArtBookIDsByArtBookGroupID(gid)
+    local ids = {}
+    for _, id in ipairs(this.ArtBookIDs) do
+        if book(id).group == gid then ids[#ids + 1] = id end
+    end
+    return ids
+end
 
 local function iapIDBy(field, productId)
     for iapID, iap in pairs(this.IAPs) do
