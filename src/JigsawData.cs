@@ -62,6 +62,7 @@ public sealed class JigsawData : pb::IMessage<JigsawData> {
     hasDoneOnce_ = other.hasDoneOnce_;
     hasDoneAwardOnce_ = other.hasDoneAwardOnce_;
     _unknownFields = pb::UnknownFieldSet.Clone(other._unknownFields);
+    AssembledIDListView.AddRange(other.AssembledIDListView);
   }
 	
 	/// <summary>
