@@ -122,7 +122,7 @@ namespace RenteVik
             catch(System.Exception ex)
             {
                 var msg = string.Format("authlogin deserialize string:{0} get exception, ex:{1}, stack:{2}", result, ex.Message, ex.StackTrace);
-                UnityEngine.Debug.LogFormat(msg);
+                UnityEngine.Debug.Log(msg);
                 AddDebugInfo(msg);
                 OnLoginFailed();
                 if(OnLoginResult != null)
@@ -166,18 +166,11 @@ namespace RenteVik
 					this.GetComponent<PlayerDataComponent>().GetPlayerData(OnLoginResult);
                     UnityEngine.Debug.Log("OnGameLogin succeeded");
 				}
-				else
-				{
-					if(OnLoginResult != null)
-                    {
-                        OnLoginResult(false);
-                    }
-				}
 			}
             catch(System.Exception ex)
             {
                 var msg = string.Format("ongamelogin deserialize string:{0} get exception, ex:{1}, stack:{2}", result, ex.Message, ex.StackTrace);
-                UnityEngine.Debug.LogFormat(msg);
+                UnityEngine.Debug.Log(msg);
                 AddDebugInfo(msg);
                 OnLoginFailed();
                 if(OnLoginResult != null)
@@ -454,7 +447,7 @@ namespace RenteVik
 		/// ShouldDirectSend go to AccountBook even offline. Direct ids are queued only in web mode
 		/// after login; otherwise the result is false and no callback runs.
 		/// </summary>
-		public bool HttpGameRequest(int msgId, JsonObject data, System.Action<JsonObject> sucessFunc, System.Action<string> failedFunc=null)
+		public bool HttpGameRequest(int msgId, JsonObject data = null, System.Action<JsonObject> sucessFunc = null, System.Action<string> failedFunc=null)
 		{
 			CheckNetworkStatus();
 			if(!ShouldDirectSend(msgId))

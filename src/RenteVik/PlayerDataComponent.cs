@@ -25,12 +25,12 @@ namespace RenteVik
 
         public void GetPlayerData(Action<bool> OnLoginResult)
         {
-            bool ret = owner.HttpGameRequest(CodeTable.Id.GetPlayerData, null, delegate (JsonObject result)
+            bool ret = owner.HttpGameRequest(MessageID.GetPlayerData, null, delegate (JsonObject result)
             {
                 if (result.ContainsKey("code"))
                 {
                     int responseCode = Convert.ToInt32(result["code"]);
-                    if(responseCode == (int)ResponseCodeTable.Id.Id_OK)
+                    if(responseCode == (int)ResponseMessageID.Id_OK)
                     {
                         Debug.LogFormat("player data result: {0}", result.ToString());
                         PlayerData.GetInstance().LoadFromServer(result);
@@ -59,14 +59,14 @@ namespace RenteVik
         {
             JsonObject jsonObject = new JsonObject();
             jsonObject["id"] = inMeshID;
-            owner.HttpGameRequest(CodeTable.Id.CleanAssembledIDListByID, jsonObject);
+            owner.HttpGameRequest(MessageID.CleanAssembledList, jsonObject);
         }
 
         public void FinishJigsaw(int inID, int heartCount)
         {
             JsonObject jsonObject = new JsonObject();
             jsonObject["id"] = inID;
-            owner.HttpGameRequest(CodeTable.Id.FinishJigsaw, jsonObject, delegate (JsonObject result) {
+            owner.HttpGameRequest(MessageID.FinishJigsaw, jsonObject, delegate (JsonObject result) {
             });
         }
 
@@ -74,7 +74,7 @@ namespace RenteVik
         {
             JsonObject jsonObject = new JsonObject();
             jsonObject["id"] = inGroupID;
-            bool ret = owner.HttpGameRequest(CodeTable.Id.UnlockArtbookGroup, jsonObject, delegate (JsonObject result) {
+            bool ret = owner.HttpGameRequest(MessageID.UnlockArtbookGroup, jsonObject, delegate (JsonObject result) {
             }, delegate (string result) { });
             func.Call(true);
             func.Dispose();
@@ -84,7 +84,7 @@ namespace RenteVik
         {
             JsonObject jsonObject = new JsonObject();
             jsonObject["id"] = inID;
-            bool ret = owner.HttpGameRequest(CodeTable.Id.UnlockArtbook, jsonObject, delegate (JsonObject result) {
+            bool ret = owner.HttpGameRequest(MessageID.UnlockArtbook, jsonObject, delegate (JsonObject result) {
             }, delegate (string result) { });
             func.Call(true);
             func.Dispose();
@@ -100,19 +100,19 @@ namespace RenteVik
         {
             JsonObject jsonObject = new JsonObject();
             jsonObject["id"] = iThemeId;
-            owner.HttpGameRequest(CodeTable.Id.CollectNewArtBook, jsonObject);
+            owner.HttpGameRequest(MessageID.NewCollection, jsonObject);
         }
 
         public void ViewCollection(int iThemeId)
         {
             JsonObject jsonObject = new JsonObject();
             jsonObject["id"] = iThemeId;
-            owner.HttpGameRequest(CodeTable.Id.CollectViewArtBook, jsonObject);
+            owner.HttpGameRequest(MessageID.ViewCollection, jsonObject);
         }
 
         public void QueryCat()
         {
-            bool bRet = owner.HttpGameRequest(CodeTable.Id.QueryCat, null,
+            bool bRet = owner.HttpGameRequest(MessageID.QueryCat, null,
                             delegate (JsonObject result)
                             {
                                 PlayerData gameData = PlayerData.GetInstance();
@@ -137,7 +137,7 @@ namespace RenteVik
             {
                 data = null;
             }
-            owner.HttpGameRequest(CodeTable.Id.ClaimCatPiece, data,
+            owner.HttpGameRequest(MessageID.ClaimCatPiece, data,
                             delegate (JsonObject result)
                             {
                             },
@@ -200,7 +200,7 @@ namespace RenteVik
                 Debug.Log(str);
                 UnityEngine.Object prefab = LuaFramework.LuaHelper.GetResManager().LoadAssetByAssetName("UI/Main/Lingjiang", ".prefab", "Assets/Content/Prefabs/AB_Prefab");
                 GameObject itemObj = UnityEngine.Object.Instantiate(prefab, GameObject.Find("UITopCanvas").transform) as GameObject;
-                itemObj.transform.Find("Price/Quality/Saoguang").gameObject.SetActive(LuaFramework.DataManager.GetGroupLevelByArtBookID(id) == (int)QualityTable.Id.Id_SSR);
+                itemObj.transform.Find("Price/Quality/Saoguang").gameObject.SetActive(LuaFramework.DataManager.GetGroupLevelByArtBookID(id) == ArtbookLevel.Epic);
                 RawImage rawIcon = itemObj.transform.FindDeepChildByName("Item", true).GetComponent<RawImage>();
                 string str_bg = ImageHelper.Instance.GetCatPieceImage(id);
                 if (str_bg == null)
@@ -236,7 +236,7 @@ namespace RenteVik
             JsonObject jsonObject = new JsonObject();
             jsonObject["count"] = currentCount;
 
-            bool bRet = owner.HttpGameRequest(CodeTable.Id.SpawnSpirit, jsonObject, delegate(JsonObject result)
+            bool bRet = owner.HttpGameRequest(MessageID.SpawnSpirit, jsonObject, delegate(JsonObject result)
             {
             }
             ,
@@ -250,7 +250,7 @@ namespace RenteVik
             jsonObject["remainCount"] = remainCount;
             jsonObject["spawnTime"] = spawnTime;
 
-            owner.HttpGameRequest(CodeTable.Id.ClickSpirit, jsonObject, delegate(JsonObject result)
+            owner.HttpGameRequest(MessageID.ClickSpirit, jsonObject, delegate(JsonObject result)
             {
             }, null);
         }
@@ -270,7 +270,7 @@ namespace RenteVik
             jsonObject["id"] = id;
             jsonObject["type"] = type;
             jsonObject["count"] = 1;
-            bool bRet = owner.HttpGameRequest(CodeTable.Id.WatchAdvertisement, jsonObject, delegate (JsonObject result)
+            bool bRet = owner.HttpGameRequest(MessageID.WatchAdvertisement, jsonObject, delegate (JsonObject result)
             {
                 Debug.LogFormat("@@WatchAdvertisement, result={0}", result.ToString());
             }, null);
@@ -284,7 +284,7 @@ namespace RenteVik
         {
             JsonObject jsonObject = new JsonObject();
             jsonObject["id"] = id;
-            owner.HttpGameRequest(CodeTable.Id.PreviewArtBookPiece, jsonObject, delegate (JsonObject result)
+            owner.HttpGameRequest(MessageID.PreviewArtBookPiece, jsonObject, delegate (JsonObject result)
             {
             }, null);
         }
@@ -301,28 +301,28 @@ namespace RenteVik
             {
                 jsonObject["param"] = param;
             }
-            owner.HttpGameRequest(CodeTable.Id.GmCommand, jsonObject, delegate(JsonObject result)
+            owner.HttpGameRequest(MessageID.GMCommand, jsonObject, delegate(JsonObject result)
             {
             }, null);
         }
 
         public void FinishTutorial()
         {
-            owner.HttpGameRequest(CodeTable.Id.FinishTutorial);
+            owner.HttpGameRequest(MessageID.FinishTutorial);
         }
 
         public void SetFinishCatTutorial(int value)
         {
             JsonObject jsonObject = new JsonObject();
             jsonObject["value"] = value;
-            owner.HttpGameRequest(CodeTable.Id.FinishCatTutorial, jsonObject, delegate (JsonObject result)
+            owner.HttpGameRequest(MessageID.FinishCatTutorial, jsonObject, delegate (JsonObject result)
             {
             }, null);
         }
 
         public void ClaimLoginBonus()
         {
-            owner.HttpGameRequest(CodeTable.Id.ClaimLoginBonus);
+            owner.HttpGameRequest(MessageID.ClaimLoginBonus);
         }
 
         public void UpdateCallCatBackInfo(int iAction, int iBellId=-1)
@@ -333,14 +333,14 @@ namespace RenteVik
             {
                 jsonObject["bellId"] = iBellId;
             }
-            owner.HttpGameRequest(CodeTable.Id.UpdateCallCatBackInfo, jsonObject);
+            owner.HttpGameRequest(MessageID.UpdateCallCatBackInfo, jsonObject);
         }
 
         public void UnlockFurniture(int id)
         {
             JsonObject jsonObject = new JsonObject();
             jsonObject["id"] = id;
-            owner.HttpGameRequest(CodeTable.Id.UnlockFurniture, jsonObject);
+            owner.HttpGameRequest(MessageID.UnlockFurniture, jsonObject);
         }
 
         public void UpdateFurnitureInfo(List<int> index, List<int> ids)
@@ -348,7 +348,7 @@ namespace RenteVik
             JsonObject jsonObject = new JsonObject();
             jsonObject["index"] = index;
             jsonObject["ids"] = ids;
-            owner.HttpGameRequest(CodeTable.Id.UpdateFurnitureInfo, jsonObject);
+            owner.HttpGameRequest(MessageID.UpdateFurnitureInfo, jsonObject);
         }
 
         public void ClaimSlotReward(int chestId, int rate)
@@ -356,12 +356,12 @@ namespace RenteVik
             JsonObject jsonObject = new JsonObject();
             jsonObject["id"] = chestId;
             jsonObject["rate"] = rate;
-            owner.HttpGameRequest(CodeTable.Id.ClaimSlotReward, jsonObject);
+            owner.HttpGameRequest(MessageID.ClaimSlot, jsonObject);
         }
 
         public void ClientLogin(Action callback)
         {
-            bool ret = owner.HttpGameRequest(CodeTable.Id.ClientLogin, null, delegate (JsonObject data)
+            bool ret = owner.HttpGameRequest(MessageID.ClientLogin, null, delegate (JsonObject data)
             {
                 if (data.ContainsKey("loginDay"))
                 {
@@ -429,7 +429,7 @@ namespace RenteVik
         {
             JsonObject jsonObject = new JsonObject();
             jsonObject["groupId"] = diamonGroupID;
-            owner.HttpGameRequest(CodeTable.Id.AddOwnedDiamonGroup, jsonObject);
+            owner.HttpGameRequest(MessageID.AddDiamondGroup, jsonObject);
         }
 
         public void FinishDiamondLevel(int groupId, List<int> targetList, int diamond)
@@ -438,7 +438,7 @@ namespace RenteVik
             jsonObject["groupId"] = groupId;
             jsonObject["list"] = targetList;
             jsonObject["diamond"] = diamond;
-            owner.HttpGameRequest(CodeTable.Id.FinishDiamondLevel, jsonObject);
+            owner.HttpGameRequest(MessageID.FinishDiamondLevel, jsonObject);
         }
     }
 }

@@ -60,7 +60,7 @@ namespace RenteVik
             jsonObject["transactionID"] = transactionID;
             jsonObject["receipt"] = receipt;
             jsonObject["platform"] = platform;
-            bool ret = owner.HttpGameRequest(CodeTable.Id.VerifyIAPReceipt, jsonObject, delegate(JsonObject dummy)
+            bool ret = owner.HttpGameRequest(MessageID.VerifyIAPReceipt, jsonObject, delegate(JsonObject dummy)
             {
             },
             delegate(string returnStr)
@@ -257,7 +257,7 @@ namespace RenteVik
             {
                 jsonObject["time"] = ClientApp.Instance.GetClientUtcTime();
             }
-            bool bRet = owner.HttpGameRequest(CodeTable.Id.BuyItem, jsonObject, delegate (JsonObject result)
+            bool bRet = owner.HttpGameRequest(MessageID.BuyShopItem, jsonObject, delegate (JsonObject result)
             {
             }, null);
             if (func != null)

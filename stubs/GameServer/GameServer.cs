@@ -17,14 +17,18 @@ public class GameServer
     string storePath;
     JsonObject users = new JsonObject();
 
-    // storePath (may be null) keeps the users across runs.
-    public GameServer(int port, string storePath)
+    // storePath (may be null) keeps the users across runs; auth and game login may use two ports.
+    public GameServer(string storePath, params int[] ports)
     {
         this.storePath = storePath;
         if (storePath != null && File.Exists(storePath))
             users = SimpleJson.SimpleJson.DeserializeObject<JsonObject>(File.ReadAllText(storePath));
         listener = new HttpListener();
-        listener.Prefixes.Add(string.Format("http://127.0.0.1:{0}/", port));
+        foreach (int port in ports)
+        {
+            string prefix = string.Format("http://127.0.0.1:{0}/", port);
+            if (!listener.Prefixes.Contains(prefix)) listener.Prefixes.Add(prefix);
+        }
     }
 
     public void Start()
@@ -55,6 +59,11 @@ public class GameServer
             try { reply = Handle(ctx.Request); Save(); }
             catch (Exception e) { reply = Reply(500).ToString(); Console.WriteLine("GameServer: " + e.Message); }
         }
+        if (reply == null)
+        {
+            ctx.Response.StatusCode = 404;
+            reply = "";
+        }
         byte[] bytes = Encoding.UTF8.GetBytes(reply);
         ctx.Response.ContentType = "text/plain; charset=utf-8";
         ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
@@ -81,10 +90,11 @@ public class GameServer
         string path = req.Url.AbsolutePath;
         if (req.HttpMethod == "GET" && path == "/") return "OK";
         if (req.HttpMethod == "GET" && path == "/login") return AuthLogin(req).ToString();
+        if (req.HttpMethod != "POST") return null;
         NameValueCollection form = HttpUtility.ParseQueryString(new StreamReader(req.InputStream, Encoding.UTF8).ReadToEnd());
         if (path == "/login") return GameLogin(form).ToString();
         if (path == "/request") return Request(form).ToString();
-        return Reply(500).ToString();
+        return null;
     }
 
     // Finds the user of this device or Facebook id, or makes one.

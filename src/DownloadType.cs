@@ -1,0 +1,8 @@
+/// <summary>
+/// What a download Task fetches.
+/// </summary>
+public enum DownloadType
+{
+    PatchInfo,
+    PatchFile,
+}
