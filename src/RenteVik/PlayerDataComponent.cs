@@ -30,7 +30,7 @@ namespace RenteVik
                 if (result.ContainsKey("code"))
                 {
                     int responseCode = Convert.ToInt32(result["code"]);
-                    if(responseCode == (int)ResponseMessageID.Id_OK)
+                    if(responseCode == Code.OK)
                     {
                         Debug.LogFormat("player data result: {0}", result.ToString());
                         PlayerData.GetInstance().LoadFromServer(result);
