@@ -29,7 +29,27 @@ public static class Program
         SceneManager.RegisterScene("LaunchLevel", delegate
         {
             new GameObject("Main");
+            new GameObject("PlayerData").AddComponent<PlayerData>();
+            new GameObject("UI_NetworkLoading").AddComponent<UI_NetworkLoading>();
+            new GameObject("GameLogin").AddComponent<GameLogin>();
         });
+        SceneManager.RegisterScene("LoginLevel", delegate
+        {
+            new GameObject("Login");
+        });
+        SceneManager.RegisterScene("MainLevel", delegate
+        {
+            new GameObject("Main").AddComponent<DebugLoginHelper>();
+        });
+    }
+
+    // The game server the settings point at, on 127.0.0.1; it keeps its users next to the saves.
+    public static GameServer StartGameServer()
+    {
+        GameServer server = new GameServer(Path.Combine(Application.persistentDataPath, "gameserver.json"),
+            BuildVersionConfig.FinalAuthPort, BuildVersionConfig.FinalLoginPort);
+        server.Start();
+        return server;
     }
 
     public static int Main(string[] args)
@@ -41,6 +61,8 @@ public static class Program
         {
             Application.persistentDataPath = saves;
         }
+        Directory.CreateDirectory(Application.persistentDataPath);
+        GameServer server = StartGameServer();
         RegisterScenes();
         SceneManager.LoadScene("LaunchLevel");
         Debug.Log("started: " + SceneManager.GetActiveScene().name);
@@ -78,6 +100,7 @@ public static class Program
             Thread.Sleep((int)(FrameTime * 1000));
         }
         EngineHost.Quit();
+        server.Stop();
         Debug.Log("quit after " + Time.frameCount + " frames");
         return 0;
     }

@@ -1,0 +1,8 @@
+-- The one-button message box (shown here as printed lines).
+MessageBoxYesCtrl = MessageBoxYesCtrl or {}
+
+function MessageBoxYesCtrl.PopToUpdate(text, canvasName)
+    print("MessageBoxYes(update) on " .. canvasName .. ": " .. tostring(text))
+end
+
+return MessageBoxYesCtrl
