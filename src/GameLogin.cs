@@ -1,12 +1,10 @@
-using System.Collections;
 using RenteVik;
 using UnityEngine;
-using UnityEngine.Networking;
 
 /// <summary>
-/// The launch scene's controller. It logs in (auth, then game login, then the player's data), starts
-/// the patch sync that starts Lua once the login has a result, and then goes to the main level. A
-/// failed login lets the game start on the local save.
+/// The launch scene's controller. It starts the login and the patch sync, which starts Lua once the
+/// login has a result, and then goes to the main level. A failed login lets the game start on the
+/// local save.
 /// </summary>
 public class GameLogin : MonoBehaviour
 {
@@ -34,54 +32,28 @@ public class GameLogin : MonoBehaviour
 
     void Start()
     {
-        ClientApp.Instance.BeginDebugLogin();
+        ClientApp app = ClientApp.Instance;
+        app.BeginDebugLogin();
+        SetLoginPhase(1);
         GamePatcher.Instance.StartSyncPatchInfo(OnFinishSyncPatch);
-        StartCoroutine(Login());
+        // With the network up, marking the server usable starts ClientApp's login chain (auth, game
+        // login, player data); its result comes back through OnLoginResult.
+        bool online = LuaFramework.Util.NetAvailable;
+        app.SetNetworkStatus(online);
+        if (online)
+        {
+            app.SetGameServerStatus(true);
+        }
+        else
+        {
+            OnLoginResult(false);
+        }
     }
 
     public void SetLoginPhase(int phase)
     {
         loginPhase = phase;
         ClientApp.Instance.DebugLogin("login phase " + phase);
-    }
-
-    IEnumerator Login()
-    {
-        SetLoginPhase(1);
-        ClientApp app = ClientApp.Instance;
-        UnityWebRequest www = app.GetAuthRequest();
-        www.timeout = RenteVik.UserData.DefaultTimeout;
-        yield return www.SendWebRequest();
-        bool authed = false;
-        if (www.isNetworkError || www.isHttpError)
-        {
-            app.OnLoginFailed();
-        }
-        else
-        {
-            app.OnAuthLogin(www.downloadHandler.text, delegate (bool ok) { authed = ok; });
-        }
-        if (!authed)
-        {
-            yield break;
-        }
-        www = app.GetLoginRequest();
-        www.timeout = RenteVik.UserData.DefaultTimeout;
-        yield return www.SendWebRequest();
-        if (www.isNetworkError || www.isHttpError)
-        {
-            app.OnLoginFailed();
-            yield break;
-        }
-        // Failures reach OnLoginResult through ClientApp.Tick; success comes once the player's data is in.
-        app.OnGameLogin(www.downloadHandler.text, delegate (bool ok)
-        {
-            if (ok)
-            {
-                app.OnLoginResult(true);
-                OnLoginResult(true);
-            }
-        });
     }
 
     public void OnLoginResult(bool bSuccess)

@@ -114,8 +114,9 @@ public class PlayerData : MonoBehaviour
 
     /// <summary>
     /// The reply carries the player's data as the server keeps it ("player", UserData's JSON form)
-    /// and the last action-log key it applied ("msgKey"). Its jigsaws, groups and tutorial flags are
-    /// merged into the local data; on a kick the server's data replaces it.
+    /// and the last action-log key it applied ("msgKey"). Its jigsaws (with their done flags), groups
+    /// and tutorial flags are merged into the local data; on a kick the server's data replaces it.
+    /// The login is then reported to GameLogin.
     /// </summary>
     public void LoadFromServer(JsonObject data, bool bKick = false)
     {
@@ -132,6 +133,13 @@ public class PlayerData : MonoBehaviour
         else
         {
             innerUserData.OverrideByTarget(target);
+            foreach (JigsawData jigsaw in target.OwnedJigsaw)
+            {
+                if (jigsaw.HasDoneOnce)
+                {
+                    innerUserData.SetJigsawHasDone(jigsaw.IJigsawID);
+                }
+            }
             foreach (int id in target.OwnedJigsawGroup)
             {
                 if (!innerUserData.HasOwnedGroup(id))
@@ -156,6 +164,7 @@ public class PlayerData : MonoBehaviour
             AGF.Singleton<AccountBook>.Instance.EnsureMsgKey(innerUserData.MsgKey);
         }
         SaveLocal();
+        ClientApp.Instance.SetLogin();
     }
 
     public void SetChooseButton(string buttonName)

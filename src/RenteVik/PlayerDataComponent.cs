@@ -200,7 +200,7 @@ namespace RenteVik
                 Debug.Log(str);
                 UnityEngine.Object prefab = LuaFramework.LuaHelper.GetResManager().LoadAssetByAssetName("UI/Main/Lingjiang", ".prefab", "Assets/Content/Prefabs/AB_Prefab");
                 GameObject itemObj = UnityEngine.Object.Instantiate(prefab, GameObject.Find("UITopCanvas").transform) as GameObject;
-                itemObj.transform.Find("Price/Quality/Saoguang").gameObject.SetActive(LuaFramework.DataManager.GetGroupLevelByArtBookID(id) == ArtbookLevel.Epic);
+                itemObj.transform.Find("Price/Quality/Saoguang").gameObject.SetActive(LuaFramework.DataManager.GetGroupLevelByArtBookID(id) == (int)QualityTable.Id.Id_SSR);
                 RawImage rawIcon = itemObj.transform.FindDeepChildByName("Item", true).GetComponent<RawImage>();
                 string str_bg = ImageHelper.Instance.GetCatPieceImage(id);
                 if (str_bg == null)
