@@ -29,6 +29,7 @@ public static class Program
         SceneManager.RegisterScene("LaunchLevel", delegate
         {
             new GameObject("Main");
+            new GameObject("LangUtil").AddComponent<LangUtil>();
             new GameObject("PlayerData").AddComponent<PlayerData>();
             new GameObject("UI_NetworkLoading").AddComponent<UI_NetworkLoading>();
             new GameObject("GameLogin").AddComponent<GameLogin>();
