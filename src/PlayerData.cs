@@ -14,6 +14,11 @@ public class PlayerData : MonoBehaviour
 {
     static PlayerData instance;
     public UserData innerUserData = new UserData();
+    public Action delageteOnCatLeaveHome;
+    public Action delageteEnterCatScence;
+    public Action delageteLeaveCatScence;
+    public Action delageteOnCatReturnHome;
+    public Action<int> delageteCallCatHome;
     bool bNewPlayer = false;
     string chooseButton;
 
@@ -108,6 +113,7 @@ public class PlayerData : MonoBehaviour
         {
             bNewPlayer = false;
             innerUserData.InitData();
+            innerUserData.CreateTime = (uint)GameUtil.GetUtcTime();
             SaveLocal();
         }
     }
@@ -342,6 +348,124 @@ public class PlayerData : MonoBehaviour
     public void SetLeaderboardStage(uint stage)
     {
         innerUserData.CurrentLeaderboardStage = stage;
+        SaveLocal();
+    }
+
+    public void AddToPlayerOwnedJigsaw(int jigsawId, System.Collections.Generic.List<int> ids, bool bFinish = false)
+    {
+        innerUserData.UpdateUserOwnedJigsaw(jigsawId, ids);
+        if (bFinish)
+        {
+            innerUserData.SetJigsawHasDone(jigsawId);
+        }
+        ClientApp.Instance.AddToPlayerOwnedJigsaw(jigsawId, ids, bFinish);
+        SaveLocal();
+    }
+
+    public System.Collections.Generic.List<int> GetTargetMeshIDAssembledList(int jigsawId)
+    {
+        JigsawData data = innerUserData.GetJigsawDataByID(jigsawId);
+        return data != null ? data.GetTargetMeshIDAssembledList() : new System.Collections.Generic.List<int>();
+    }
+
+    public bool IsFinishedByID(int jigsawId)
+    {
+        JigsawData data = innerUserData.GetJigsawDataByID(jigsawId);
+        return data != null && data.HasDoneOnce;
+    }
+
+    /// <summary>
+    /// The account's creation time as local DateTime ticks.
+    /// </summary>
+    public long GetBirthTime()
+    {
+        return new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(innerUserData.CreateTime).ToLocalTime().Ticks;
+    }
+
+    public bool HasNet()
+    {
+        return ClientApp.Instance.IsWebMode(true);
+    }
+
+    public bool CanFeedCat()
+    {
+        return innerUserData.CurrentCatFood == 0;
+    }
+
+    public bool IsCatTravelling()
+    {
+        return innerUserData.CurrentCatFood != 0 && GameUtil.GetUtcTime() < innerUserData.CatGoHomeTime;
+    }
+
+    public bool CanClaimCat()
+    {
+        return innerUserData.CurrentCatFood != 0 && GameUtil.GetUtcTime() >= innerUserData.CatGoHomeTime;
+    }
+
+    public bool HasFinishAllCatTutorial()
+    {
+        return innerUserData.HasFinishAllCatTutorial();
+    }
+
+    public bool HasFinishFeedCatTutorial()
+    {
+        return innerUserData.HasFinishFeedCatTutorial();
+    }
+
+    public bool HasFinishCatFirstTutorial()
+    {
+        return innerUserData.HasFinishCatFirstTutorial();
+    }
+
+    public void SetFinishCatTutorial(int value)
+    {
+        innerUserData.SetFinishCatTutorial(value);
+        ClientApp.Instance.SetFinishCatTutorial(value);
+        SaveLocal();
+    }
+
+    public int GetDiamondCount()
+    {
+        return innerUserData.GetDiamondCount();
+    }
+
+    public void ConsumeDiamond(int count)
+    {
+        innerUserData.ConsumeDiamond((uint)count);
+        SaveLocal();
+    }
+
+    public int GetSpiritCount()
+    {
+        return innerUserData.GetSpiritCount();
+    }
+
+    public int GetInitSpriteCount()
+    {
+        return innerUserData.GetInitSpriteCount();
+    }
+
+    public void AddSpiritCount(int count)
+    {
+        innerUserData.AddSpiritCount(count);
+        SaveLocal();
+    }
+
+    /// <summary>
+    /// False, spending nothing, when the player has fewer spirits.
+    /// </summary>
+    public bool CostSpirite(int count)
+    {
+        if (innerUserData.GetSpiritCount() < count)
+        {
+            return false;
+        }
+        AddSpiritCount(-count);
+        return true;
+    }
+
+    public void FlushSpirit()
+    {
         SaveLocal();
     }
 }
