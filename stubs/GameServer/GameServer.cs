@@ -42,7 +42,7 @@ public class GameServer
         listener.Close();
     }
 
-    // Server side of a user, for tests and the console: null when unknown.
+    // Server side of a user: null when unknown.
     public JsonObject GetUser(string id)
     {
         lock (users) { return users.ContainsKey(id) ? (JsonObject)users[id] : null; }
