@@ -70,8 +70,8 @@ public class AppsFlyerIntergration : ISDKIntergration, ISDKGameEvent
         eventValue["af_content_id"] = contentID;
         eventValue["af_currency"] = currencyType;
         // "#0.000" keeps at least one integer digit and three decimals, e.g. 4.99m gives "4.990"
-        // and 0.5m gives "0.500".
-        eventValue["af_revenue"] = price.ToString("#0.000");
+        // and 0.5m gives "0.500", whatever the device's culture.
+        eventValue["af_revenue"] = price.ToString("#0.000", System.Globalization.CultureInfo.InvariantCulture);
         eventValue["af_content_type"] = contentType;
 
         // Goes through TrackRichEvent so the ShouldTrackEvent gate applies to purchases too.

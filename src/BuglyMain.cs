@@ -8,9 +8,9 @@ public class BuglyMain : MonoBehaviour
 
     private void InitBuglySDK()
     {
-        // Crash reporting always uses the Android app ID, whatever the platform, and also catches
-        // unhandled exceptions.
-        BuglyAgent.InitWithAppId(BuglyAppIDForAndroid);
+        // Crash reporting uses the app ID of the platform it runs on, and also catches unhandled
+        // exceptions.
+        BuglyAgent.InitWithAppId(Application.platform == RuntimePlatform.IPhonePlayer ? BuglyAppIDForiOS : BuglyAppIDForAndroid);
         BuglyAgent.EnableExceptionHandler();        
     }
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Facebook.Unity;
 using UnityEngine;
 
-public class FacebookIntergration : ISDKIntergration
+public class FacebookIntergration : ISDKIntergration, ISDKLogin, ISDKGameEvent, ISDKShare
 {
     public static string PlaformName = string.Empty;
     public static string PlayerID = string.Empty;

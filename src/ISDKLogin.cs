@@ -1,0 +1,9 @@
+using System;
+
+public interface ISDKLogin
+{
+    event Action<string> onFetchUserToken;
+    event Action onLoginFail;
+    void RequestLogin();
+    void RequestLogout();
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface ISDKShare
+{
+    void Share(WWWForm www);
+}
