@@ -387,6 +387,14 @@ public class PlayerData : MonoBehaviour
         return ClientApp.Instance.IsWebMode(true);
     }
 
+    /// <summary>
+    /// The lost-connection message box, on the named canvas.
+    /// </summary>
+    public void PopNoNet(string canvasName)
+    {
+        LuaFramework.Util.CallMethod("MessageBoxYesCtrl", "PopMessageBox", LangUtil.GetInstance().Localize("与服务器的连接断开请稍后重试"), canvasName);
+    }
+
     public bool CanFeedCat()
     {
         return innerUserData.CurrentCatFood == 0;

@@ -5,4 +5,8 @@ function MessageBoxYesCtrl.PopToUpdate(text, canvasName)
     print("MessageBoxYes(update) on " .. canvasName .. ": " .. tostring(text))
 end
 
+function MessageBoxYesCtrl.PopMessageBox(text, canvasName)
+    print("MessageBoxYes on " .. canvasName .. ": " .. tostring(text))
+end
+
 return MessageBoxYesCtrl
