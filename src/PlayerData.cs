@@ -476,4 +476,61 @@ public class PlayerData : MonoBehaviour
     {
         SaveLocal();
     }
+
+    // The cat home.
+
+    public bool GetIsCatInMainLevel()
+    {
+        return GameUtil_Level.IsInMainLevel();
+    }
+
+    /// <summary>
+    /// Bells are items (Gold, Silver, Bronze) kept with the owned pieces, as AddToPlayerByInIDAndCount
+    /// grants them.
+    /// </summary>
+    public int GetOwnedBellCount()
+    {
+        return innerUserData.GetOwnedArtBookPieceCount(RenteVik.UserData.GoldBellID)
+            + innerUserData.GetOwnedArtBookPieceCount(RenteVik.UserData.SilverBellID)
+            + innerUserData.GetOwnedArtBookPieceCount(RenteVik.UserData.BronzeBellID);
+    }
+
+    /// <summary>
+    /// What the cat brings back, {"ids": [..], "counts": [..]}: the first cat piece on the tutorial's
+    /// trip, otherwise one piece of a random art book of the cat groups.
+    /// </summary>
+    public JsonObject PreGenerateCatPiece(int foodId)
+    {
+        int id = LuaFramework.DataManager.GetFirstCatPiece();
+        if (HasFinishAllCatTutorial())
+        {
+            System.Collections.Generic.List<int> books = new System.Collections.Generic.List<int>();
+            foreach (int group in LuaFramework.DataManager.GetAllCatTutorialGroup())
+            {
+                books.AddRange(LuaFramework.DataManager.GetArtBookIDsByArtBookGroupID(group));
+            }
+            id = books[UnityEngine.Random.Range(0, books.Count)];
+        }
+        JsonObject pieces = new JsonObject();
+        pieces["ids"] = new JsonArray { id };
+        pieces["counts"] = new JsonArray { 1 };
+        return pieces;
+    }
+
+    /// <summary>
+    /// The claim of a returned cat, worked out here: "pieces" for PlayerDataComponent and what the
+    /// server is told ("serverJson": the food and the pieces).
+    /// </summary>
+    public JsonObject ClientClaimCatPiece()
+    {
+        JsonObject pieces = PreGenerateCatPiece((int)innerUserData.CurrentCatFood);
+        JsonObject server = new JsonObject();
+        server["foodId"] = innerUserData.CurrentCatFood;
+        server["pieces"] = pieces;
+        JsonObject result = new JsonObject();
+        result["pieces"] = pieces;
+        result["serverJson"] = server;
+        innerUserData.LastClaimCatTime = (uint)GameUtil.GetUtcTime();
+        return result;
+    }
 }
