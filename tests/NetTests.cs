@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using RenteVik;
@@ -8,14 +10,27 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-public class NetTests
+public class NetTests : IDisposable
 {
     static GameServer server;
 
+    // The game server on a free port, which the build settings the client reads point at.
     static NetTests()
     {
-        server = new GameServer(null, BuildVersionConfig.FinalAuthPort, BuildVersionConfig.FinalLoginPort);
+        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        AssetBundleManager settings = ScriptableObject.CreateInstance<AssetBundleManager>();
+        settings.buildVersionConfig = new BuildVersionConfig { authHost = "127.0.0.1", authPort = port, loginHost = "127.0.0.1", loginPort = port };
+        Resources.Register("AssetBundleManager_FW", settings);
+        server = new GameServer(null, port);
         server.Start();
+    }
+
+    public void Dispose()
+    {
+        EngineHost.Clear();
     }
 
     // A new ClientApp, as at the next start of the game.

@@ -5,8 +5,13 @@ using LuaFramework;
 using UnityEngine;
 using Xunit;
 
-public class PlayerDataTests
+public class PlayerDataTests : System.IDisposable
 {
+    public void Dispose()
+    {
+        EngineHost.Clear();
+    }
+
     static UserData WithJigsaw(int id, params int[] pieces)
     {
         UserData data = new UserData();
