@@ -130,4 +130,12 @@ public static class GameUtil
         }
         return string.Format("index:{0} section:{1} angles:{2:F1},{3:F1},{4:F1}", t.index, t.SectionID, angles[0], angles[1], angles[2]);
     }
+
+    /// <summary>Draws the canvas through the given camera (screen space, camera).</summary>
+    public static void setCanvasMode(GameObject canvas, Camera cam)
+    {
+        Canvas c = canvas.GetComponent<Canvas>();
+        c.renderMode = RenderMode.ScreenSpaceCamera;
+        c.worldCamera = cam;
+    }
 }
