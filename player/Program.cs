@@ -29,7 +29,18 @@ public static class Program
         SceneManager.RegisterScene("LaunchLevel", delegate
         {
             new GameObject("Main");
+            new GameObject("Console").AddComponent<ConsoleCommandRouter>().routineCommands = new string[0];
         });
+    }
+
+    // A typed line goes to the in-game console: the first word is the command, the rest its arguments.
+    public static void RunCommand(string line)
+    {
+        string[] split = line.Trim().Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        if (split.Length == 0) return;
+        string[] args = new string[split.Length - 1];
+        Array.Copy(split, 1, args, 0, args.Length);
+        ConsoleCommandsRepository.Instance.ExecuteCommand(split[0], args, delegate (string answer) { Debug.Log(answer); });
     }
 
     public static int Main(string[] args)
@@ -68,7 +79,7 @@ public static class Program
                     EngineHost.quitRequested = true;
                     break;
                 }
-                Debug.Log("> " + line);
+                RunCommand(line);
             }
             if (lines.IsCompleted)
             {

@@ -72,7 +72,7 @@ public class ConsoleCommandRouter : MonoBehaviour
     {
         if (args.Length == 1)
         {
-            ParticleSystem[] particles = GameObject.FindObjectsOfType<ParticleSystem>();
+            ParticleSystem[] particles = GameUtil.FindObjectsOfTypeAll<ParticleSystem>();
             foreach (ParticleSystem p in particles)
             {
                 p.gameObject.SetActive(args[0] == "true");

@@ -1,0 +1,60 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class ConsoleTests
+{
+    static string answer;
+
+    static string Run(string command, params string[] args)
+    {
+        ConsoleCommandsRepository.Instance.ExecuteCommand(command, args, delegate (string a) { answer = a; });
+        return answer;
+    }
+
+    static ConsoleCommandRouter NewRouter(params string[] routine)
+    {
+        EngineHost.Clear();
+        ConsoleCommandRouter router = new GameObject("Console").AddComponent<ConsoleCommandRouter>();
+        router.routineCommands = routine;
+        TestSetup.Frames(1);
+        return router;
+    }
+
+    [Fact]
+    public void TypedCommandsRunAndAnswer()
+    {
+        NewRouter();
+        GameObject fx = new GameObject("Fx");
+        fx.AddComponent<ParticleSystem>();
+
+        Assert.Equal("OK", Run("Slomo", "0.5"));
+        Assert.Equal(0.5f, Time.timeScale);
+        Time.timeScale = 1f;
+        Assert.Equal("need 1 param", Run("Slomo"));
+
+        Run("ShowParticles", "false");
+        Assert.False(fx.activeSelf);
+        Assert.Equal("OK", Run("ShowParticles", "true"));
+        Assert.True(fx.activeSelf);
+
+        Debug.Log("something to clear");
+        Run("Clear");
+        Assert.Equal("", ConsoleLog.Instance.log);
+        Assert.Equal("OK", Run("UnloadUnusedAssets"));
+
+        SceneManager.RegisterScene("ConsoleTestLevel", delegate { });
+        Run("LoadLevel", "ConsoleTestLevel");
+        Assert.Equal("ConsoleTestLevel", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void RoutineCommandsRunEverySecond()
+    {
+        int runs = 0;
+        NewRouter("Count now");
+        ConsoleCommandsRepository.Instance.RegisterCommand("Count", delegate (string[] args) { runs += args.Length; return "OK"; });
+        TestSetup.Frames(25);
+        Assert.Equal(2, runs);
+    }
+}
