@@ -52,10 +52,6 @@ public class FW_SystemSetting : AGF.Singleton<FW_SystemSetting>
 		FileHelper.SaveObjectAsJson(playerSettingContent, filePath);
 	}
 
-    /// <summary>
-    /// ApplyGraphic and ApplyInvite never save, so for those two this only pushes stored values to
-    /// the engine.
-    /// </summary>
     public void ForceApplyAll()
     {
         bForceMode = true;
@@ -71,8 +67,7 @@ public class FW_SystemSetting : AGF.Singleton<FW_SystemSetting>
 
     /// <summary>
     /// Returns false and does nothing when the value is unchanged outside force mode. The new
-    /// quality stays in memory until some later SaveLocal. A value matching no case is stored but
-    /// keeps the current LOD.
+    /// quality is saved. A value matching no case is stored but keeps the current LOD.
     /// </summary>
     public bool ApplyGraphic(int inGraphicQuality)
     {
@@ -100,6 +95,7 @@ public class FW_SystemSetting : AGF.Singleton<FW_SystemSetting>
 
         // Runs after the LOD is set, so helpers refresh against the new quality.
         UpdateEffectVisibility();
+        SaveLocal();
 
         return true;
     }
@@ -132,9 +128,6 @@ public class FW_SystemSetting : AGF.Singleton<FW_SystemSetting>
 		return true;
 	}
 
-	/// <summary>
-	/// Stored in memory only; this setter does not save.
-	/// </summary>
 	public bool ApplyInvite(bool bOn)
 	{
 		if (!bForceMode && bOn == playerSettingContent.bRefuseInviteOn)
@@ -143,6 +136,7 @@ public class FW_SystemSetting : AGF.Singleton<FW_SystemSetting>
 		}
 
 		playerSettingContent.bRefuseInviteOn = bOn;
+		SaveLocal();
 
 		return true;
 	}
@@ -412,7 +406,7 @@ public class FW_SystemSetting : AGF.Singleton<FW_SystemSetting>
     {
         try
         {
-            if(playerSettingContent.CatRewards == null)
+            if(string.IsNullOrEmpty(playerSettingContent.CatRewards))
             {
                 return null;
             }
