@@ -14,7 +14,6 @@ public class ConsoleTests
 
     static ConsoleCommandRouter NewRouter(params string[] routine)
     {
-        EngineHost.Clear();
         ConsoleCommandRouter router = new GameObject("Console").AddComponent<ConsoleCommandRouter>();
         router.routineCommands = routine;
         TestSetup.Frames(1);
@@ -52,9 +51,10 @@ public class ConsoleTests
     public void RoutineCommandsRunEverySecond()
     {
         int runs = 0;
-        NewRouter("Count now");
+        ConsoleCommandRouter router = NewRouter("Count now");
         ConsoleCommandsRepository.Instance.RegisterCommand("Count", delegate (string[] args) { runs += args.Length; return "OK"; });
         TestSetup.Frames(25);
         Assert.Equal(2, runs);
+        Object.DestroyImmediate(router.gameObject);
     }
 }
