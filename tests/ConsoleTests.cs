@@ -1,4 +1,6 @@
+using System.IO;
 using UnityEngine;
+using UnityEngine.Profiling;
 using UnityEngine.SceneManagement;
 using Xunit;
 
@@ -56,5 +58,19 @@ public class ConsoleTests
         TestSetup.Frames(25);
         Assert.Equal(2, runs);
         Object.DestroyImmediate(router.gameObject);
+    }
+
+    [Fact]
+    public void ProfileRecordWritesItsLogUntilStopped()
+    {
+        Assert.True(new GameObject("Profile").AddComponent<ProfileUtil>().enabled);
+        ProfileUtil.StartRecord();
+        string file = Profiler.logFile;
+        TestSetup.Frames(3);
+        ProfileUtil.StopRecord();
+        string text = File.ReadAllText(file);
+        File.Delete(file);
+        Assert.Equal("", Profiler.logFile);
+        Assert.Contains("3 frames", text);
     }
 }
