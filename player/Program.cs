@@ -45,6 +45,7 @@ public static class Program
         {
             new GameObject("Main").AddComponent<DebugLoginHelper>();
         });
+        SceneManager.RegisterScene(PlayerData.GetBattleLevelName(), JigsawLevel.Build);
     }
 
     // The game server the settings point at, on 127.0.0.1; it keeps its users next to the saves.
@@ -59,6 +60,7 @@ public static class Program
     // A typed line goes to the in-game console: the first word is the command, the rest its arguments.
     public static void RunCommand(string line)
     {
+        if (JigsawLevel.HostInput(line)) return;
         string[] split = line.Trim().Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
         if (split.Length == 0) return;
         string[] args = new string[split.Length - 1];

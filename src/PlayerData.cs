@@ -533,4 +533,49 @@ public class PlayerData : MonoBehaviour
         innerUserData.LastClaimCatTime = (uint)GameUtil.GetUtcTime();
         return result;
     }
+
+    // The jigsaw level listens for the jigsaw item the player picked.
+    public Action<int> onJigsawItemClick;
+
+    /// <summary>
+    /// The jigsaw in play: the item entered last, kept in the player's settings.
+    /// </summary>
+    public int GetCurrentSelectedJigsawID()
+    {
+        return FW_SystemSetting.Instance.GetLastEnterItemID();
+    }
+
+    /// <summary>
+    /// Enters a jigsaw: it becomes the one in play, the game enters it (MainCtrl.OnEnterJigsaw loads
+    /// the jigsaw level), and the level, now up, hears of the pick.
+    /// </summary>
+    public void EnterJigsaw(int jigsawId, int groupId)
+    {
+        FW_SystemSetting.Instance.SetLastEnterItemID(jigsawId);
+        ClientApp.Instance.EnterJigsaw(jigsawId, groupId);
+        if (onJigsawItemClick != null)
+        {
+            onJigsawItemClick(jigsawId);
+        }
+    }
+
+    // The SDK this game calls shows no banner, so there is none to close.
+    public void CloseBannerAd()
+    {
+    }
+
+    /// <summary>
+    /// Shows an interstitial when the SDK has one ready; onDone runs either way.
+    /// </summary>
+    public void WatchInterstitialAd(int jigsawId, int type, Action onDone)
+    {
+        if (PriviFenSDKUtils.Instance != null && PriviFenSDKUtils.Instance.CanShowInsertScreen())
+        {
+            PriviFenSDKUtils.Instance.ShowInsertScreen();
+        }
+        if (onDone != null)
+        {
+            onDone();
+        }
+    }
 }

@@ -26,5 +26,6 @@ public class TargetMeshSwitch_UI : MonoBehaviour
         {
             onReturnBtnClick();
         }
+        GameUtil_Level.GotoMainLevel();
     }
 }

@@ -3,6 +3,7 @@ MainCtrl = MainCtrl or {}
 
 function MainCtrl.OnEnterJigsaw(itemId, groupId)
     print("MainCtrl: enter jigsaw " .. itemId .. " of group " .. groupId)
+    Game.OnBattleLevelToBeUnloaded("JigsawLevel")
 end
 
 return MainCtrl

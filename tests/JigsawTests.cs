@@ -1,0 +1,113 @@
+using System.Collections.Generic;
+using System.IO;
+using LuaFramework;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// The jigsaw level entered as the game enters it and played with the engine's mouse: pieces dragged
+/// from the tray's slots onto the picture.
+/// </summary>
+public class JigsawTests
+{
+    static PolyGameSample Enter(bool fresh)
+    {
+        EngineHost.Clear();
+        Input.mouseButtons.Clear();
+        if (fresh)
+        {
+            File.Delete(Application.persistentDataPath + "/userdata.dat");
+        }
+        LuaHelper.ConditionalStarupLuaManager(null, LuaHelper.ExtractABResourceLevel.Full);
+        PriviFenSDKUtils.Initialize();
+        new GameObject("UserScreeningHelper").AddComponent<UserScreeningHelper>();
+        new GameObject("PlayerData").AddComponent<PlayerData>().innerUserData.SetFinishTutorial();
+        Program.RegisterScenes();
+        TestSetup.Frames(1);
+        PlayerData.GetInstance().EnterJigsaw(1001, 1);
+        TestSetup.Frames(20, 0.05f);
+        return Object.FindObjectOfType<PolyGameSample>();
+    }
+
+    // Drags the piece of the first filled slot onto its triangle, or into the screen's corner.
+    static int Play(PolyGameSample game, bool onTarget)
+    {
+        foreach (Transform slot in game.PolyPiecesPosition)
+        {
+            PolyPiecePreview piece = slot.GetComponent<AssembledPiece_Button>()._piecePreview;
+            if (piece == null)
+            {
+                continue;
+            }
+            Vector3 centre = game.GetCurrentTargetMesh().transform.TransformPoint(piece.targetTriangle.GetTriangleCentre());
+            Vector2 to = onTarget ? (Vector2)game.CameraController.targetCamera.WorldToScreenPoint(centre) : new Vector2(5, 5);
+            Input.mouseButtons.Add(0);
+            for (int i = 0; i <= 4; i++)
+            {
+                Input.mousePosition = Vector2.Lerp(slot.position, to, i / 4f);
+                TestSetup.Frames(1, 0.05f);
+            }
+            Input.mouseButtons.Remove(0);
+            TestSetup.Frames(20, 0.05f);
+            return piece.targetTriangle.index;
+        }
+        return -1;
+    }
+
+    [Fact]
+    public void PiecesSnapSectionBySectionToTheEnd()
+    {
+        PolyGameSample game = Enter(true);
+        PolyMeshTarget target = game.GetCurrentTargetMesh();
+        Assert.Equal(4, game.AssembledPreviews.Count);
+        Assert.All(game.AssembledPreviews, p => Assert.Equal(1f, p.targetTriangle.SectionID));
+
+        int index = Play(game, true);
+        Assert.Equal(new List<int> { index }, target.CachedSelectIndice);
+        Assert.DoesNotContain(game.AssembledPreviews, p => p.targetTriangle.index == index);
+        Assert.Equal("5", game.PieceCountLabel.GetComponent<Text>().text);
+        for (int i = 1; i < 6; i++)
+        {
+            Play(game, true);
+        }
+        // the first section is done: the second one's pieces are dealt
+        Assert.All(game.AssembledPreviews, p => Assert.Equal(2f, p.targetTriangle.SectionID));
+        Assert.Equal("6", game.PieceCountLabel.GetComponent<Text>().text);
+        Assert.Equal("0", game.PieceCountLabelAnimation.GetComponent<Text>().text);
+        for (int i = 0; i < 6; i++)
+        {
+            Play(game, true);
+        }
+        Assert.True(target.IsAssembledFully());
+        Assert.False(game.GetComponent<PolyInputHandler>().enabled);
+        Assert.True(PlayerData.GetInstance().IsFinishedByID(1001));
+        Assert.Equal(12, PlayerData.GetInstance().GetTargetMeshIDAssembledList(1001).Count);
+    }
+
+    [Fact]
+    public void AWrongDropSendsThePieceBackToItsSlot()
+    {
+        PolyGameSample game = Enter(true);
+        PolyPiecePreview piece = game.PolyPiecesPosition.GetChild(0).GetComponent<AssembledPiece_Button>()._piecePreview;
+        Vector3 slot = piece.transform.position;
+        Play(game, false);
+        Assert.Empty(game.GetCurrentTargetMesh().CachedSelectIndice);
+        Assert.Equal(slot, piece.transform.position);
+        Assert.True(game.GetComponent<PolyInputHandler>().enabled);
+    }
+
+    [Fact]
+    public void SavedProgressComesBackOnReentry()
+    {
+        PolyGameSample game = Enter(true);
+        List<int> placed = new List<int> { Play(game, true), Play(game, true) };
+        game.GetComponent<TargetMeshSwitch_UI>().returnButton.onClick.Invoke();
+        placed.Sort();
+
+        game = Enter(false);
+        Assert.Equal(placed, game.GetCurrentTargetMesh().CachedSelectIndice);
+        Assert.DoesNotContain(game.AssembledPreviews, p => placed.Contains(p.targetTriangle.index));
+        Assert.Equal("4", game.PieceCountLabel.GetComponent<Text>().text);
+    }
+}
