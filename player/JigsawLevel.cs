@@ -145,13 +145,18 @@ public static class JigsawLevel
     }
 
     /// <summary>
-    /// The host's screen and pointer, typed: "look" prints what the jigsaw level shows; "drag x1 y1 x2
-    /// y2" presses at the first screen point, moves to the second over ten frames and releases.
-    /// Answers false for any other line.
+    /// The host's screen and pointer, typed: "enter id group" picks a jigsaw as the main screen's item
+    /// would; "look" prints what the jigsaw level shows; "drag x1 y1 x2 y2" presses at the first screen
+    /// point, moves to the second over ten frames and releases. Answers false for any other line.
     /// </summary>
     public static bool HostInput(string line)
     {
         string[] p = line.Trim().Split(' ');
+        if (p[0] == "enter" && p.Length == 3)
+        {
+            PlayerData.GetInstance().EnterJigsaw(int.Parse(p[1]), int.Parse(p[2]));
+            return true;
+        }
         if (p[0] == "look" && Object.FindObjectOfType<PolyGameSample>() != null)
         {
             Look();
