@@ -1,6 +1,11 @@
 -- The main script LuaManager runs at start.
 require "DataManager"
 require "LocalizationManager"
+require "Game"
+require "MainCtrl"
+require "MessageBoxYesCtrl"
 function Main()
     print("Lua started, global action progress UI:", LuaFramework.GameManager.bShowGlobalActionProgressUI)
 end
+require "CtrlManager"
+require "MainBarCtrl"
