@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Common.UI.Components;
 using Common.Util;
+using LuaFramework;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -15,8 +16,8 @@ public class UiTests
         return t;
     }
 
-    [Fact]
-    public void ScrollListLaysOutTheVisibleRowsAndTweensToARow()
+    // A 100 high viewport with three 40 high pooled items.
+    static ScrollContentExpand List()
     {
         ScrollContentExpand list = new GameObject("List").AddComponent<ScrollContentExpand>();
         list.scrollRect.viewport = Rect("Viewport", list.transform, 100);
@@ -24,6 +25,20 @@ public class UiTests
         list.scrollRect.content.gameObject.AddComponent<ContentSizeFitter>();
         list.ContentItemList = new List<GameObject>();
         for (int i = 0; i < 3; i++) list.ContentItemList.Add(Rect("Item" + i, list.scrollRect.content, 40).gameObject);
+        return list;
+    }
+
+    static object[] Lua(string body, params object[] args)
+    {
+        LuaHelper.ConditionalStarupLuaManager(null, LuaHelper.ExtractABResourceLevel.Full);
+        AppFacade.Instance.GetManager<LuaManager>("LuaManager").State.DoString("function UiTest_f(...) " + body + " end");
+        return Util.CallMethod("_G", "UiTest_f", args);
+    }
+
+    [Fact]
+    public void ScrollListLaysOutTheVisibleRowsAndTweensToARow()
+    {
+        ScrollContentExpand list = List();
         Dictionary<int, GameObject> shown = new Dictionary<int, GameObject>();
         list.AddResetItemListener(delegate (GameObject go, int index) { shown[index] = go; });
         List<int> reported = null;
@@ -103,5 +118,80 @@ public class UiTests
         Assert.Equal(0.8f, bar.fillAmount, 3);
         Assert.Equal("8/10", label.text);
         Assert.Same(go, ended);
+    }
+
+    // The finish panel: the heart template, the chest with its reward bar, and the two effects.
+    static RedHeartFlyAnimCtrl Hearts()
+    {
+        Resources.Register("Assets/Content/Prefabs/AB_Prefab/VFX/VFX_Prefabs/StartX1.prefab", new GameObject("StartX1"));
+        Resources.Register("Assets/Content/Prefabs/AB_Prefab/VFX/VFX_Prefabs/Start3_7.prefab", new GameObject("Start3_7"));
+        GameObject go = new GameObject("Finish");
+        go.SetActive(false);
+        Rect("star1003", Rect("HeartContent", go.transform, 1), 1).gameObject.SetActive(false);
+        RectTransform chest = Rect("ChestContent", go.transform, 1);
+        chest.gameObject.AddComponent<Animator>();
+        RectTransform bar = Rect("RewardBar", chest, 1);
+        bar.localPosition = new Vector3(300, 200, 0);
+        bar.gameObject.AddComponent<ProgressBar>();
+        Rect("Bar", bar, 1).gameObject.AddComponent<Image>();
+        Rect("HeartImg", go.transform, 1);
+        RedHeartFlyAnimCtrl ctrl = go.AddComponent<RedHeartFlyAnimCtrl>();
+        go.SetActive(true);
+        return ctrl;
+    }
+
+    [Fact]
+    public void HeartsFlyToTheBarWhichGrowsAndTellsTheFinishPanel()
+    {
+        Lua("");
+        List<string> log = new List<string>();
+        System.Action<string, string> onLog = delegate (string kind, string text) { log.Add(text); };
+        Debug.logged += onLog;
+        RedHeartFlyAnimCtrl ctrl = Hearts();
+        RedHeartFlyAnimCtrl.iRedHeartStart = 2;
+        RedHeartFlyAnimCtrl.iRedHeartEnd = 5;
+        RedHeartFlyAnimCtrl.iTotal = 10;
+        int done = 0;
+        ctrl.onAllComplete = delegate { done++; };
+        ctrl.PlayFlyCupAnimEvent(3);
+        TestSetup.Frames(23);
+        Assert.Equal(0, done);
+        TestSetup.Frames(2);
+        Transform bar = ctrl.transform.Find("ChestContent/RewardBar");
+        Assert.Equal(1, done);
+        int hearts = 0;
+        foreach (Transform t in ctrl.transform)
+        {
+            if (t.name != "star1003(Clone)") continue;
+            hearts++;
+            Assert.True(Vector3.Distance(t.position, bar.position) < 0.01f && !t.gameObject.activeSelf);
+        }
+        Assert.Equal(3, hearts);
+        Assert.Equal(3, bar.GetComponentsInChildren<Transform>().Length - 2);
+        TestSetup.Frames(11);
+        Debug.logged -= onLog;
+        Assert.Equal(0.5f, bar.Find("Bar").GetComponent<Image>().fillAmount, 3);
+        Assert.Contains("Finish: hearts added to the reward bar", log);
+        Assert.Single(ctrl.transform.Find("HeartImg").GetComponentsInChildren<Transform>(), t => t.name == "Start3_7(Clone)");
+    }
+
+    [Fact]
+    public void HelpersThroughTheirWrapsFromLua()
+    {
+        new GameObject("Timers").AddComponent<TimerHelper>();
+        TestSetup.Frames(1);
+        Transform root = new GameObject("Root").transform;
+        Rect("Deep", Rect("Mid", root, 1), 1);
+        ScrollContentExpand list = List();
+        RedHeartFlyAnimCtrl ctrl = Hearts();
+        object[] r = Lua("local root, list, hearts = ... " +
+            "UiTest_fired = 0 Common.Util.TimerHelper.addCallback2(function(arg) UiTest_fired = UiTest_fired + 1 end, 0.1) " +
+            "list:Init(10, true, 0) list:SetToTop(5) " +
+            "hearts.fFlyTime = 0.5 hearts:PlayFlyCupAnimEvent(1) " +
+            "return Common.Util.TransformUtil.Find('Deep', root, true), list:IsInShowList(4), list:GetTopPosByIndex(5).y", root, list, ctrl);
+        Assert.Equal(new object[] { TransformUtil.Find("Deep", root, true), true, -160.0 }, r);
+        TestSetup.Frames(7);
+        Assert.Equal(new object[] { 1.0 }, Lua("return UiTest_fired"));
+        Assert.True(Vector3.Distance(ctrl.transform.Find("ChestContent/RewardBar").position, ctrl.transform.Find("star1003(Clone)").position) < 0.01f);
     }
 }

@@ -12,6 +12,18 @@ public static class LuaBinder
         FW_RedPointDataWrap.Register(L);
         FW_RedPointSystemWrap.Register(L);
         FW_SettingContentWrap.Register(L);
+        RedHeartFlyAnimCtrlWrap.Register(L);
+        L.BeginModule("Common");
+        L.BeginModule("UI");
+        L.BeginModule("Components");
+        Common_UI_Components_ScrollContentExpandWrap.Register(L);
+        L.EndModule();
+        L.EndModule();
+        L.BeginModule("Util");
+        Common_Util_TimerHelperWrap.Register(L);
+        Common_Util_TransformUtilWrap.Register(L);
+        L.EndModule();
+        L.EndModule();
         L.BeginModule("LuaFramework");
         LuaFramework_GameManagerWrap.Register(L);
         L.EndModule();

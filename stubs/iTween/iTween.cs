@@ -43,7 +43,7 @@ public class iTween : MonoBehaviour
         elapsed += Time.deltaTime;
         float t = time > 0f ? Mathf.Clamp01(elapsed / time) : 1f;
         if (easeType == EaseType.easeOutCubic) t = 1f - (1f - t) * (1f - t) * (1f - t);
-        transform.position = Vector3.Lerp(from, to, t);
+        transform.position = elapsed < time ? Vector3.Lerp(from, to, t) : to;
         if (elapsed < time) return;
         Destroy(this);
         if (oncomplete != null) oncompletetarget.SendMessage(oncomplete);
