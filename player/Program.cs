@@ -29,6 +29,10 @@ public static class Program
         SceneManager.RegisterScene("LaunchLevel", delegate
         {
             new GameObject("Main");
+            // Lua's frame timers (Common.Util.TimerHelper) tick on an object that outlives the scenes.
+            GameObject timers = new GameObject("TimerHelper");
+            timers.AddComponent<Common.Util.TimerHelper>();
+            GameObject.DontDestroyOnLoad(timers);
         });
     }
 
