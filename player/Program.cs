@@ -28,6 +28,7 @@ public static class Program
     {
         SceneManager.RegisterScene("LaunchLevel", delegate
         {
+            new GameObject("LangUtil").AddComponent<LangUtil>();
             new GameObject("Main");
             // Lua's frame timers (Common.Util.TimerHelper) tick on an object that outlives the scenes.
             GameObject timers = new GameObject("TimerHelper");
