@@ -71,6 +71,7 @@ public class ConfigTests
     [Fact]
     public void TextsComeInTheSystemLanguageWithEnglishBeside()
     {
+        EngineHost.Clear();
         Application.systemLanguage = SystemLanguage.ChineseSimplified;
         LangUtil lang = new GameObject("LangUtil").AddComponent<LangUtil>();
         Application.systemLanguage = SystemLanguage.English;

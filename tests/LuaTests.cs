@@ -50,7 +50,7 @@ public class LuaTests
     public void GameManagerAndCountDownFromLua()
     {
         GameManager gm = LuaHelper.GetGameManager();
-        CountDownOfRank cd = new GameObject("rank").AddComponent<CountDownOfRank>();
+        CountDownOfRank cd = new GameObject("rank", typeof(UnityEngine.UI.Text)).AddComponent<CountDownOfRank>();
         object[] r = Run("local gm, cd, cd2 = ... local got = {} local f = function(m) got[#got + 1] = m end " +
             "gm.onLogger = gm.onLogger + f gm:CheckExtractResource(0) gm.onLogger = gm.onLogger - f gm:CheckExtractResource(1) " +
             "gm:SetLocalVersion('1.2') local ok, id = gm:GetLocalVersion('', '') " +

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Reflection;
 using Common.UI.Components;
 using Common.Util;
 using LuaFramework;
@@ -193,5 +195,55 @@ public class UiTests
         TestSetup.Frames(7);
         Assert.Equal(new object[] { 1.0 }, Lua("return UiTest_fired"));
         Assert.True(Vector3.Distance(ctrl.transform.Find("ChestContent/RewardBar").position, ctrl.transform.Find("star1003(Clone)").position) < 0.01f);
+    }
+
+    [Fact]
+    public void RankCountDownShowsTheTimeLeftOnTheServerClock()
+    {
+        CountDownOfRank cd = new GameObject("CountDown", typeof(Text)).AddComponent<CountDownOfRank>();
+        FieldInfo delta = typeof(RenteVik.ClientApp).GetField("ServerClientDeltaTime", BindingFlags.Instance | BindingFlags.NonPublic);
+        while (DateTime.UtcNow.Millisecond > 500) System.Threading.Thread.Sleep(10);
+        cd.StartCountDown(RenteVik.ClientApp.Instance.GetClientUtcTime() + 26 * 3600 + 62);
+        Assert.Equal("26:01:02", cd.GetComponent<Text>().text);
+        // the server's clock runs two seconds on
+        object before = delta.GetValue(RenteVik.ClientApp.Instance);
+        delta.SetValue(RenteVik.ClientApp.Instance, (int)before + 2);
+        TestSetup.Frames(1, 1f);
+        delta.SetValue(RenteVik.ClientApp.Instance, before);
+        Assert.Equal("26:01:00", cd.GetComponent<Text>().text);
+        cd.StartCountDown(RenteVik.ClientApp.Instance.GetClientUtcTime() - 5);
+        Assert.Equal("00:00:00", cd.GetComponent<Text>().text);
+        Assert.False(cd.IsInvoking());
+    }
+
+    [Fact]
+    public void DateWidgetConvertsDatesAndShowsTheAccountsAge()
+    {
+        DateTime t = new DateTime(2018, 6, 3, 10, 45, 0, 500);
+        Assert.Equal(t, DateWidget.ConvertLongDateTime(DateWidget.ConvertDataTimeLong(t)));
+        Assert.Equal(t.Ticks - 5000000, DateWidget.GetTickByDate("2018-06-03 10:45:00"));
+        Assert.Equal(90, DateWidget.TickToSecond(DateWidget.SecondToTick(90)));
+        string hourAgo = DateTime.Now.AddHours(-1).ToString("yyyy-MM-dd HH:mm:ss");
+        Assert.True(DateWidget.IsDuringDateByStartDateAndLastingHour(hourAgo, 2));
+        Assert.True(DateWidget.IsDuringDateByStartDateAndLastingHour(hourAgo, 0));
+        Assert.True(DateWidget.IsOutDatedByStartTickAndHourPeriod(DateWidget.GetTickByDate(hourAgo), 1));
+
+        long nowMs = (long)(GameUtil.GetUtcTime() * 1000);
+        DateWidget.OnFetchServerTime(nowMs + 3600 * 1000);
+        Assert.Equal(60, DateWidget.GetMinutesRemainingByUtcDateString(DateWidget.GetDateStringFromTo1970TimeStamp(nowMs + 7200 * 1000)));
+        Assert.True(DateWidget.HasReachedDate(DateWidget.GetDateStringFromTo1970TimeStamp(nowMs + 1800 * 1000)));
+        DateWidget.OnFetchServerTime(nowMs);
+
+        PlayerData pd = PlayerData.GetInstance() ?? new GameObject("PlayerData").AddComponent<PlayerData>();
+        pd.innerUserData.CreateTime = (uint)(GameUtil.GetUtcTime() - 36 * 3600);
+        GameObject go = new GameObject("Date");
+        go.SetActive(false);
+        DateWidget widget = go.AddComponent<DateWidget>();
+        widget.BirthDate = new GameObject("Birth", typeof(Text));
+        widget.ElapsedDay = new GameObject("Days", typeof(Text));
+        go.SetActive(true);
+        TestSetup.Frames(1);
+        Assert.Equal(DateTime.Now.AddHours(-36).ToString("yyyy-MM-dd"), widget.BirthDate.GetComponent<Text>().text);
+        Assert.Equal("2", widget.ElapsedDay.GetComponent<Text>().text);
     }
 }
