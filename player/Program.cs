@@ -36,6 +36,10 @@ public static class Program
             // The player's settings: loaded from setting.dat (or made and saved) and pushed to the engine.
             AGF.Singleton<FW_SystemSetting>.Instance.ForceApplyAll();
             Debug.Log("settings: " + FW_SystemSetting.filePath);
+            // Lua's frame timers (Common.Util.TimerHelper) tick on an object that outlives the scenes.
+            GameObject timers = new GameObject("TimerHelper");
+            timers.AddComponent<Common.Util.TimerHelper>();
+            GameObject.DontDestroyOnLoad(timers);
         });
         SceneManager.RegisterScene("LoginLevel", delegate
         {
