@@ -28,8 +28,23 @@ public static class Program
     {
         SceneManager.RegisterScene("LaunchLevel", delegate
         {
+            StartSDKs();
             new GameObject("Main");
         });
+    }
+
+    // The launch scene's SDK objects (crash reporting, the analytics bridge, the user screening, the
+    // loading dialog and its global loading UI), and the SDKs registered as the game registers them.
+    public static void StartSDKs()
+    {
+        new GameObject("Bugly").AddComponent<BuglyMain>();
+        PriviFenSDKUtils.Initialize();
+        new GameObject("UserScreeningHelper").AddComponent<UserScreeningHelper>();
+        GameObject loading = new GameObject("FWGlobalLoadingRoot");
+        new GameObject("UICanvas2").transform.SetParent(loading.transform);
+        new GameObject("UICanvas").transform.SetParent(loading.transform);
+        LuaFramework.AppFacade.Instance.AppGameManager.AddComponent<PlatformLoadingDialog>();
+        SDKIntergrationManager.Instance.RigisterSDK(new FacebookIntergration());
     }
 
     public static int Main(string[] args)

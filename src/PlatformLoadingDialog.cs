@@ -42,7 +42,7 @@ public class PlatformLoadingDialog : MonoBehaviour
         Transform globalLoadingCanvasRoot = GetGlobalLoadingCanvasRoot();
         if(null != globalLoadingCanvasRoot)
         {
-            return;
+            globalLoadingCanvasRoot.gameObject.SetActive(bShow);
         }
     }
     void Awake () 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Facebook.Unity;
+using LuaFramework;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
@@ -64,5 +65,48 @@ public class SdkTests
         helper.CheckSubscription();
         Assert.Equal(new[] { "time4", "time2", "time8", "time10" }, FB.loggedEvents);
         Object.DestroyImmediate(helper.gameObject);
+    }
+
+    static object[] Lua(string body)
+    {
+        LuaHelper.ConditionalStarupLuaManager(null, LuaHelper.ExtractABResourceLevel.Full);
+        AppFacade.Instance.GetManager<LuaManager>("LuaManager").State.DoString("function SdkTest_f() " + body + " end");
+        return Util.CallMethod("_G", "SdkTest_f");
+    }
+
+    [Fact]
+    public void StoreDrivenFromLuaAnswersUnpaidUntilTheTestPays()
+    {
+        object[] r = Lua("local M = UnityEngine.Purchasing.IAPButtonStoreManager local m = M.CreateInstance() " +
+            "m:AddMobileProduct('lua.gem', 'ios.gem', 'gp.gem', 0) m:OnClientLogin() SdkTest_got = {} " +
+            "M.RegisterOnProcessPurchaseFail(function(p, why) SdkTest_got[#SdkTest_got + 1] = tostring(why) end) " +
+            "M.RegisterOnProcessPurchaseSuccess(function(id, t, receipt) SdkTest_got[#SdkTest_got + 1] = id .. ' ' .. t end) " +
+            "return m:HasProductInCatalog('lua.gem'), m:InitiatePurchase('lua.gem'), m:CanRequestNewPurchase(), SdkTest_got[1]");
+        Assert.Equal(new object[] { true, true, true, "PaymentDeclined" }, r);
+        Assert.True(UnityPurchasing.Pay("lua.gem"));
+        r = Lua("local m = UnityEngine.Purchasing.IAPButtonStoreManager.Instance " +
+            "return SdkTest_got[2], m:HasPendingTransaction(), m:OnReceiveGameServerPurchaseValidation('lua.gem'), m:HasPendingTransaction()");
+        Assert.Equal("lua.gem " + r[2], r[0]);
+        Assert.Equal(new object[] { true, false }, new object[] { r[1], r[3] });
+        Assert.Equal(0, UnityPurchasing.PendingCount);
+    }
+
+    [Fact]
+    public void LoadingDialogRunsItsLuaCallbackOnceShownAndHidesTheGlobalLoadingOnClose()
+    {
+        GameObject root = new GameObject("FWGlobalLoadingRoot");
+        new GameObject("UICanvas2").transform.SetParent(root.transform);
+        PlatformLoadingDialog dialog = new GameObject("LoginLoadingHint").AddComponent<PlatformLoadingDialog>();
+        Lua("SdkTestDialog = { Shown = function() SdkTest_shown = (SdkTest_shown or 0) + 1 end }");
+        AndroidJavaObject.calls.Clear();
+        PlatformLoadingDialog.GetInstance().ShowLoadingDialogLua("hint", "SdkTestDialog", "Shown");
+        TestSetup.Frames(3);
+        Assert.Equal(1.0, Lua("return SdkTest_shown")[0]);
+        dialog.CloseLoadingDialog();
+        Assert.Contains("com.asg.sbw.LoadingDialog.showLoadingDialog(com.unity3d.player.UnityPlayer.currentActivity, loading, LoginLoadingHint, dummyfunc)", AndroidJavaObject.calls);
+        Assert.Equal("com.asg.sbw.LoadingDialog.closeLoadingDialog()", AndroidJavaObject.calls[AndroidJavaObject.calls.Count - 1]);
+        Assert.False(root.transform.Find("UICanvas2").gameObject.activeSelf);
+        Object.DestroyImmediate(dialog.gameObject);
+        Object.DestroyImmediate(root);
     }
 }

@@ -8,6 +8,7 @@ public static class LuaBinder
     public static void Bind(LuaState L)
     {
         L.BeginModule(null);
+        PriviFenSDKUtilsWrap.Register(L);
         CountDownOfRankWrap.Register(L);
         FW_RedPointDataWrap.Register(L);
         FW_RedPointSystemWrap.Register(L);
@@ -23,6 +24,9 @@ public static class LuaBinder
         L.BeginModule("UnityEngine");
         L.BeginModule("SceneManagement");
         UnityEngine_SceneManagement_SceneManagerWrap.Register(L);
+        L.EndModule();
+        L.BeginModule("Purchasing");
+        UnityEngine_Purchasing_IAPButtonStoreManagerWrap.Register(L);
         L.EndModule();
         L.EndModule();
         L.EndModule();

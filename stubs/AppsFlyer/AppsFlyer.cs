@@ -1,6 +1,7 @@
 // Stand-in for the AppsFlyer Unity plugin (attribution analytics): keeps the settings it is given and
 // records each tracked event with a copy of its values in `trackedEvents`; nothing is sent anywhere.
 using System.Collections.Generic;
+using UnityEngine;
 
 public static class AppsFlyer
 {
@@ -21,6 +22,7 @@ public static class AppsFlyer
 
     public static void trackRichEvent(string eventName, Dictionary<string, string> eventValues)
     {
+        Debug.Log("AppsFlyer stand-in: " + eventName + " " + string.Join(",", eventValues));
         trackedEvents.Add(new KeyValuePair<string, Dictionary<string, string>>(eventName, new Dictionary<string, string>(eventValues)));
     }
 }

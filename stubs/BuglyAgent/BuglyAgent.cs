@@ -9,7 +9,11 @@ public static class BuglyAgent
     public static List<string> reports = new List<string>();
     static bool handlerOn;
 
-    public static void InitWithAppId(string id) { appId = id; }
+    public static void InitWithAppId(string id)
+    {
+        appId = id;
+        Debug.Log("Bugly stand-in: app id " + id);
+    }
 
     public static void EnableExceptionHandler()
     {

@@ -59,7 +59,7 @@ namespace Facebook.Unity
             if (onInitComplete != null) onInitComplete();
         }
 
-        public static void ActivateApp() { loggedEvents.Add("fb_mobile_activate_app"); }
+        public static void ActivateApp() { Log("fb_mobile_activate_app"); }
 
         public static void LogInWithReadPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
         {
@@ -87,12 +87,18 @@ namespace Facebook.Unity
 
         public static void LogAppEvent(string logEvent, float? valueToSum = null, Dictionary<string, object> parameters = null)
         {
-            loggedEvents.Add(logEvent + Describe(parameters));
+            Log(logEvent + Describe(parameters));
         }
 
         public static void LogPurchase(float logPurchase, string currency = null, Dictionary<string, object> parameters = null)
         {
-            loggedEvents.Add("fb_mobile_purchase " + logPurchase + " " + currency + Describe(parameters));
+            Log("fb_mobile_purchase " + logPurchase + " " + currency + Describe(parameters));
+        }
+
+        static void Log(string text)
+        {
+            loggedEvents.Add(text);
+            Debug.Log("Facebook stand-in: " + text);
         }
 
         static string Describe(Dictionary<string, object> parameters)

@@ -5,6 +5,7 @@
 // value, there is no device id, and a scheduled notification is never delivered.
 using System.Collections.Generic;
 using System.Net.NetworkInformation;
+using UnityEngine;
 
 public static class PriviFenNative
 {
@@ -14,6 +15,7 @@ public static class PriviFenNative
     public static void Call(string method, params object[] args)
     {
         calls.Add(method + "(" + string.Join(", ", args) + ")");
+        Debug.Log("PriviFen stand-in: " + calls[calls.Count - 1]);
     }
 
     public static void Report(string eventId, Dictionary<string, object> data)

@@ -37,6 +37,7 @@ namespace UnityEngine
             string[] texts = new string[args.Length];
             for (int i = 0; i < args.Length; i++) texts[i] = args[i] is AndroidJavaRunnable ? "runnable" : args[i] is AndroidJavaObject ? ((AndroidJavaObject)args[i]).className : "" + args[i];
             calls.Add(className + "." + methodName + "(" + string.Join(", ", texts) + ")");
+            Debug.Log("Java stand-in: " + calls[calls.Count - 1]);
         }
     }
 

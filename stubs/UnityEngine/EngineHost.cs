@@ -33,7 +33,7 @@ namespace UnityEngine
 
         static bool Alive(MonoBehaviour mb) { return !mb.m_destroyed && mb.m_enabled && mb.m_gameObject.activeInHierarchy; }
 
-        // One frame: Start (first time), Update, Invoke, coroutines, LateUpdate, then the frame's destroys.
+        // One frame: OnApplicationPause(false) and Start (first time, as Unity does at a script's start), Update, Invoke, coroutines, LateUpdate, then the frame's destroys.
         public static void Tick(float dt)
         {
             Time.unscaledDeltaTime = dt;
@@ -48,7 +48,7 @@ namespace UnityEngine
 
             List<MonoBehaviour> live = Live();
             foreach (MonoBehaviour mb in live)
-                if (!mb.m_started && Alive(mb)) { mb.m_started = true; mb.CallMessage("Start", null); }
+                if (!mb.m_started && Alive(mb)) { mb.m_started = true; mb.CallMessage("OnApplicationPause", false); mb.CallMessage("Start", null); }
             foreach (MonoBehaviour mb in live)
                 if (Alive(mb)) mb.CallMessage("Update", null);
             foreach (MonoBehaviour mb in live)
