@@ -67,11 +67,11 @@ public class SdkTests
         Object.DestroyImmediate(helper.gameObject);
     }
 
-    static object[] Lua(string body)
+    static object[] Lua(string body, params object[] args)
     {
         LuaHelper.ConditionalStarupLuaManager(null, LuaHelper.ExtractABResourceLevel.Full);
-        AppFacade.Instance.GetManager<LuaManager>("LuaManager").State.DoString("function SdkTest_f() " + body + " end");
-        return Util.CallMethod("_G", "SdkTest_f");
+        AppFacade.Instance.GetManager<LuaManager>("LuaManager").State.DoString("function SdkTest_f(...) " + body + " end");
+        return Util.CallMethod("_G", "SdkTest_f", args);
     }
 
     [Fact]
@@ -108,5 +108,22 @@ public class SdkTests
         Assert.False(root.transform.Find("UICanvas2").gameObject.activeSelf);
         Object.DestroyImmediate(dialog.gameObject);
         Object.DestroyImmediate(root);
+    }
+
+    [Fact]
+    public void RecordingFromLuaIsCopiedAndDeleted()
+    {
+        RecordVedioCtr rec = new GameObject("rec").AddComponent<RecordVedioCtr>();
+        string copy = System.IO.Path.Combine(Application.persistentDataPath, "gallery", "replay.mp4");
+        Lua("local rec = ... SdkTest_rec = {} rec.OnStartRecord = rec.OnStartRecord + function() SdkTest_rec[1] = 'start' end " +
+            "rec.OnRecordComplete = function() SdkTest_rec[2] = 'complete' end rec:PreRecord() rec:StartRecording()", rec);
+        TestSetup.Frames(2);
+        rec.StopRecording();
+        Lua("local a, b = ... RecordVedioCtr.CopyFile(a, b, function(p) SdkTest_rec[3] = p end)", rec.videoPath, copy);
+        Assert.Equal(new object[] { "start", "complete", copy }, Lua("return SdkTest_rec[1], SdkTest_rec[2], SdkTest_rec[3]"));
+        Assert.Equal("frames: 2", System.IO.File.ReadAllText(copy));
+        Lua("local rec, path = ... rec:DeleteFile(path)", rec, copy);
+        Assert.False(System.IO.File.Exists(copy));
+        Object.DestroyImmediate(rec.gameObject);
     }
 }

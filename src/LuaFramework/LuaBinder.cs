@@ -9,6 +9,7 @@ public static class LuaBinder
     {
         L.BeginModule(null);
         PriviFenSDKUtilsWrap.Register(L);
+        RecordVedioCtrWrap.Register(L);
         CountDownOfRankWrap.Register(L);
         FW_RedPointDataWrap.Register(L);
         FW_RedPointSystemWrap.Register(L);
