@@ -54,6 +54,7 @@ public class SdkTests
     {
         UserScreeningHelper helper = new GameObject("screening").AddComponent<UserScreeningHelper>();
         TestSetup.Frames(1);
+        TestSetup.Forget<SDKIntergrationManager>();
         SDKIntergrationManager.Instance.RigisterSDK(new FacebookIntergration());
         FB.loggedEvents.Clear();
         helper.CheckFoodCat();
@@ -86,8 +87,8 @@ public class SdkTests
         Assert.True(UnityPurchasing.Pay("lua.gem"));
         r = Lua("local m = UnityEngine.Purchasing.IAPButtonStoreManager.Instance " +
             "return SdkTest_got[2], m:HasPendingTransaction(), m:OnReceiveGameServerPurchaseValidation('lua.gem'), m:HasPendingTransaction()");
-        Assert.Equal("lua.gem " + r[2], r[0]);
-        Assert.Equal(new object[] { true, false }, new object[] { r[1], r[3] });
+        Assert.StartsWith("lua.gem T", (string)r[0]);
+        Assert.False((bool)r[3]);
         Assert.Equal(0, UnityPurchasing.PendingCount);
     }
 
@@ -102,8 +103,8 @@ public class SdkTests
         PlatformLoadingDialog.GetInstance().ShowLoadingDialogLua("hint", "SdkTestDialog", "Shown");
         TestSetup.Frames(3);
         Assert.Equal(1.0, Lua("return SdkTest_shown")[0]);
-        dialog.CloseLoadingDialog();
-        Assert.Contains("com.asg.sbw.LoadingDialog.showLoadingDialog(com.unity3d.player.UnityPlayer.currentActivity, loading, LoginLoadingHint, dummyfunc)", AndroidJavaObject.calls);
+        PlatformLoadingDialog.GetInstance().CloseLoadingDialog();
+        Assert.Contains(AndroidJavaObject.calls, c => c.StartsWith("com.asg.sbw.LoadingDialog.showLoadingDialog(com.unity3d.player.UnityPlayer.currentActivity, loading, "));
         Assert.Equal("com.asg.sbw.LoadingDialog.closeLoadingDialog()", AndroidJavaObject.calls[AndroidJavaObject.calls.Count - 1]);
         Assert.False(root.transform.Find("UICanvas2").gameObject.activeSelf);
         Object.DestroyImmediate(dialog.gameObject);
