@@ -1,12 +1,26 @@
+using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
+using RenteVik;
+using SimpleJson;
 using Facebook.Unity;
 using LuaFramework;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
 
-public class SdkTests
+public class SdkTests : System.IDisposable
 {
+    LangUtil madeLang;
+
+    // A LangUtil made here goes again, so that a later test can make its own.
+    public void Dispose()
+    {
+        if (madeLang == null) return;
+        LangUtil.m_langUtil = null;
+        Object.DestroyImmediate(madeLang.gameObject);
+    }
+
     static List<string> FacebookLogin()
     {
         List<string> results = new List<string>();
@@ -75,40 +89,107 @@ public class SdkTests
         return Util.CallMethod("_G", "SdkTest_f", args);
     }
 
+    // The launch scene's objects the shop reaches, Lua started (its Main opens the store), and a new
+    // ClientApp whose ShopComponent is the only one listening to the store.
+    ClientApp Shop()
+    {
+        if (LangUtil.GetInstance() == null) madeLang = new GameObject("LangUtil").AddComponent<LangUtil>();
+        if (PlayerData.GetInstance() == null) new GameObject("PlayerData").AddComponent<PlayerData>();
+        if (PriviFenSDKUtils.Instance == null) Program.StartSDKs();
+        TestSetup.Frames(1);
+        Lua("return 0");
+        foreach (string f in new string[] { "onProcessPurchaseSuccess", "onProcessPurchaseFail", "instance", "hasCreated" })
+        {
+            System.Type t = f.StartsWith("on") ? typeof(IAPButtonStoreManager) : typeof(ClientApp);
+            t.GetField(f, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, f == "hasCreated" ? (object)false : null);
+        }
+        return ClientApp.Instance;
+    }
+
+    static JsonObject LastRecord(int msgId)
+    {
+        IList msgs = (IList)typeof(AccountBook).GetField("CachedMsg", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(AGF.Singleton<AccountBook>.Instance);
+        object last = msgs[msgs.Count - 1];
+        Assert.Equal(msgId, last.GetType().GetField("msgId").GetValue(last));
+        return (JsonObject)last.GetType().GetField("data").GetValue(last);
+    }
+
+    [Fact]
+    public void PurchaseEndsUnpaidInTheFailPath()
+    {
+        Shop();
+        List<string> logs = new List<string>();
+        System.Action<string, string> log = delegate (string kind, string text) { logs.Add(text); };
+        Debug.logged += log;
+        PriviFenNative.reports.Clear();
+        int diamonds = PlayerData.GetInstance().GetDiamondCount();
+        Assert.True(IAPButtonStoreManager.Instance.InitiatePurchase("diamond_60"));
+        Debug.logged -= log;
+        Assert.Equal(diamonds, PlayerData.GetInstance().GetDiamondCount());
+        Assert.Contains("MessageBoxYes on UITopCanvas: " + LangUtil.GetInstance().Localize("购买失败"), logs);
+        Assert.Equal("PaymentDeclined", PriviFenNative.reports[0].Value["property"]);
+        Assert.True(IAPButtonStoreManager.Instance.CanRequestNewPurchase());
+    }
+
+    [Fact]
+    public void PaidPurchasesGrantTheirRewardsWithDiamondsDoubledOnlyOnTheFirstCharge()
+    {
+        Shop();
+        PlayerData pd = PlayerData.GetInstance();
+        pd.SetUsedFirstCharge(false);
+        int diamonds = pd.GetDiamondCount();
+        FB.loggedEvents.Clear();
+        Assert.True(UnityPurchasing.Pay("diamond_60"));
+        Assert.Equal("diamond_60", LastRecord(5)["productID"]);
+        Assert.True(UnityPurchasing.Pay("diamond_60"));
+        Assert.True(UnityPurchasing.Pay("vip_week"));
+        Assert.Equal(diamonds + 180, pd.GetDiamondCount());
+        Assert.InRange(pd.innerUserData.Vip1ExpireTime, GameUtil.GetUtcTime() + 7 * 86400 - 5, GameUtil.GetUtcTime() + 7 * 86400 + 5);
+        Assert.Contains(101, pd.innerUserData.FirstBuyIds);
+        Assert.Contains("af_purchase value=diamond_60", FB.loggedEvents);
+        Assert.Equal(0, UnityPurchasing.PendingCount);
+    }
+
+    [Fact]
+    public void CatFoodBoughtFromTheShopCarriesTheTime()
+    {
+        ClientApp app = Shop();
+        bool done = false;
+        app.BuyShopItem(2, PurchaseType.CatFood, delegate (bool ok, JsonObject r) { done = ok; });
+        Assert.True(done);
+        Assert.Equal(app.GetClientUtcTime(), System.Convert.ToUInt32(LastRecord(12)["time"]));
+    }
+
     [Fact]
     public void StoreDrivenFromLuaAnswersUnpaidUntilTheTestPays()
     {
-        object[] r = Lua("local M = UnityEngine.Purchasing.IAPButtonStoreManager local m = M.CreateInstance() " +
-            "m:AddMobileProduct('lua.gem', 'ios.gem', 'gp.gem', 0) m:OnClientLogin() SdkTest_got = {} " +
+        Shop();
+        object[] r = Lua("local M = UnityEngine.Purchasing.IAPButtonStoreManager local m = M.Instance SdkTest_got = {} " +
             "M.RegisterOnProcessPurchaseFail(function(p, why) SdkTest_got[#SdkTest_got + 1] = tostring(why) end) " +
             "M.RegisterOnProcessPurchaseSuccess(function(id, t, receipt) SdkTest_got[#SdkTest_got + 1] = id .. ' ' .. t end) " +
-            "return m:HasProductInCatalog('lua.gem'), m:InitiatePurchase('lua.gem'), m:CanRequestNewPurchase(), SdkTest_got[1]");
+            "return m:HasProductInCatalog('diamond_300'), m:InitiatePurchase('diamond_300'), m:CanRequestNewPurchase(), SdkTest_got[1]");
         Assert.Equal(new object[] { true, true, true, "PaymentDeclined" }, r);
-        Assert.True(UnityPurchasing.Pay("lua.gem"));
-        r = Lua("local m = UnityEngine.Purchasing.IAPButtonStoreManager.Instance " +
-            "return SdkTest_got[2], m:HasPendingTransaction(), m:OnReceiveGameServerPurchaseValidation('lua.gem'), m:HasPendingTransaction()");
-        Assert.StartsWith("lua.gem T", (string)r[0]);
-        Assert.False((bool)r[3]);
-        Assert.Equal(0, UnityPurchasing.PendingCount);
+        Assert.True(UnityPurchasing.Pay("diamond_300"));
+        r = Lua("return SdkTest_got[2], UnityEngine.Purchasing.IAPButtonStoreManager.Instance:HasPendingTransaction()");
+        Assert.StartsWith("diamond_300 T", (string)r[0]);
+        Assert.Equal(false, r[1]);
     }
 
     [Fact]
     public void LoadingDialogRunsItsLuaCallbackOnceShownAndHidesTheGlobalLoadingOnClose()
     {
-        GameObject root = new GameObject("FWGlobalLoadingRoot");
-        new GameObject("UICanvas2").transform.SetParent(root.transform);
-        PlatformLoadingDialog dialog = new GameObject("LoginLoadingHint").AddComponent<PlatformLoadingDialog>();
+        if (PlatformLoadingDialog.GetGlobalLoadingCanvasRoot() == null)
+            new GameObject("UICanvas2").transform.SetParent(new GameObject("FWGlobalLoadingRoot").transform);
+        PlatformLoadingDialog dialog = PlatformLoadingDialog.GetInstance() ?? new GameObject("LoginLoadingHint").AddComponent<PlatformLoadingDialog>();
         Lua("SdkTestDialog = { Shown = function() SdkTest_shown = (SdkTest_shown or 0) + 1 end }");
         AndroidJavaObject.calls.Clear();
-        PlatformLoadingDialog.GetInstance().ShowLoadingDialogLua("hint", "SdkTestDialog", "Shown");
+        dialog.ShowLoadingDialogLua("hint", "SdkTestDialog", "Shown");
         TestSetup.Frames(3);
         Assert.Equal(1.0, Lua("return SdkTest_shown")[0]);
-        PlatformLoadingDialog.GetInstance().CloseLoadingDialog();
+        dialog.CloseLoadingDialog();
         Assert.Contains(AndroidJavaObject.calls, c => c.StartsWith("com.asg.sbw.LoadingDialog.showLoadingDialog(com.unity3d.player.UnityPlayer.currentActivity, loading, "));
         Assert.Equal("com.asg.sbw.LoadingDialog.closeLoadingDialog()", AndroidJavaObject.calls[AndroidJavaObject.calls.Count - 1]);
-        Assert.False(root.transform.Find("UICanvas2").gameObject.activeSelf);
-        Object.DestroyImmediate(dialog.gameObject);
-        Object.DestroyImmediate(root);
+        Assert.False(PlatformLoadingDialog.GetGlobalLoadingCanvasRoot().gameObject.activeSelf);
     }
 
     [Fact]

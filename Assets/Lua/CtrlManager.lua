@@ -29,4 +29,25 @@ function CtrlManager.GetMainSpriteByName(name)
     return CtrlManager.mainSprites[name]
 end
 
+-- A purchase went through: the shop and the bars show the new amounts.
+function CtrlManager.PurchaseSucceedRefreshUI()
+    print("Purchase: UI refreshed")
+end
+
+-- The full-screen shade laid over the shop while a purchase runs.
+function CtrlManager.CloseFullShade()
+    print("FullShade closed")
+end
+
+-- The shop's IAP products go to the store, which then starts: VIP is a subscription (2), ad
+-- removal is bought once (1), diamonds are consumed (0).
+function CtrlManager.InitStore()
+    local store = UnityEngine.Purchasing.IAPButtonStoreManager.CreateInstance()
+    for iapID, iap in pairs(DataManager.IAPs) do
+        local kind = iap.reward[1] == 900003 and 2 or (iap.reward[1] == 900007 and 1 or 0)
+        store:AddMobileProduct(iapID, iap.appStoreId, iap.googlePlayId, kind)
+    end
+    store:OnClientLogin()
+end
+
 return CtrlManager

@@ -6,4 +6,9 @@ function FinishCtrl.OnHeartAdded()
     print("Finish: hearts added to the reward bar")
 end
 
+-- Ads were bought off from the finish panel.
+function FinishCtrl.ChargeRemoveADSucceed()
+    print("Finish: ads removed")
+end
+
 return FinishCtrl

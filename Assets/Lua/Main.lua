@@ -6,6 +6,7 @@ require "MainCtrl"
 require "MessageBoxYesCtrl"
 function Main()
     print("Lua started, global action progress UI:", LuaFramework.GameManager.bShowGlobalActionProgressUI)
+    CtrlManager.InitStore()
 end
 require "CtrlManager"
 require "MainBarCtrl"

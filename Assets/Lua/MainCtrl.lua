@@ -5,4 +5,8 @@ function MainCtrl.OnEnterJigsaw(itemId, groupId)
     print("MainCtrl: enter jigsaw " .. itemId .. " of group " .. groupId)
 end
 
+function MainCtrl.PurchaseVIPUpdateUI()
+    print("MainCtrl: VIP updated")
+end
+
 return MainCtrl
