@@ -33,6 +33,10 @@ public static class Program
             new GameObject("PlayerData").AddComponent<PlayerData>();
             new GameObject("UI_NetworkLoading").AddComponent<UI_NetworkLoading>();
             new GameObject("GameLogin").AddComponent<GameLogin>();
+            new GameObject("Console").AddComponent<ConsoleCommandRouter>().routineCommands = new string[0];
+            // The player's settings: loaded from setting.dat (or made and saved) and pushed to the engine.
+            AGF.Singleton<FW_SystemSetting>.Instance.ForceApplyAll();
+            Debug.Log("settings: " + FW_SystemSetting.filePath);
         });
         SceneManager.RegisterScene("LoginLevel", delegate
         {
@@ -64,7 +68,18 @@ public static class Program
         new GameObject("UICanvas2").transform.SetParent(loading.transform);
         new GameObject("UICanvas").transform.SetParent(loading.transform);
         LuaFramework.AppFacade.Instance.AppGameManager.AddComponent<PlatformLoadingDialog>();
+        SDKIntergrationManager.Instance.RigisterSDK(new AppsFlyerIntergration());
         SDKIntergrationManager.Instance.RigisterSDK(new FacebookIntergration());
+    }
+
+    // A typed line goes to the in-game console: the first word is the command, the rest its arguments.
+    public static void RunCommand(string line)
+    {
+        string[] split = line.Trim().Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        if (split.Length == 0) return;
+        string[] args = new string[split.Length - 1];
+        Array.Copy(split, 1, args, 0, args.Length);
+        ConsoleCommandsRepository.Instance.ExecuteCommand(split[0], args, delegate (string answer) { Debug.Log(answer); });
     }
 
     public static int Main(string[] args)
@@ -105,7 +120,7 @@ public static class Program
                     EngineHost.quitRequested = true;
                     break;
                 }
-                Debug.Log("> " + line);
+                RunCommand(line);
             }
             if (lines.IsCompleted)
             {

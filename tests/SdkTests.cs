@@ -21,6 +21,29 @@ public class SdkTests : System.IDisposable
         Object.DestroyImmediate(madeLang.gameObject);
     }
 
+    [Fact]
+    public void PurchaseEventFansOutToAppsFlyerWithItsRevenueWhateverTheCulture()
+    {
+        SDKIntergrationManager manager = new SDKIntergrationManager();
+        manager.RigisterSDK(new AppsFlyerIntergration());
+        manager.RigisterSDK(new FacebookIntergration());
+        AppsFlyer.trackedEvents.Clear();
+        System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            manager.TrackPurchaseEvent("T1", "diamond_60", 4.99m, "USD", "diamond");
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+        }
+        Assert.Equal("af_purchase", AppsFlyer.trackedEvents[0].Key);
+        Assert.Equal(new Dictionary<string, string> { { "af_content_id", "diamond_60" }, { "af_currency", "USD" }, { "af_revenue", "4.990" }, { "af_content_type", "diamond" } },
+            AppsFlyer.trackedEvents[0].Value);
+        Assert.Contains("fb_content_id=diamond_60", FB.loggedEvents[FB.loggedEvents.Count - 1]);
+    }
+
     static List<string> FacebookLogin()
     {
         List<string> results = new List<string>();
