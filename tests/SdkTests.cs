@@ -1,11 +1,49 @@
+using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
+using RenteVik;
+using SimpleJson;
 using Facebook.Unity;
+using LuaFramework;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
 
-public class SdkTests
+public class SdkTests : System.IDisposable
 {
+    LangUtil madeLang;
+
+    // A LangUtil made here goes again, so that a later test can make its own.
+    public void Dispose()
+    {
+        if (madeLang == null) return;
+        LangUtil.m_langUtil = null;
+        Object.DestroyImmediate(madeLang.gameObject);
+    }
+
+    [Fact]
+    public void PurchaseEventFansOutToAppsFlyerWithItsRevenueWhateverTheCulture()
+    {
+        SDKIntergrationManager manager = new SDKIntergrationManager();
+        manager.RigisterSDK(new AppsFlyerIntergration());
+        manager.RigisterSDK(new FacebookIntergration());
+        AppsFlyer.trackedEvents.Clear();
+        System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            manager.TrackPurchaseEvent("T1", "diamond_60", 4.99m, "USD", "diamond");
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+        }
+        Assert.Equal("af_purchase", AppsFlyer.trackedEvents[0].Key);
+        Assert.Equal(new Dictionary<string, string> { { "af_content_id", "diamond_60" }, { "af_currency", "USD" }, { "af_revenue", "4.990" }, { "af_content_type", "diamond" } },
+            AppsFlyer.trackedEvents[0].Value);
+        Assert.Contains("fb_content_id=diamond_60", FB.loggedEvents[FB.loggedEvents.Count - 1]);
+    }
+
     static List<string> FacebookLogin()
     {
         List<string> results = new List<string>();
@@ -53,6 +91,7 @@ public class SdkTests
     {
         UserScreeningHelper helper = new GameObject("screening").AddComponent<UserScreeningHelper>();
         TestSetup.Frames(1);
+        TestSetup.Forget<SDKIntergrationManager>();
         SDKIntergrationManager.Instance.RigisterSDK(new FacebookIntergration());
         FB.loggedEvents.Clear();
         helper.CheckFoodCat();
@@ -64,5 +103,132 @@ public class SdkTests
         helper.CheckSubscription();
         Assert.Equal(new[] { "time4", "time2", "time8", "time10" }, FB.loggedEvents);
         Object.DestroyImmediate(helper.gameObject);
+    }
+
+    static object[] Lua(string body, params object[] args)
+    {
+        LuaHelper.ConditionalStarupLuaManager(null, LuaHelper.ExtractABResourceLevel.Full);
+        AppFacade.Instance.GetManager<LuaManager>("LuaManager").State.DoString("function SdkTest_f(...) " + body + " end");
+        return Util.CallMethod("_G", "SdkTest_f", args);
+    }
+
+    // The launch scene's objects the shop reaches, Lua started (its Main opens the store), and a new
+    // ClientApp whose ShopComponent is the only one listening to the store.
+    ClientApp Shop()
+    {
+        if (LangUtil.GetInstance() == null) madeLang = new GameObject("LangUtil").AddComponent<LangUtil>();
+        if (PlayerData.GetInstance() == null) new GameObject("PlayerData").AddComponent<PlayerData>();
+        if (PriviFenSDKUtils.Instance == null) Program.StartSDKs();
+        TestSetup.Frames(1);
+        Lua("return 0");
+        foreach (string f in new string[] { "onProcessPurchaseSuccess", "onProcessPurchaseFail", "instance", "hasCreated" })
+        {
+            System.Type t = f.StartsWith("on") ? typeof(IAPButtonStoreManager) : typeof(ClientApp);
+            t.GetField(f, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, f == "hasCreated" ? (object)false : null);
+        }
+        return ClientApp.Instance;
+    }
+
+    static JsonObject LastRecord(int msgId)
+    {
+        IList msgs = (IList)typeof(AccountBook).GetField("CachedMsg", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(AGF.Singleton<AccountBook>.Instance);
+        object last = msgs[msgs.Count - 1];
+        Assert.Equal(msgId, last.GetType().GetField("msgId").GetValue(last));
+        return (JsonObject)last.GetType().GetField("data").GetValue(last);
+    }
+
+    [Fact]
+    public void PurchaseEndsUnpaidInTheFailPath()
+    {
+        Shop();
+        List<string> logs = new List<string>();
+        System.Action<string, string> log = delegate (string kind, string text) { logs.Add(text); };
+        Debug.logged += log;
+        PriviFenNative.reports.Clear();
+        int diamonds = PlayerData.GetInstance().GetDiamondCount();
+        Assert.True(IAPButtonStoreManager.Instance.InitiatePurchase("diamond_60"));
+        Debug.logged -= log;
+        Assert.Equal(diamonds, PlayerData.GetInstance().GetDiamondCount());
+        Assert.Contains("MessageBoxYes on UITopCanvas: " + LangUtil.GetInstance().Localize("购买失败"), logs);
+        Assert.Equal("PaymentDeclined", PriviFenNative.reports[0].Value["property"]);
+        Assert.True(IAPButtonStoreManager.Instance.CanRequestNewPurchase());
+    }
+
+    [Fact]
+    public void PaidPurchasesGrantTheirRewardsWithDiamondsDoubledOnlyOnTheFirstCharge()
+    {
+        Shop();
+        PlayerData pd = PlayerData.GetInstance();
+        pd.SetUsedFirstCharge(false);
+        int diamonds = pd.GetDiamondCount();
+        FB.loggedEvents.Clear();
+        Assert.True(UnityPurchasing.Pay("diamond_60"));
+        Assert.Equal("diamond_60", LastRecord(5)["productID"]);
+        Assert.True(UnityPurchasing.Pay("diamond_60"));
+        Assert.True(UnityPurchasing.Pay("vip_week"));
+        Assert.Equal(diamonds + 180, pd.GetDiamondCount());
+        Assert.InRange(pd.innerUserData.Vip1ExpireTime, GameUtil.GetUtcTime() + 7 * 86400 - 5, GameUtil.GetUtcTime() + 7 * 86400 + 5);
+        Assert.Contains(101, pd.innerUserData.FirstBuyIds);
+        Assert.Contains("af_purchase value=diamond_60", FB.loggedEvents);
+        Assert.Equal(0, UnityPurchasing.PendingCount);
+    }
+
+    [Fact]
+    public void CatFoodBoughtFromTheShopCarriesTheTime()
+    {
+        ClientApp app = Shop();
+        bool done = false;
+        app.BuyShopItem(2, PurchaseType.CatFood, delegate (bool ok, JsonObject r) { done = ok; });
+        Assert.True(done);
+        Assert.Equal(app.GetClientUtcTime(), System.Convert.ToUInt32(LastRecord(12)["time"]));
+    }
+
+    [Fact]
+    public void StoreDrivenFromLuaAnswersUnpaidUntilTheTestPays()
+    {
+        Shop();
+        object[] r = Lua("local M = UnityEngine.Purchasing.IAPButtonStoreManager local m = M.Instance SdkTest_got = {} " +
+            "M.RegisterOnProcessPurchaseFail(function(p, why) SdkTest_got[#SdkTest_got + 1] = tostring(why) end) " +
+            "M.RegisterOnProcessPurchaseSuccess(function(id, t, receipt) SdkTest_got[#SdkTest_got + 1] = id .. ' ' .. t end) " +
+            "return m:HasProductInCatalog('diamond_300'), m:InitiatePurchase('diamond_300'), m:CanRequestNewPurchase(), SdkTest_got[1]");
+        Assert.Equal(new object[] { true, true, true, "PaymentDeclined" }, r);
+        Assert.True(UnityPurchasing.Pay("diamond_300"));
+        r = Lua("return SdkTest_got[2], UnityEngine.Purchasing.IAPButtonStoreManager.Instance:HasPendingTransaction()");
+        Assert.StartsWith("diamond_300 T", (string)r[0]);
+        Assert.Equal(false, r[1]);
+    }
+
+    [Fact]
+    public void LoadingDialogRunsItsLuaCallbackOnceShownAndHidesTheGlobalLoadingOnClose()
+    {
+        if (PlatformLoadingDialog.GetGlobalLoadingCanvasRoot() == null)
+            new GameObject("UICanvas2").transform.SetParent(new GameObject("FWGlobalLoadingRoot").transform);
+        PlatformLoadingDialog dialog = PlatformLoadingDialog.GetInstance() ?? new GameObject("LoginLoadingHint").AddComponent<PlatformLoadingDialog>();
+        Lua("SdkTestDialog = { Shown = function() SdkTest_shown = (SdkTest_shown or 0) + 1 end }");
+        AndroidJavaObject.calls.Clear();
+        dialog.ShowLoadingDialogLua("hint", "SdkTestDialog", "Shown");
+        TestSetup.Frames(3);
+        Assert.Equal(1.0, Lua("return SdkTest_shown")[0]);
+        dialog.CloseLoadingDialog();
+        Assert.Contains(AndroidJavaObject.calls, c => c.StartsWith("com.asg.sbw.LoadingDialog.showLoadingDialog(com.unity3d.player.UnityPlayer.currentActivity, loading, "));
+        Assert.Equal("com.asg.sbw.LoadingDialog.closeLoadingDialog()", AndroidJavaObject.calls[AndroidJavaObject.calls.Count - 1]);
+        Assert.False(PlatformLoadingDialog.GetGlobalLoadingCanvasRoot().gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void RecordingFromLuaIsCopiedAndDeleted()
+    {
+        RecordVedioCtr rec = new GameObject("rec").AddComponent<RecordVedioCtr>();
+        string copy = System.IO.Path.Combine(Application.persistentDataPath, "gallery", "replay.mp4");
+        Lua("local rec = ... SdkTest_rec = {} rec.OnStartRecord = rec.OnStartRecord + function() SdkTest_rec[1] = 'start' end " +
+            "rec.OnRecordComplete = function() SdkTest_rec[2] = 'complete' end rec:PreRecord() rec:StartRecording()", rec);
+        TestSetup.Frames(2);
+        rec.StopRecording();
+        Lua("local a, b = ... RecordVedioCtr.CopyFile(a, b, function(p) SdkTest_rec[3] = p end)", rec.videoPath, copy);
+        Assert.Equal(new object[] { "start", "complete", copy }, Lua("return SdkTest_rec[1], SdkTest_rec[2], SdkTest_rec[3]"));
+        Assert.Equal("frames: 2", System.IO.File.ReadAllText(copy));
+        Lua("local rec, path = ... rec:DeleteFile(path)", rec, copy);
+        Assert.False(System.IO.File.Exists(copy));
+        Object.DestroyImmediate(rec.gameObject);
     }
 }

@@ -7,6 +7,7 @@ require "MessageBoxYesCtrl"
 require "FinishCtrl"
 function Main()
     print("Lua started, global action progress UI:", LuaFramework.GameManager.bShowGlobalActionProgressUI)
+    CtrlManager.InitStore()
 end
 require "CtrlManager"
 require "MainBarCtrl"

@@ -6,4 +6,8 @@ function MainCtrl.OnEnterJigsaw(itemId, groupId)
     Game.OnBattleLevelToBeUnloaded("JigsawLevel")
 end
 
+function MainCtrl.PurchaseVIPUpdateUI()
+    print("MainCtrl: VIP updated")
+end
+
 return MainCtrl
