@@ -9,8 +9,8 @@ using UnityEngine.UI;
 /// What the jigsaw level holds, made in code: the picture's camera and the tray's camera, the event
 /// system, the UI canvas with the tray's four slots, the piece count and the return button, the
 /// tutorial with its picture, and the level's controller (PolyGameSample with its input, camera
-/// controller, switch bar and recorder). Each picture is a prefab under AB_Prefab/Jigsaw built from its
-/// data file there; the effects and the radar are blank prefabs.
+/// controller, switch bar, recorder and level reports). Each picture is a prefab under
+/// AB_Prefab/Jigsaw built from its data file there; the effects and the radar are blank prefabs.
 /// </summary>
 public static class JigsawLevel
 {
@@ -106,6 +106,7 @@ public static class JigsawLevel
         sample.shadowColor = new Color(0, 0, 0, 0.5f);
         sample.Tutorial = tutorial;
         sample.TutorialMesh = tutorialMesh.GetComponent<PolyMeshTarget>();
+        game.AddComponent<MonoHelper>();
         game.SetActive(true);
     }
 

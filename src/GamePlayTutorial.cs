@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// The first play, on the scene's tutorial picture: input opens when the first piece reaches the tray,
 /// with the drag hint shown until a piece snaps; a pinch hides the scale hint. Assembling the picture
-/// finishes the tutorial, saved, and returns to the main level.
+/// finishes the tutorial a second later, saved, and returns to the main level.
 /// </summary>
 public class GamePlayTutorial : MonoBehaviour
 {
@@ -38,6 +38,11 @@ public class GamePlayTutorial : MonoBehaviour
     }
 
     public void OnFinishedAssembled()
+    {
+        Invoke("FinishTutorial", 1f);
+    }
+
+    void FinishTutorial()
     {
         ClientApp.Instance.FinishTutorial();
         PlayerData.GetInstance().innerUserData.SetFinishTutorial();
