@@ -10,7 +10,8 @@ using UnityEngine.UI;
 /// system, the UI canvas with the tray's four slots, the piece count and the return button, the
 /// tutorial with its picture, and the level's controller (PolyGameSample with its input, camera
 /// controller, switch bar, recorder and level reports). Each picture is a prefab under
-/// AB_Prefab/Jigsaw built from its data file there; the effects and the radar are blank prefabs.
+/// AB_Prefab/Jigsaw built from its data file there; the effects and the radar are blank prefabs, the
+/// sounds blank clips.
 /// </summary>
 public static class JigsawLevel
 {
@@ -47,6 +48,12 @@ public static class JigsawLevel
             GameObject go = new GameObject(Path.GetFileName(blank), typeof(RectTransform));
             go.SetActive(false);
             Resources.RegisterPrefab(PrefabRoot + blank + ".prefab", go);
+        }
+        foreach (string sound in new string[] { "SoundEffect/09New paper", "SoundEffect/07_Putin01", "SoundEffect/07_Putin02", "SoundEffect/08_Flashing03.ogg", "Music/ss", "Music/ttlbl", "Music/xwh" })
+        {
+            AudioClip clip = new AudioClip();
+            clip.name = Path.GetFileName(sound);
+            Resources.Register("Assets/Sound/" + sound, clip);
         }
     }
 

@@ -110,4 +110,13 @@ public class JigsawTests
         Assert.DoesNotContain(game.AssembledPreviews, p => placed.Contains(p.targetTriangle.index));
         Assert.Equal("4", game.PieceCountLabel.GetComponent<Text>().text);
     }
+
+    [Fact]
+    public void QuaternionAxisIsTheRotationsAxis()
+    {
+        Vector3 axis = new Vector3(0, 0, 2);
+        Quaternion q;
+        QuaternionHelper.RotationAxis(ref axis, Mathf.PI / 2, out q);
+        Assert.True((q.Axis() - Vector3.forward).magnitude < 1e-5f);
+    }
 }

@@ -11,4 +11,9 @@ function FinishCtrl.ChargeRemoveADSucceed()
     print("Finish: ads removed")
 end
 
+-- The jigsaw is assembled: the finish panel opens.
+function FinishCtrl.TestOpenFinish(bOpen)
+    print("Finish: the finish panel opens")
+end
+
 return FinishCtrl
