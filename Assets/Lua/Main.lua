@@ -4,6 +4,7 @@ require "LocalizationManager"
 require "Game"
 require "MainCtrl"
 require "MessageBoxYesCtrl"
+require "FinishCtrl"
 function Main()
     print("Lua started, global action progress UI:", LuaFramework.GameManager.bShowGlobalActionProgressUI)
     CtrlManager.InitStore()
