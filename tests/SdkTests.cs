@@ -76,8 +76,7 @@ public class SdkTests : System.IDisposable
     {
         PriviFenSDKUtils sdk = new GameObject("sdk").AddComponent<PriviFenSDKUtils>();
         PriviFenNative.reports.Clear();
-        sdk.ReportFirstLevelEnter(31, 2);
-        sdk.ReportFirstLevelEnter(31, 2);
+        Lua("local sdk = ... sdk:ReportFirstLevelEnter(31, 2) PriviFenSDKUtils.Instance:ReportFirstLevelEnter(31, 2)", sdk);
         TestSetup.Forget<PriviFenSDKDate>();
         sdk.ReportFirstLevelEnter(31, 2);
         sdk.ReportFirstLevelEnter(32, 2);
@@ -89,6 +88,7 @@ public class SdkTests : System.IDisposable
     [Fact]
     public void UserScreeningSendsEachDaysMilestonesOnce()
     {
+        System.IO.File.Delete(Application.persistentDataPath + "/zalviria/UserScreenData.dat");
         UserScreeningHelper helper = new GameObject("screening").AddComponent<UserScreeningHelper>();
         TestSetup.Frames(1);
         TestSetup.Forget<SDKIntergrationManager>();
