@@ -37,6 +37,7 @@ public static class Program
         {
             new GameObject("Login");
         });
+        SceneManager.RegisterScene(PlayerData.GetCatLevelName(), CatLevel.Build);
         SceneManager.RegisterScene("MainLevel", delegate
         {
             new GameObject("Main").AddComponent<DebugLoginHelper>();

@@ -1,8 +1,64 @@
+using RenteVik;
+using LuaFramework;
 using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
-public class CatTests
+public class CatTests : System.IDisposable
 {
+    // The level goes, and so do the counters its purchases raised, for the tests that follow.
+    public void Dispose()
+    {
+        EngineHost.Clear();
+        string screening = Application.persistentDataPath + "/zalviria/UserScreenData.dat";
+        if (System.IO.File.Exists(screening)) System.IO.File.Delete(screening);
+    }
+
+    // The cat level loaded for a player with 50 spirits, the given cat tutorial state and bells.
+    static PlayerData Level(uint catTutorial, int bells = 0, uint food = 0)
+    {
+        EngineHost.Clear();
+        LuaHelper.ConditionalStarupLuaManager(null, LuaHelper.ExtractABResourceLevel.Full);
+        new GameObject("LangUtil").AddComponent<LangUtil>();
+        new GameObject("PriviFenSDKUtils").AddComponent<PriviFenSDKUtils>();
+        PlayerData player = new GameObject("PlayerData").AddComponent<PlayerData>();
+        player.innerUserData = new UserData();
+        player.innerUserData.SpiritCount = 50;
+        player.innerUserData.IsFinishCatTutorial = catTutorial;
+        player.innerUserData.AddOwnedArtBookPiece(RenteVik.UserData.GoldBellID, bells);
+        player.innerUserData.CurrentCatFood = food;
+        FW_SystemSetting.Instance.SetIsInCatCallBackTutorial(false);
+        FW_SystemSetting.Instance.SetIsCatInHome(food == 0);
+        Program.RegisterScenes();
+        SceneManager.LoadScene(PlayerData.GetCatLevelName());
+        new GameObject("UserScreeningHelper").AddComponent<UserScreeningHelper>();
+        TestSetup.Frames(2, 1f / 30);
+        return player;
+    }
+
+    static T Find<T>(string name) where T : UnityEngine.Component
+    {
+        return GameObject.Find(name).GetComponent<T>();
+    }
+
+    // Messages of the id waiting in the action log.
+    static int Logged(int msgId)
+    {
+        int count = 0;
+        foreach (object m in (System.Collections.IList)typeof(AccountBook).GetField("CachedMsg", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(AGF.Singleton<AccountBook>.Instance))
+        {
+            if ((int)m.GetType().GetField("msgId").GetValue(m) == msgId) count++;
+        }
+        return count;
+    }
+
+    static void Tap(string name)
+    {
+        Find<Button>(name).onClick.Invoke();
+        TestSetup.Frames(1, 1f / 30);
+    }
+
     [Fact]
     public void PointStaysThenGoesColdAndPassesByWeight()
     {
@@ -21,5 +77,100 @@ public class CatTests
         for (int i = 0; i < 200; i++) Assert.True(point.IsNeedTriggerEvent());
         point.Weight = 0;
         for (int i = 0; i < 200; i++) Assert.False(point.IsNeedTriggerEvent());
+    }
+
+    [Fact]
+    public void FirstFeedTutorialBuysTheFoodAndRestoresTheUI()
+    {
+        PlayerData player = Level(0);
+        int bought = Logged(MessageID.BuyShopItem);
+        Assert.True(GameObject.Find("CatTutorial").activeSelf);
+        Assert.False(Find<Button>("ShopBtn").enabled);
+        Assert.False(Find<Button>("FurnitureButton").enabled);
+        GameObject.Find("Sprite(Clone)").GetComponent<Button>().onClick.Invoke();
+        TestSetup.Frames(20, 1f / 30);
+        Assert.True(Find<Button>("FeedButton").enabled);
+        Tap("FeedButton");
+        Transform content = GameObject.Find("Content").transform;
+        Assert.False(content.GetChild(0).GetComponent<Button>().interactable);
+        Assert.False(Find<Button>("BuyButton").enabled);
+        content.GetChild(3).GetComponent<Button>().onClick.Invoke();
+        Assert.True(Find<Button>("BuyButton").enabled);
+        Tap("Yes");
+
+        Assert.Equal(41, player.GetSpiritCount());
+        Assert.Equal(104u, player.innerUserData.CurrentCatFood);
+        Assert.True(player.IsCatTravelling());
+        Assert.Equal(bought + 1, Logged(MessageID.BuyShopItem));
+        Assert.True(player.HasFinishFeedCatTutorial());
+        Assert.Null(GameObject.Find("CatTutorial"));
+        Assert.True(Find<Button>("ShopBtn").enabled);
+        Assert.True(Find<Button>("FurnitureButton").enabled);
+        Assert.True(content.GetChild(0).GetComponent<Button>().interactable);
+    }
+
+    [Fact]
+    public void CatWandersThenEatsTheFoodAndLeaves()
+    {
+        // One fixed draw of the random points: fed at some spots mid-turn, the cat's facing flags
+        // can lose a turn (the game's own logic), and it walks off.
+        UnityEngine.Random.InitState(1);
+        PlayerData player = Level(2);
+        Transform cat = GameObject.Find("CatObj").transform;
+        Animator animator = cat.GetComponentInChildren<Animator>();
+        Vector3 start = cat.position;
+        bool left = false;
+        player.delageteOnCatLeaveHome = delegate { left = true; };
+        for (int i = 0; i < 3000 && (cat.position == start || !animator.GetCurrentAnimatorStateInfo(0).IsName("Sit")); i++) TestSetup.Frames(1, 1f / 30);
+        Assert.NotEqual(start, cat.position);
+
+        Tap("FeedButton");
+        GameObject.Find("Content").transform.GetChild(0).GetComponent<Button>().onClick.Invoke();
+        Tap("Yes");
+        Assert.True(GameObject.Find("Food").activeSelf);
+        for (int i = 0; i < 3000 && !left; i++) TestSetup.Frames(1, 1f / 30);
+        Assert.True(left);
+        Assert.Null(GameObject.Find("Food"));
+        Assert.True(GameObject.Find("TravellingLabel").activeSelf);
+        Assert.True(Mathf.Abs(cat.position.x - GameObject.Find("CatOutPoint").transform.position.x) < 0.1f);
+    }
+
+    [Fact]
+    public void ReturnedCatsPiecesAreClaimed()
+    {
+        PlayerData player = Level(2, 0, 101);
+        int claims = Logged(MessageID.ClaimCatPiece);
+        Assert.True(player.CanClaimCat());
+        Assert.True(Find<Button>("ReceiveButton").enabled);
+        Tap("ReceiveButton");
+
+        Assert.True(player.CanFeedCat());
+        Assert.True(player.HasFinishAllCatTutorial());
+        Assert.Equal(1, player.innerUserData.GetOwnedArtBookPieceCount(2001) + player.innerUserData.GetOwnedArtBookPieceCount(2002));
+        Assert.NotNull(GameObject.Find("Lingjiang(Clone)"));
+        Assert.Equal(claims + 1, Logged(MessageID.ClaimCatPiece));
+        Assert.False(Find<Button>("ReceiveButton").enabled);
+    }
+
+    [Fact]
+    public void CallBackTutorialRunsOnlyWithABellAndRestoresTheBar()
+    {
+        Level(2);
+        Assert.False(Object.FindObjectOfType<CatCallBackTutorial>().enabled);
+        Assert.False(FW_SystemSetting.Instance.GetIsInCatCallBackTutorial());
+
+        Level(2, 1);
+        TestSetup.Frames(5, 1f / 30);
+        Assert.True(FW_SystemSetting.Instance.GetIsInCatCallBackTutorial());
+        Assert.False(Find<Button>("ShopBtn").enabled);
+        Assert.False(Find<Button>("FurnitureButton").enabled);
+        Find<Toggle>("180MinBell").isOn = true;
+        Assert.True(GameObject.Find("RecallBtn").transform.Find("Finger").gameObject.activeSelf);
+        Tap("RecallBtn");
+
+        Assert.False(FW_SystemSetting.Instance.GetIsInCatCallBackTutorial());
+        Assert.True(Find<Button>("ShopBtn").enabled);
+        Assert.True(Find<Button>("FurnitureButton").enabled);
+        Assert.False(Object.FindObjectOfType<CatCallBackTutorial>().enabled);
     }
 }

@@ -127,6 +127,8 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
+                    // Listeners added at run time stay with the original's event, as in Unity.
+                    if (f.GetValue(o) is Events.UnityEventBase) { f.SetValue(o, Activator.CreateInstance(f.GetValue(o).GetType())); continue; }
                     Object v = f.GetValue(o) as Object;
                     Object m;
                     if ((object)v != null && map.TryGetValue(v, out m)) f.SetValue(o, m);
