@@ -29,6 +29,7 @@ public static class Program
         SceneManager.RegisterScene("LaunchLevel", delegate
         {
             new GameObject("LangUtil").AddComponent<LangUtil>();
+            StartSDKs();
             new GameObject("PlayerData").AddComponent<PlayerData>();
             new GameObject("UI_NetworkLoading").AddComponent<UI_NetworkLoading>();
             new GameObject("GameLogin").AddComponent<GameLogin>();
@@ -59,6 +60,21 @@ public static class Program
             BuildVersionConfig.FinalAuthPort, BuildVersionConfig.FinalLoginPort);
         server.Start();
         return server;
+    }
+
+    // The launch scene's SDK objects (crash reporting, the analytics bridge, the user screening, the
+    // loading dialog and its global loading UI), and the SDKs registered as the game registers them.
+    public static void StartSDKs()
+    {
+        new GameObject("Bugly").AddComponent<BuglyMain>();
+        PriviFenSDKUtils.Initialize();
+        new GameObject("UserScreeningHelper").AddComponent<UserScreeningHelper>();
+        GameObject loading = new GameObject("FWGlobalLoadingRoot");
+        new GameObject("UICanvas2").transform.SetParent(loading.transform);
+        new GameObject("UICanvas").transform.SetParent(loading.transform);
+        LuaFramework.AppFacade.Instance.AppGameManager.AddComponent<PlatformLoadingDialog>();
+        SDKIntergrationManager.Instance.RigisterSDK(new AppsFlyerIntergration());
+        SDKIntergrationManager.Instance.RigisterSDK(new FacebookIntergration());
     }
 
     // A typed line goes to the in-game console: the first word is the command, the rest its arguments.

@@ -8,6 +8,8 @@ public static class LuaBinder
     public static void Bind(LuaState L)
     {
         L.BeginModule(null);
+        PriviFenSDKUtilsWrap.Register(L);
+        RecordVedioCtrWrap.Register(L);
         CountDownOfRankWrap.Register(L);
         FW_RedPointDataWrap.Register(L);
         FW_RedPointSystemWrap.Register(L);
@@ -30,6 +32,9 @@ public static class LuaBinder
         L.BeginModule("UnityEngine");
         L.BeginModule("SceneManagement");
         UnityEngine_SceneManagement_SceneManagerWrap.Register(L);
+        L.EndModule();
+        L.BeginModule("Purchasing");
+        UnityEngine_Purchasing_IAPButtonStoreManagerWrap.Register(L);
         L.EndModule();
         L.EndModule();
         L.EndModule();
