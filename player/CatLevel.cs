@@ -116,6 +116,21 @@ public static class CatLevel
         Resources.Register(Root + "UI/Main/Lingjiang.prefab", piece);
     }
 
+    // The host's finger, typed at the player: "Tap <name> [n]" presses the n-th (from 0) active
+    // button of that name, or flips a toggle.
+    public static string Tap(params string[] args)
+    {
+        int n = args.Length > 1 ? int.Parse(args[1]) : 0;
+        foreach (Selectable s in UnityEngine.Object.FindObjectsOfType<Selectable>())
+        {
+            if (s.name != args[0] || n-- > 0) continue;
+            if (s is Toggle) ((Toggle)s).isOn = !((Toggle)s).isOn;
+            else if (s is Button) ((Button)s).onClick.Invoke();
+            return "tapped " + s.name;
+        }
+        return "nothing named " + args[0];
+    }
+
     public static void Build()
     {
         RegisterPrefabs();

@@ -47,6 +47,7 @@ public static class Program
             new GameObject("Login");
         });
         SceneManager.RegisterScene(PlayerData.GetCatLevelName(), CatLevel.Build);
+        ConsoleCommandsRepository.Instance.RegisterCommand("Tap", CatLevel.Tap);
         SceneManager.RegisterScene("MainLevel", delegate
         {
             new GameObject("Main").AddComponent<DebugLoginHelper>();
