@@ -134,8 +134,8 @@ public static class CatLevel
     public static void Build()
     {
         RegisterPrefabs();
-        Camera camera = Node("Main Camera", null, typeof(Camera)).GetComponent<Camera>();
-        camera.transform.position = new Vector3(0f, 3f, -10f);
+        // The cat's camera; CatBehaviourController finds it.
+        Node("Main Camera", null, typeof(Camera)).transform.position = new Vector3(0f, 3f, -10f);
 
         // The top canvas: main bar, spirit count, cat toggle, the cat home's buttons and the bell panel.
         Transform top = Node("UITopCanvas", null, typeof(RectTransform), typeof(Canvas), typeof(GraphicRaycaster)).transform;
@@ -216,7 +216,6 @@ public static class CatLevel
         CatBehaviourController cbc = cat.AddComponent<CatBehaviourController>();
         cbc.MoveSpeed = 2f;
         cbc.RunSpeed = 4f;
-        cbc.targetCamera = camera;
         cbc.Food = food;
         cbc.TravellingLabel = travelling;
         cbc.HeightPoint = Node("HeightPoint", world);

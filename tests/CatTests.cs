@@ -1,5 +1,6 @@
 using RenteVik;
 using LuaFramework;
+using LuaInterface;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -140,13 +141,21 @@ public class CatTests : System.IDisposable
     {
         PlayerData player = Level(2, 0, 101);
         int claims = Logged(MessageID.ClaimCatPiece);
+        Assert.Null(GameObject.Find("CatTutorial"));
+        Assert.True(player.CanClaimCat());
+        Assert.True(Find<Button>("ReceiveButton").enabled);
+        // A claim that cannot be worked out hands nothing on and leaves the button for another try.
+        LuaState lua = AppFacade.Instance.GetManager<LuaManager>("LuaManager").State;
+        lua.DoString("CatTest_first = DataManager.GetFirstCatPiece DataManager.GetFirstCatPiece = nil");
+        Tap("ReceiveButton");
+        lua.DoString("DataManager.GetFirstCatPiece = CatTest_first");
         Assert.True(player.CanClaimCat());
         Assert.True(Find<Button>("ReceiveButton").enabled);
         Tap("ReceiveButton");
 
         Assert.True(player.CanFeedCat());
         Assert.True(player.HasFinishAllCatTutorial());
-        Assert.Equal(1, player.innerUserData.GetOwnedArtBookPieceCount(2001) + player.innerUserData.GetOwnedArtBookPieceCount(2002));
+        Assert.Equal(1, player.innerUserData.GetOwnedArtBookPieceCount(2001));
         Assert.NotNull(GameObject.Find("Lingjiang(Clone)"));
         Assert.Equal(claims + 1, Logged(MessageID.ClaimCatPiece));
         Assert.False(Find<Button>("ReceiveButton").enabled);
