@@ -243,6 +243,9 @@ public static class CatLevel
         cbc.catOutPoint = Point("CatOutPoint", world, -7f, 0f, 1, CatAnimatorHelper.CatAnimatorState.ECAS_Null);
         cbc.startMoveToPoint = Point("StartMoveToPoint", world, 0f, 0f, 1, CatAnimatorHelper.CatAnimatorState.ECAS_Sit);
         cbc.SleepPoint = Point("SleepPoint", world, -5f, 6f, 3, CatAnimatorHelper.CatAnimatorState.ECAS_Lie);
-        catObj.AddComponent<CatRandomSoundEffect>();
+        // The meows now and then: a looping clip whose event picks one.
+        GameObject meow = Node("CatMeow", catObj.transform, typeof(Animator), typeof(CatRandomSoundEffect));
+        meow.GetComponent<Animator>().runtimeAnimatorController = new RuntimeAnimatorController();
+        meow.GetComponent<Animator>().runtimeAnimatorController.AddState("Meow", 12f, "6:RandomCatSoundEffect");
     }
 }
