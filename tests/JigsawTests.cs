@@ -11,7 +11,7 @@ using Xunit;
 /// </summary>
 public class JigsawTests
 {
-    static PolyGameSample Enter(bool fresh)
+    static PolyGameSample Enter(bool fresh, bool tutorialDone = true)
     {
         EngineHost.Clear();
         Input.mouseButtons.Clear();
@@ -22,7 +22,11 @@ public class JigsawTests
         LuaHelper.ConditionalStarupLuaManager(null, LuaHelper.ExtractABResourceLevel.Full);
         PriviFenSDKUtils.Initialize();
         new GameObject("UserScreeningHelper").AddComponent<UserScreeningHelper>();
-        new GameObject("PlayerData").AddComponent<PlayerData>().innerUserData.SetFinishTutorial();
+        new GameObject("PlayerData").AddComponent<PlayerData>();
+        if (tutorialDone)
+        {
+            PlayerData.GetInstance().innerUserData.SetFinishTutorial();
+        }
         Program.RegisterScenes();
         TestSetup.Frames(1);
         PlayerData.GetInstance().EnterJigsaw(1001, 1);
@@ -109,6 +113,22 @@ public class JigsawTests
         Assert.Equal(placed, game.GetCurrentTargetMesh().CachedSelectIndice);
         Assert.DoesNotContain(game.AssembledPreviews, p => placed.Contains(p.targetTriangle.index));
         Assert.Equal("4", game.PieceCountLabel.GetComponent<Text>().text);
+    }
+
+    [Fact]
+    public void TheFirstPlayIsTheTutorialPicture()
+    {
+        PolyGameSample game = Enter(true, false);
+        Assert.Equal(0, game.GetCurrentTargetMesh().polyMeshTargetID);
+        Assert.All(game.AssembledPreviews, p => Assert.Equal(2f, p.targetTriangle.SectionID));
+        for (int i = 0; i < 6; i++)
+        {
+            Play(game, true);
+        }
+        TestSetup.Frames(20, 0.05f);
+        Assert.True(PlayerData.GetInstance().HasFinishTutorial());
+        Assert.Empty(PlayerData.GetInstance().GetTargetMeshIDAssembledList(0));
+        Assert.Equal("MainLevel", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
     }
 
     [Fact]
