@@ -119,6 +119,7 @@ public class SdkTests : System.IDisposable
         if (LangUtil.GetInstance() == null) madeLang = new GameObject("LangUtil").AddComponent<LangUtil>();
         if (PlayerData.GetInstance() == null) new GameObject("PlayerData").AddComponent<PlayerData>();
         if (PriviFenSDKUtils.Instance == null) Program.StartSDKs();
+        else if (PlatformLoadingDialog.GetInstance() == null) AppFacade.Instance.AppGameManager.AddComponent<PlatformLoadingDialog>();
         TestSetup.Frames(1);
         Lua("return 0");
         foreach (string f in new string[] { "onProcessPurchaseSuccess", "onProcessPurchaseFail", "instance", "hasCreated" })
