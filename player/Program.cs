@@ -85,6 +85,12 @@ public static class Program
         if (JigsawLevel.HostInput(line)) return;
         string[] split = line.Trim().Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
         if (split.Length == 0) return;
+        // The shop's buy button, typed at the player: "buy <productID>" starts a purchase in the store.
+        if (split[0] == "buy" && split.Length == 2)
+        {
+            Debug.Log("purchase started: " + UnityEngine.Purchasing.IAPButtonStoreManager.Instance.InitiatePurchase(split[1]));
+            return;
+        }
         string[] args = new string[split.Length - 1];
         Array.Copy(split, 1, args, 0, args.Length);
         ConsoleCommandsRepository.Instance.ExecuteCommand(split[0], args, delegate (string answer) { Debug.Log(answer); });
