@@ -104,13 +104,7 @@ namespace UnityEngine
         }
 
         // Every loaded object of the type, inactive scene objects included.
-        public static T[] FindObjectsOfTypeAll<T>() where T : Object
-        {
-            Object[] all = Object.Find(typeof(T), true);
-            T[] res = new T[all.Length];
-            for (int i = 0; i < all.Length; i++) res[i] = (T)all[i];
-            return res;
-        }
+        public static T[] FindObjectsOfTypeAll<T>() where T : Object { return Object.Find<T>(true); }
 
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
         public static Object Load(string path) { return Load(path, typeof(Object)); }

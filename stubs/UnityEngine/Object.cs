@@ -60,15 +60,17 @@ namespace UnityEngine
             Object[] all = FindObjectsOfType(type);
             return all.Length > 0 ? all[0] : null;
         }
-        public static T[] FindObjectsOfType<T>() where T : Object
+        public static T[] FindObjectsOfType<T>() where T : Object { return Find<T>(false); }
+        // Like Unity, only active objects (and enabled-or-not components on them) are found.
+        public static Object[] FindObjectsOfType(Type type) { return Find(type, false); }
+
+        internal static T[] Find<T>(bool includeInactive) where T : Object
         {
-            Object[] all = FindObjectsOfType(typeof(T));
+            Object[] all = Find(typeof(T), includeInactive);
             T[] res = new T[all.Length];
             for (int i = 0; i < all.Length; i++) res[i] = (T)all[i];
             return res;
         }
-        // Like Unity, only active objects (and enabled-or-not components on them) are found.
-        public static Object[] FindObjectsOfType(Type type) { return Find(type, false); }
 
         internal static Object[] Find(Type type, bool includeInactive)
         {
