@@ -3,8 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// The launch scene's controller. It starts the login and the patch sync, which starts Lua once the
-/// login has a result, and then goes to the main level. A failed login lets the game start on the
-/// local save.
+/// login has a result, and then runs the daily login and goes to the main level. A failed login lets
+/// the game start on the local save.
 /// </summary>
 public class GameLogin : MonoBehaviour
 {
@@ -65,6 +65,9 @@ public class GameLogin : MonoBehaviour
     void OnFinishSyncPatch()
     {
         PlayerData.GetInstance().InitNewPlayer();
-        GameUtil_Level.GotoMainLevel();
+        ClientApp.Instance.ClientLogin(delegate
+        {
+            GameUtil_Level.GotoMainLevel();
+        });
     }
 }

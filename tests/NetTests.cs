@@ -69,14 +69,15 @@ public class NetTests : IDisposable
         string id = app.GetUserID();
         Assert.True(GameUtil_Level.IsInMainLevel());
         Assert.Equal(id, PlayerData.GetInstance().GetUserID());
-
-        bool claimed = false;
-        app.ClientLogin(delegate { claimed = true; });
-        app.FinishJigsaw(7, 3);
-        Until(delegate { return claimed && AGF.Singleton<AccountBook>.Instance.GetCachedMsgCount() == 0; });
         Assert.Equal(1, PlayerData.GetInstance().innerUserData.LoginDay);
-        JsonObject player = (JsonObject)server.GetUser(id)["player"];
-        Assert.Equal(true, ((JsonObject)((JsonArray)player["ownedJigsaw"])[0])["HasDoneOnce"]);
+        Assert.Single((JsonArray)server.GetUser(id)["loginDays"]);
+
+        PlayerData.GetInstance().AddToPlayerOwnedJigsaw(7, new System.Collections.Generic.List<int> { 4, 5 });
+        app.FinishJigsaw(7, 3);
+        Until(delegate { return AGF.Singleton<AccountBook>.Instance.GetCachedMsgCount() == 0; });
+        JigsawData kept = Google.Protobuf.JsonParser.Default.Parse<UserData>(server.GetUser(id)["player"].ToString()).GetJigsawDataByID(7);
+        Assert.True(kept.HasDoneOnce);
+        Assert.Equal(new[] { 4, 5 }, kept.AssembledIDList);
         TestSetup.Forget<AccountBook>();
         Assert.Equal(0, AGF.Singleton<AccountBook>.Instance.GetCachedMsgCount());
 

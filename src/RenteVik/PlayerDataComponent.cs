@@ -53,6 +53,14 @@ namespace RenteVik
 
         public void AddToPlayerOwnedJigsaw(int id, IEnumerable assembledID, bool bFinish)
         {
+            JsonObject jsonObject = new JsonObject();
+            jsonObject["id"] = id;
+            jsonObject["assembledID"] = assembledID;
+            if (bFinish)
+            {
+                jsonObject["finish"] = 1;
+            }
+            owner.HttpGameRequest(MessageID.UpdateJigsaw, jsonObject);
         }
 
         public void CleanAssembledIDListByID(int inMeshID)
