@@ -261,6 +261,10 @@ public class PlayerData : MonoBehaviour
 
     public void SetLoginDay(int day)
     {
+        if (innerUserData.LoginDay > 0 && day > innerUserData.LoginDay)
+        {
+            UserScreeningHelper.Instance.DailyRset();
+        }
         innerUserData.LoginDay = day;
         SaveLocal();
     }

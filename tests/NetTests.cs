@@ -90,6 +90,21 @@ public class NetTests : IDisposable
     }
 
     [Fact]
+    public void ALaterLoginDayAdvancesTheScreeningDay()
+    {
+        EngineHost.Clear();
+        string path = Application.persistentDataPath + "/zalviria/UserScreenData.dat";
+        new GameObject("UserScreeningHelper").AddComponent<UserScreeningHelper>();
+        NewClient();
+        EngineHost.Tick(0.1f);
+        int day = AGF.FileHelper.LoadObjectFromJson<UserScreenSDKFile>(path).iZalviRiaLoginIndex;
+        PlayerData.GetInstance().SetLoginDay(1);
+        PlayerData.GetInstance().SetLoginDay(1);
+        PlayerData.GetInstance().SetLoginDay(2);
+        Assert.Equal(day + 1, AGF.FileHelper.LoadObjectFromJson<UserScreenSDKFile>(path).iZalviRiaLoginIndex);
+    }
+
+    [Fact]
     public void RefusedOrUnreadableLoginIsReportedOnce()
     {
         ClientApp app = NewClient();
