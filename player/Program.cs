@@ -134,7 +134,15 @@ public static class Program
                     EngineHost.quitRequested = true;
                     break;
                 }
-                RunCommand(line);
+                // A line that throws is logged, as the engine logs a script's exception, and the player goes on.
+                try
+                {
+                    RunCommand(line);
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                }
             }
             if (lines.IsCompleted)
             {
