@@ -116,19 +116,24 @@ public static class CatLevel
         Resources.Register(Root + "UI/Main/Lingjiang.prefab", piece);
     }
 
-    // The host's finger, typed at the player: "Tap <name> [n]" presses the n-th (from 0) active
-    // button of that name, or flips a toggle.
+    // The host's finger, typed at the player: "Tap <name> [n]" presses the n-th (from 0) active button
+    // of that name, or flips a toggle, when a finger can (enabled and interactable). With no UI object
+    // of that name, "Tap <label>" presses the GUI button of that label in the next frame.
     public static string Tap(params string[] args)
     {
-        int n = args.Length > 1 ? int.Parse(args[1]) : 0;
+        int n = 0;
+        int words = args.Length > 1 && int.TryParse(args[args.Length - 1], out n) ? args.Length - 1 : args.Length;
+        string name = string.Join(" ", args, 0, words);
         foreach (Selectable s in UnityEngine.Object.FindObjectsOfType<Selectable>())
         {
-            if (s.name != args[0] || n-- > 0) continue;
+            if (s.name != name || n-- > 0) continue;
+            if (!s.enabled || !s.interactable) return name + " is turned off";
             if (s is Toggle) ((Toggle)s).isOn = !((Toggle)s).isOn;
             else if (s is Button) ((Button)s).onClick.Invoke();
             return "tapped " + s.name;
         }
-        return "nothing named " + args[0];
+        GUILayout.pressed = string.Join(" ", args);
+        return "no UI object named " + name + "; pressing the GUI button " + GUILayout.pressed;
     }
 
     public static void Build()
@@ -196,7 +201,8 @@ public static class CatLevel
 
         GameObject sprite = new GameObject("Sprite", typeof(RectTransform), typeof(Image), typeof(Button), typeof(SpriteButton_CatUI));
         Resources.Register(Root + "UI/Cat/Sprite.prefab", sprite);
-        SpawnSprite_CatUI spawner = Node("SpriteRoot", catUI, typeof(RectTransform)).AddComponent<SpawnSprite_CatUI>();
+        // The spirits float on a canvas of their own: the tutorial turns the top canvas's buttons off and waits for a spirit's tap.
+        SpawnSprite_CatUI spawner = Node("SpriteRoot", Node("UISpriteCanvas", null, typeof(RectTransform), typeof(Canvas)).transform, typeof(RectTransform)).AddComponent<SpawnSprite_CatUI>();
         spawner.SpritePrefab = sprite;
         spawner.catTutorial = tutorial;
 
