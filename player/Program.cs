@@ -34,6 +34,8 @@ public static class Program
             new GameObject("UI_NetworkLoading").AddComponent<UI_NetworkLoading>();
             new GameObject("GameLogin").AddComponent<GameLogin>();
             new GameObject("Console").AddComponent<ConsoleCommandRouter>().routineCommands = new string[0];
+            // The profiling buttons of a non-shipping build, kept across scenes.
+            GameObject.DontDestroyOnLoad(new GameObject("ProfileUtil", typeof(ProfileUtil)));
             // The player's settings: loaded from setting.dat (or made and saved) and pushed to the engine.
             AGF.Singleton<FW_SystemSetting>.Instance.ForceApplyAll();
             Debug.Log("settings: " + FW_SystemSetting.filePath);

@@ -61,13 +61,14 @@ public class ConsoleTests
     }
 
     [Fact]
-    public void ProfileRecordWritesItsLogUntilStopped()
+    public void ProfileButtonsWriteTheLogUntilStopped()
     {
         Assert.True(new GameObject("Profile").AddComponent<ProfileUtil>().enabled);
-        ProfileUtil.StartRecord();
-        string file = Profiler.logFile;
+        GUILayout.pressed = "开始记录 Profile";
         TestSetup.Frames(3);
-        ProfileUtil.StopRecord();
+        string file = Profiler.logFile;
+        GUILayout.pressed = "结束记录 Profile";
+        TestSetup.Frames(1);
         string text = File.ReadAllText(file);
         File.Delete(file);
         Assert.Equal("", Profiler.logFile);

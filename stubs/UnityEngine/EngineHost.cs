@@ -33,7 +33,7 @@ namespace UnityEngine
 
         static bool Alive(MonoBehaviour mb) { return !mb.m_destroyed && mb.m_enabled && mb.m_gameObject.activeInHierarchy; }
 
-        // One frame: OnApplicationPause(false) and Start (first time, as Unity does at a script's start), Update, Invoke, coroutines, LateUpdate, then the frame's destroys.
+        // One frame: OnApplicationPause(false) and Start (first time, as Unity does at a script's start), Update, Invoke, coroutines, LateUpdate, OnGUI (a GUI button the host pressed answers in this frame only), then the frame's destroys.
         public static void Tick(float dt)
         {
             Time.unscaledDeltaTime = dt;
@@ -67,6 +67,9 @@ namespace UnityEngine
             Animator.PlayAll(Time.deltaTime);
             foreach (MonoBehaviour mb in live)
                 if (Alive(mb)) mb.CallMessage("LateUpdate", null);
+            foreach (MonoBehaviour mb in live)
+                if (Alive(mb)) mb.CallMessage("OnGUI", null);
+            GUILayout.pressed = null;
 
             foreach (KeyValuePair<Object, float> d in s_destroyQueue.ToArray())
             {

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine's immediate-mode GUILayout: nothing is drawn; a button answers true once
-// after the host presses the button with that text.
+// Stand-in for the Unity engine's immediate-mode GUILayout: nothing is drawn; a button answers true once,
+// in the frame after the host presses the button with that text.
 namespace UnityEngine
 {
     public static partial class GUILayout
