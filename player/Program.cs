@@ -53,6 +53,10 @@ public static class Program
         SceneManager.RegisterScene("MainLevel", delegate
         {
             new GameObject("Main").AddComponent<DebugLoginHelper>();
+            // The main screen's account age: the birth date and its day count.
+            DateWidget date = new GameObject("DateWidget").AddComponent<DateWidget>();
+            date.BirthDate = new GameObject("BirthDate", typeof(UnityEngine.UI.Text));
+            date.ElapsedDay = new GameObject("ElapsedDay", typeof(UnityEngine.UI.Text));
         });
         SceneManager.RegisterScene(PlayerData.GetBattleLevelName(), JigsawLevel.Build);
     }

@@ -236,13 +236,10 @@ public class UiTests
 
         PlayerData pd = PlayerData.GetInstance() ?? new GameObject("PlayerData").AddComponent<PlayerData>();
         pd.innerUserData.CreateTime = (uint)(GameUtil.GetUtcTime() - 36 * 3600);
-        GameObject go = new GameObject("Date");
-        go.SetActive(false);
-        DateWidget widget = go.AddComponent<DateWidget>();
-        widget.BirthDate = new GameObject("Birth", typeof(Text));
-        widget.ElapsedDay = new GameObject("Days", typeof(Text));
-        go.SetActive(true);
+        Program.RegisterScenes();
+        UnityEngine.SceneManagement.SceneManager.LoadScene("MainLevel");
         TestSetup.Frames(1);
+        DateWidget widget = GameObject.Find("DateWidget").GetComponent<DateWidget>();
         Assert.Equal(DateTime.Now.AddHours(-36).ToString("yyyy-MM-dd"), widget.BirthDate.GetComponent<Text>().text);
         Assert.Equal("2", widget.ElapsedDay.GetComponent<Text>().text);
     }
