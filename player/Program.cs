@@ -34,6 +34,8 @@ public static class Program
             new GameObject("UI_NetworkLoading").AddComponent<UI_NetworkLoading>();
             new GameObject("GameLogin").AddComponent<GameLogin>();
             new GameObject("Console").AddComponent<ConsoleCommandRouter>().routineCommands = new string[0];
+            // The profiling buttons of a non-shipping build, kept across scenes.
+            GameObject.DontDestroyOnLoad(new GameObject("ProfileUtil", typeof(ProfileUtil)));
             // The player's settings: loaded from setting.dat (or made and saved) and pushed to the engine.
             AGF.Singleton<FW_SystemSetting>.Instance.ForceApplyAll();
             Debug.Log("settings: " + FW_SystemSetting.filePath);
@@ -51,6 +53,10 @@ public static class Program
         SceneManager.RegisterScene("MainLevel", delegate
         {
             new GameObject("Main").AddComponent<DebugLoginHelper>();
+            // The main screen's account age: the birth date and its day count.
+            DateWidget date = new GameObject("DateWidget").AddComponent<DateWidget>();
+            date.BirthDate = new GameObject("BirthDate", typeof(UnityEngine.UI.Text));
+            date.ElapsedDay = new GameObject("ElapsedDay", typeof(UnityEngine.UI.Text));
         });
         SceneManager.RegisterScene(PlayerData.GetBattleLevelName(), JigsawLevel.Build);
     }
@@ -134,7 +140,15 @@ public static class Program
                     EngineHost.quitRequested = true;
                     break;
                 }
-                RunCommand(line);
+                // A line that throws is logged, as the engine logs a script's exception, and the player goes on.
+                try
+                {
+                    RunCommand(line);
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                }
             }
             if (lines.IsCompleted)
             {
