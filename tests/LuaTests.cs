@@ -23,9 +23,10 @@ public class LuaTests
     [Fact]
     public void RedPointSystemAndDataFromLua()
     {
-        FW_RedPointSystem rp = FW_RedPointSystem.Instance;
-        object[] r = Run("local s = ... s:AddToPreview(41) local d = FW_RedPointData.New() d.bCatLevelNeedRedPoint = true " +
-            "return s:HasPreview(41), s.PlayerRPContent, s, d.bCatLevelNeedRedPoint, FW_RedPointSystem.filePath, tostring(d)", rp);
+        FW_RedPointSystem rp = AGF.Singleton<FW_RedPointSystem>.Instance;
+        object[] r = Run("local s = FW_RedPointSystem.Instance s:AddToPreview(41) local d = FW_RedPointData.New() d.bCatLevelNeedRedPoint = true " +
+            "return s:HasPreview(41), s.PlayerRPContent, s, d.bCatLevelNeedRedPoint, FW_RedPointSystem.filePath, tostring(d)");
+        Assert.True(rp.HasPreview(41));
         Assert.Equal(true, r[0]);
         Assert.Same(rp.PlayerRPContent, r[1]);
         Assert.Same(rp, r[2]);

@@ -8,6 +8,9 @@ public static class LuaBinder
     public static void Bind(LuaState L)
     {
         L.BeginModule(null);
+        L.BeginModule("AGF");
+        AGF_Singleton_FW_RedPointSystemWrap.Register(L);
+        L.EndModule();
         PriviFenSDKUtilsWrap.Register(L);
         RecordVedioCtrWrap.Register(L);
         CountDownOfRankWrap.Register(L);
