@@ -63,13 +63,25 @@ public class PriviFenSDKUtils : MonoBehaviour
     }
 
     #region level time
-    public void SetLevelEnterTime(int time) { values[iPolyPixelLevelEnterTime] = time; }
-    public void SetLevelUsedTime(int arg, int usedtime) { values[iPolyPixelLevelUsedTime + arg] = usedtime; }
-    public int getLevelUsedTime(int arg, int i) { return GetValue(iPolyPixelLevelUsedTime + arg, i); }
+    public void SetLevelEnterTime(int time)
+    {
+        values[iPolyPixelLevelEnterTime] = time;
+    }
+    public void SetLevelUsedTime(int arg, int usedtime)
+    {
+        values[iPolyPixelLevelUsedTime + arg] = usedtime;
+    }
+    public int getLevelUsedTime(int arg, int i)
+    {
+        return GetValue(iPolyPixelLevelUsedTime + arg, i);
+    }
     #endregion
 
     #region strings
-    public static string UrlEncode(string str, bool isUpper) { return UrlEncode(str, Encoding.UTF8, isUpper); }
+    public static string UrlEncode(string str, bool isUpper)
+    {
+        return UrlEncode(str, Encoding.UTF8, isUpper);
+    }
 
     public static string UrlEncode(string str, Encoding encoding, bool isUpper)
     {
@@ -101,9 +113,18 @@ public class PriviFenSDKUtils : MonoBehaviour
     #endregion
 
     #region first-time reports
-    public int GetLastReportLevelFirstTime(int level) { return PriviFenSDKDate.Instance.GetLastLevelReportFirstTime(level); }
-    public void SaveLastReportLevelFirstTime(int nLastLevel) { PriviFenSDKDate.Instance.SaveLastLevelReportFirstTime(nLastLevel, (int)GetTimeStamp(true)); }
-    public int GetLastReportFirstTime() { return PriviFenSDKDate.Instance.priviFenSDKDate.iPolyPixelLastReportFirstTime; }
+    public int GetLastReportLevelFirstTime(int level)
+    {
+        return PriviFenSDKDate.Instance.GetLastLevelReportFirstTime(level);
+    }
+    public void SaveLastReportLevelFirstTime(int nLastLevel)
+    {
+        PriviFenSDKDate.Instance.SaveLastLevelReportFirstTime(nLastLevel, (int)GetTimeStamp(true));
+    }
+    public int GetLastReportFirstTime()
+    {
+        return PriviFenSDKDate.Instance.priviFenSDKDate.iPolyPixelLastReportFirstTime;
+    }
 
     public void ReportFirstLogin()
     {
@@ -175,8 +196,14 @@ public class PriviFenSDKUtils : MonoBehaviour
         if (isNeedReport)
             Report("subscription_state", "state", state);
     }
-    public void SetSubscriptionScence(int scence) { values[iPolyPixelSubscriptioniScene] = scence; }
-    public void SetSubscriptionOperation(int operation) { values[iPolyPixelSubscriptioniOperation] = operation; }
+    public void SetSubscriptionScence(int scence)
+    {
+        values[iPolyPixelSubscriptioniScene] = scence;
+    }
+    public void SetSubscriptionOperation(int operation)
+    {
+        values[iPolyPixelSubscriptioniOperation] = operation;
+    }
     // Uses the staged scene and operation.
     public void ReporSubscription(string msg)
     {
@@ -189,21 +216,45 @@ public class PriviFenSDKUtils : MonoBehaviour
     #endregion
 
     #region fps, start, diamonds, raw reports
-    public void ReportFPS(int length, float averageFPS) { Report("fps", "length", length, "averageFPS", averageFPS); }
+    public void ReportFPS(int length, float averageFPS)
+    {
+        Report("fps", "length", length, "averageFPS", averageFPS);
+    }
     public void ReportStart(int arg)
     {
         values[iPolyPixelStart] = arg;
         Report("start", "arg", arg);
     }
 
-    public void SetDiamondScence(int scence) { values[iPolyPixelCMPDiamondiScene] = scence; }
-    public void SetDiamondAction(int action) { values[iPolyPixelCMPDiamondiAction] = action; }
-    public void SetDiamondlevelId(int levelId) { values[iPolyPixelCMPDiamondLevelId] = levelId; }
-    public void SetDiamondUnitId(int levelUnitId) { values[iPolyPixelCMPDiamondiUnitId] = levelUnitId; }
-    public void SetDiamondConsumption(int iGoldConsumption) { values[iPolyPixelCMPDiamondiConsumption] = iGoldConsumption; }
+    public void SetDiamondScence(int scence)
+    {
+        values[iPolyPixelCMPDiamondiScene] = scence;
+    }
+    public void SetDiamondAction(int action)
+    {
+        values[iPolyPixelCMPDiamondiAction] = action;
+    }
+    public void SetDiamondlevelId(int levelId)
+    {
+        values[iPolyPixelCMPDiamondLevelId] = levelId;
+    }
+    public void SetDiamondUnitId(int levelUnitId)
+    {
+        values[iPolyPixelCMPDiamondiUnitId] = levelUnitId;
+    }
+    public void SetDiamondConsumption(int iGoldConsumption)
+    {
+        values[iPolyPixelCMPDiamondiConsumption] = iGoldConsumption;
+    }
     // Both use the staged diamond context.
-    public void ReportConsumDiamond(int iGoldChange) { ReportStagedDiamond("", -iGoldChange); }
-    public void ReportBuyDiamond(string strProductId) { ReportStagedDiamond(strProductId, 0); }
+    public void ReportConsumDiamond(int iGoldChange)
+    {
+        ReportStagedDiamond("", -iGoldChange);
+    }
+    public void ReportBuyDiamond(string strProductId)
+    {
+        ReportStagedDiamond(strProductId, 0);
+    }
     void ReportStagedDiamond(string property, int change)
     {
         ReportDiamond(GetValue(iPolyPixelCMPDiamondiScene, 0), GetValue(iPolyPixelCMPDiamondiAction, 0), property, GetValue(iPolyPixelCMPDiamondiUnitId, 0),
@@ -214,10 +265,22 @@ public class PriviFenSDKUtils : MonoBehaviour
         Report("diamond", "scene", scene, "action", action, "property", property, "unitid", unitid, "levelId", levelId, "changenum", changenum, "num", num);
     }
 
-    public void ReportInfocDictionaryData(string arg, Dictionary<string, object> arg2) { PriviFenNative.Report(arg, arg2); }
-    public void InfocEvent(string eventid, params object[] param) { Report(eventid, "param", string.Join(",", param)); }
-    public void ReportData(string key, string value) { Report("data", key, value); }
-    public void ReportEvent(int eventId) { Report(eventId.ToString()); }
+    public void ReportInfocDictionaryData(string arg, Dictionary<string, object> arg2)
+    {
+        PriviFenNative.Report(arg, arg2);
+    }
+    public void InfocEvent(string eventid, params object[] param)
+    {
+        Report(eventid, "param", string.Join(",", param));
+    }
+    public void ReportData(string key, string value)
+    {
+        Report("data", key, value);
+    }
+    public void ReportEvent(int eventId)
+    {
+        Report(eventId.ToString());
+    }
     #endregion
 
     #region device and time
@@ -227,9 +290,18 @@ public class PriviFenSDKUtils : MonoBehaviour
         TimeSpan ts = DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
         return result ? (long)ts.TotalSeconds : (long)ts.TotalMilliseconds;
     }
-    public string getCurrentTime() { return DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"); }
-    public int getNetworkStatus() { return PriviFenNative.GetNetworkStatus(); }
-    public string getDeviceId() { return PriviFenNative.GetDeviceId(); }
+    public string getCurrentTime()
+    {
+        return DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+    }
+    public int getNetworkStatus()
+    {
+        return PriviFenNative.GetNetworkStatus();
+    }
+    public string getDeviceId()
+    {
+        return PriviFenNative.GetDeviceId();
+    }
     #endregion
 
     #region native loading view, lifecycle, cloud config
@@ -244,13 +316,28 @@ public class PriviFenSDKUtils : MonoBehaviour
         isLoadingViewShow = false;
     }
 
-    public void InitPriviFenSDK() { PriviFenNative.Call("init", gameObject.name); }
-    public void unInitPromotionSdk() { PriviFenNative.Call("unInitPromotionSdk"); }
-    public void PullCloudConfigData(string versionCode) { PriviFenNative.Call("pullCloudConfigData", versionCode); }
-    public void SetUnityInit(bool inited) { PriviFenNative.Call("setUnityInit", inited); }
+    public void InitPriviFenSDK()
+    {
+        PriviFenNative.Call("init", gameObject.name);
+    }
+    public void unInitPromotionSdk()
+    {
+        PriviFenNative.Call("unInitPromotionSdk");
+    }
+    public void PullCloudConfigData(string versionCode)
+    {
+        PriviFenNative.Call("pullCloudConfigData", versionCode);
+    }
+    public void SetUnityInit(bool inited)
+    {
+        PriviFenNative.Call("setUnityInit", inited);
+    }
 
     // A cloud-config value, or the default when the config has none.
-    string GetConfig(int key, string prefix, string ext) { return PriviFenNative.GetData(prefix + key + ext); }
+    string GetConfig(int key, string prefix, string ext)
+    {
+        return PriviFenNative.GetData(prefix + key + ext);
+    }
     public int getIntValue(int key, string prefix, string ext, int defaultValue)
     {
         string s = GetConfig(key, prefix, ext);
@@ -278,55 +365,166 @@ public class PriviFenSDKUtils : MonoBehaviour
     #endregion
 
     #region ads
-    public bool CanShowSmallVideo(int operation, bool param) { return PriviFenNative.IsReady("smallVideo"); }
-    public void ShowSmallVideo(int scene, int operation, int designScene, int videoType, int operationType) { PriviFenNative.Show("smallVideo"); }
-    public void HideSmallVideo() { PriviFenNative.Call("hideSmallVideo"); }
-    public bool CanShowOpenScreen(int operation, bool param) { return PriviFenNative.IsReady("openScreen"); }
-    public void ShowOpenScreen() { PriviFenNative.Show("openScreen"); }
-    public bool CanShowInsertScreen() { return PriviFenNative.IsReady("insertScreen"); }
-    public void ShowInsertScreen() { PriviFenNative.Show("insertScreen"); }
-    public bool CanShowRewardedVideo(int operation, bool param) { return PriviFenNative.IsReady("rewardedVideo"); }
-    public bool ShowRewardedVideo(int operationType) { return PriviFenNative.Show("rewardedVideo"); }
-    public bool CanShowHitTopRewardedVideo(int iScene, bool param) { return PriviFenNative.IsReady("hitTopRewardedVideo"); }
-    public bool ShowHitTopRewardedVideo(int iScene) { return PriviFenNative.Show("hitTopRewardedVideo"); }
+    public bool CanShowSmallVideo(int operation, bool param)
+    {
+        return PriviFenNative.IsReady("smallVideo");
+    }
+    public void ShowSmallVideo(int scene, int operation, int designScene, int videoType, int operationType)
+    {
+        PriviFenNative.Show("smallVideo");
+    }
+    public void HideSmallVideo()
+    {
+        PriviFenNative.Call("hideSmallVideo");
+    }
+    public bool CanShowOpenScreen(int operation, bool param)
+    {
+        return PriviFenNative.IsReady("openScreen");
+    }
+    public void ShowOpenScreen()
+    {
+        PriviFenNative.Show("openScreen");
+    }
+    public bool CanShowInsertScreen()
+    {
+        return PriviFenNative.IsReady("insertScreen");
+    }
+    public void ShowInsertScreen()
+    {
+        PriviFenNative.Show("insertScreen");
+    }
+    public bool CanShowRewardedVideo(int operation, bool param)
+    {
+        return PriviFenNative.IsReady("rewardedVideo");
+    }
+    public bool ShowRewardedVideo(int operationType)
+    {
+        return PriviFenNative.Show("rewardedVideo");
+    }
+    public bool CanShowHitTopRewardedVideo(int iScene, bool param)
+    {
+        return PriviFenNative.IsReady("hitTopRewardedVideo");
+    }
+    public bool ShowHitTopRewardedVideo(int iScene)
+    {
+        return PriviFenNative.Show("hitTopRewardedVideo");
+    }
     #endregion
 
     #region cross-promotion cards
-    public bool CanShowResultCard() { return PriviFenNative.IsReady("resultCard"); }
-    public string GetResultCardData() { return PriviFenNative.GetData("resultCard") ?? ""; }
-    public void ClickResultCard(string data) { PriviFenNative.Call("clickResultCard", data); }
-    public bool CanShowSettingCardRedDot() { return PriviFenNative.IsReady("settingCardRedDot"); }
-    public bool CanShowSettingCard() { return PriviFenNative.IsReady("settingCard"); }
-    public string GetSettingCardData() { return PriviFenNative.GetData("settingCard") ?? ""; }
-    public void ClickSettingCard(string data) { PriviFenNative.Call("clickSettingCard", data); }
-    public bool CanShowFamilyGamesRedDot() { return PriviFenNative.IsReady("familyGamesRedDot"); }
-    public bool CanShowFamilyGamesCard() { return PriviFenNative.IsReady("familyGamesCard"); }
-    public string GetFamilyGamesData() { return PriviFenNative.GetData("familyGames") ?? ""; }
-    public void ClickFamilyGameCard(string data) { PriviFenNative.Call("clickFamilyGameCard", data); }
-    public bool IsInnerPushAppInstalled(string data) { return PriviFenNative.IsReady("installed:" + data); }
-    public void showGifIcon(int isCanClick, int pos_origin, int pos_x, int pos_y, string title, string pub) { PriviFenNative.Call("showGifIcon", isCanClick, pos_origin, pos_x, pos_y, title, pub); }
-    public void hideGifIcon() { PriviFenNative.Call("hideGifIcon"); }
+    public bool CanShowResultCard()
+    {
+        return PriviFenNative.IsReady("resultCard");
+    }
+    public string GetResultCardData()
+    {
+        return PriviFenNative.GetData("resultCard") ?? "";
+    }
+    public void ClickResultCard(string data)
+    {
+        PriviFenNative.Call("clickResultCard", data);
+    }
+    public bool CanShowSettingCardRedDot()
+    {
+        return PriviFenNative.IsReady("settingCardRedDot");
+    }
+    public bool CanShowSettingCard()
+    {
+        return PriviFenNative.IsReady("settingCard");
+    }
+    public string GetSettingCardData()
+    {
+        return PriviFenNative.GetData("settingCard") ?? "";
+    }
+    public void ClickSettingCard(string data)
+    {
+        PriviFenNative.Call("clickSettingCard", data);
+    }
+    public bool CanShowFamilyGamesRedDot()
+    {
+        return PriviFenNative.IsReady("familyGamesRedDot");
+    }
+    public bool CanShowFamilyGamesCard()
+    {
+        return PriviFenNative.IsReady("familyGamesCard");
+    }
+    public string GetFamilyGamesData()
+    {
+        return PriviFenNative.GetData("familyGames") ?? "";
+    }
+    public void ClickFamilyGameCard(string data)
+    {
+        PriviFenNative.Call("clickFamilyGameCard", data);
+    }
+    public bool IsInnerPushAppInstalled(string data)
+    {
+        return PriviFenNative.IsReady("installed:" + data);
+    }
+    public void showGifIcon(int isCanClick, int pos_origin, int pos_x, int pos_y, string title, string pub)
+    {
+        PriviFenNative.Call("showGifIcon", isCanClick, pos_origin, pos_x, pos_y, title, pub);
+    }
+    public void hideGifIcon()
+    {
+        PriviFenNative.Call("hideGifIcon");
+    }
     #endregion
 
     #region feedback and notifications
-    public void LoadFeedback(string productId, string loggedInUserType) { PriviFenNative.Call("loadFeedback", productId, loggedInUserType); }
+    public void LoadFeedback(string productId, string loggedInUserType)
+    {
+        PriviFenNative.Call("loadFeedback", productId, loggedInUserType);
+    }
     public void scheduleLocalNotification(int remindType, string title, string content, string videoImg, string floatImg, int delayMinutes, string beginTime)
     {
         PriviFenNative.Call("scheduleLocalNotification", remindType, title, content, videoImg, floatImg, delayMinutes, beginTime);
     }
-    public void cancelledNotification(int remindType) { PriviFenNative.Call("cancelledNotification", remindType); }
+    public void cancelledNotification(int remindType)
+    {
+        PriviFenNative.Call("cancelledNotification", remindType);
+    }
     #endregion
 
     #region callbacks from the native side
-    public void onFamilyGamesPushUpdate(string familyGamesData) { Debug.Log("onFamilyGamesPushUpdate:" + familyGamesData); }
-    public void onSettingsPushUpdate(string settingsData) { Debug.Log("onSettingsPushUpdate:" + settingsData); }
-    public void onVideoClosed(string data) { Debug.Log("onVideoClosed:" + data); }
-    public void onLoadSuccess(string scenario) { Debug.Log("onLoadSuccess:" + scenario); }
-    public void onLoadError(string msg) { Debug.Log("onLoadError:" + msg); }
-    public void onVideoShow(string msg) { Debug.Log("onVideoShow:" + msg); }
-    public void onVideoShowFail(string msg) { Debug.Log("onVideoShowFail:" + msg); }
-    public void userAgreeReceiveNotification(string msg) { if (onUserAgreeReceiveNotificationEvent != null) onUserAgreeReceiveNotificationEvent(msg); }
-    public void receiveLocalNotification(string msg) { if (onReceiveLocalNotificationEvent != null) onReceiveLocalNotificationEvent(msg); }
-    public void receiveRemoteNotification(string msg) { if (onReceiveRemoteNotificationEvent != null) onReceiveRemoteNotificationEvent(msg); }
+    public void onFamilyGamesPushUpdate(string familyGamesData)
+    {
+        Debug.Log("onFamilyGamesPushUpdate:" + familyGamesData);
+    }
+    public void onSettingsPushUpdate(string settingsData)
+    {
+        Debug.Log("onSettingsPushUpdate:" + settingsData);
+    }
+    public void onVideoClosed(string data)
+    {
+        Debug.Log("onVideoClosed:" + data);
+    }
+    public void onLoadSuccess(string scenario)
+    {
+        Debug.Log("onLoadSuccess:" + scenario);
+    }
+    public void onLoadError(string msg)
+    {
+        Debug.Log("onLoadError:" + msg);
+    }
+    public void onVideoShow(string msg)
+    {
+        Debug.Log("onVideoShow:" + msg);
+    }
+    public void onVideoShowFail(string msg)
+    {
+        Debug.Log("onVideoShowFail:" + msg);
+    }
+    public void userAgreeReceiveNotification(string msg)
+    {
+        if (onUserAgreeReceiveNotificationEvent != null) onUserAgreeReceiveNotificationEvent(msg);
+    }
+    public void receiveLocalNotification(string msg)
+    {
+        if (onReceiveLocalNotificationEvent != null) onReceiveLocalNotificationEvent(msg);
+    }
+    public void receiveRemoteNotification(string msg)
+    {
+        if (onReceiveRemoteNotificationEvent != null) onReceiveRemoteNotificationEvent(msg);
+    }
     #endregion
 }

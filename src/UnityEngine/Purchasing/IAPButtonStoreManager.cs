@@ -29,10 +29,22 @@ namespace UnityEngine.Purchasing
             return instance;
         }
 
-        public static void RegisterOnProcessPurchaseSuccess(Action<string, string, string> func) { onProcessPurchaseSuccess += func; }
-        public static void UnRegisterOnProcessPurchaseSuccess(Action<string, string, string> func) { onProcessPurchaseSuccess -= func; }
-        public static void RegisterOnProcessPurchaseFail(Action<Product, PurchaseFailureReason> func) { onProcessPurchaseFail += func; }
-        public static void UnRegisterOnProcessPurchaseFail(Action<Product, PurchaseFailureReason> func) { onProcessPurchaseFail -= func; }
+        public static void RegisterOnProcessPurchaseSuccess(Action<string, string, string> func)
+        {
+            onProcessPurchaseSuccess += func;
+        }
+        public static void UnRegisterOnProcessPurchaseSuccess(Action<string, string, string> func)
+        {
+            onProcessPurchaseSuccess -= func;
+        }
+        public static void RegisterOnProcessPurchaseFail(Action<Product, PurchaseFailureReason> func)
+        {
+            onProcessPurchaseFail += func;
+        }
+        public static void UnRegisterOnProcessPurchaseFail(Action<Product, PurchaseFailureReason> func)
+        {
+            onProcessPurchaseFail -= func;
+        }
 
         /// <summary>
         /// The store sells the product under its App Store id on iOS and macOS, its Google Play id
@@ -57,11 +69,23 @@ namespace UnityEngine.Purchasing
             UnityPurchasing.Initialize(this, products);
         }
 
-        public bool IsAvailable() { return StoreController != null; }
-        public bool HasPendingTransaction() { return pendingProduct != null; }
-        public bool CanRequestNewPurchase() { return IsAvailable() && !HasPendingTransaction(); }
+        public bool IsAvailable()
+        {
+            return StoreController != null;
+        }
+        public bool HasPendingTransaction()
+        {
+            return pendingProduct != null;
+        }
+        public bool CanRequestNewPurchase()
+        {
+            return IsAvailable() && !HasPendingTransaction();
+        }
 
-        public bool HasProductInCatalog(string productID) { return GetProduct(productID) != null; }
+        public bool HasProductInCatalog(string productID)
+        {
+            return GetProduct(productID) != null;
+        }
 
         public Product GetProduct(string productID)
         {
