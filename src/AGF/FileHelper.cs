@@ -1,17 +1,15 @@
 using System.Collections.Generic;
 using System.IO;
-using System.Text.Json;
+using UnityEngine;
 
 namespace AGF
 {
     /// <summary>
-    /// Objects kept as JSON files: public fields are written and read back; a missing or unreadable
-    /// file loads as null.
+    /// Objects kept as JSON files through JsonUtility: public and [SerializeField] fields are written
+    /// and read back; a missing or unreadable file loads as null.
     /// </summary>
     public static class FileHelper
     {
-        static readonly JsonSerializerOptions ms_options = new JsonSerializerOptions { IncludeFields = true };
-
         public static T LoadObjectFromJson<T>(string path) where T : class
         {
             if (!File.Exists(path))
@@ -20,11 +18,11 @@ namespace AGF
             }
             try
             {
-                return JsonSerializer.Deserialize<T>(File.ReadAllText(path), ms_options);
+                return JsonUtility.FromJson<T>(File.ReadAllText(path));
             }
             catch (System.Exception e)
             {
-                UnityEngine.Debug.LogWarning("LoadObjectFromJson " + path + ": " + e.Message);
+                Debug.LogWarning("LoadObjectFromJson " + path + ": " + e.Message);
                 return null;
             }
         }
@@ -32,7 +30,7 @@ namespace AGF
         public static void SaveObjectAsJson(object obj, string path)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(path));
-            File.WriteAllText(path, JsonSerializer.Serialize(obj, obj.GetType(), ms_options));
+            File.WriteAllText(path, JsonUtility.ToJson(obj));
         }
 
         public static void SaveJsonAsTxt<T>(List<T> list, string path)
