@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using System.IO;
-using System.Net.Http;
-using System.Threading.Tasks;
 using UnityEngine;
 
 namespace LuaFramework
@@ -110,24 +108,16 @@ namespace LuaFramework
 
         public IEnumerator DownloadFromURL(string URL, string destPath, string destFile, int timeout, long checkLength)
         {
-            HttpClient client = new HttpClient();
-            if (timeout > 0)
-            {
-                client.Timeout = TimeSpan.FromSeconds(timeout);
-            }
-            Task<byte[]> task = client.GetByteArrayAsync(URL);
-            while (!task.IsCompleted)
-            {
-                yield return null;
-            }
-            client.Dispose();
-            if (task.Status != TaskStatus.RanToCompletion || (checkLength > 0 && task.Result.Length != checkLength))
+            UnityEngine.Networking.UnityWebRequest www = UnityEngine.Networking.UnityWebRequest.Get(URL);
+            www.timeout = timeout;
+            yield return www.SendWebRequest();
+            if (www.isNetworkError || www.isHttpError || (checkLength > 0 && www.downloadHandler.data.Length != checkLength))
             {
                 Log("download failed: " + URL);
                 yield break;
             }
             Directory.CreateDirectory(destPath);
-            File.WriteAllBytes(Path.Combine(destPath, destFile), task.Result);
+            File.WriteAllBytes(Path.Combine(destPath, destFile), www.downloadHandler.data);
             Log("downloaded: " + URL);
         }
 

@@ -11,6 +11,7 @@ namespace UnityEngine.Networking
     public class DownloadHandler
     {
         public string text { get; internal set; }
+        public byte[] data { get; internal set; }
     }
 
     public class UnityWebRequestAsyncOperation : AsyncOperation
@@ -66,6 +67,7 @@ namespace UnityEngine.Networking
             {
                 HttpResponseMessage res = await s_client.SendAsync(msg, cts.Token).ConfigureAwait(false);
                 responseCode = (long)res.StatusCode;
+                downloadHandler.data = await res.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
                 downloadHandler.text = await res.Content.ReadAsStringAsync().ConfigureAwait(false);
                 if (isHttpError) error = "HTTP/1.1 " + responseCode + " " + res.ReasonPhrase;
             }
