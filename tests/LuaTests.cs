@@ -44,7 +44,7 @@ public class LuaTests
         FW_SettingContent c = (FW_SettingContent)r[0];
         Assert.Equal(2, c.GraphicsQuality);
         Assert.Equal(1700000000123L, c.LoginTimeStamp);
-        Assert.Equal(new object[] { 2.0, "u7", 1700000000123.0, 1.5 }, r[1..]);
+        Assert.Equal(new object[] { c, 2.0, "u7", 1700000000123.0, 1.5 }, r);
     }
 
     [Fact]
