@@ -129,22 +129,38 @@ public class PriviFenSDKUtils : MonoBehaviour
     public void ReportFirstLogin()
     {
         PriviFenSDKFile file = PriviFenSDKDate.Instance.priviFenSDKDate;
-        if (!file.iPolyPixelFirstLogin) { file.iPolyPixelFirstLogin = true; ReportFirstOnce("first_login"); }
+        if (!file.iPolyPixelFirstLogin)
+        {
+            file.iPolyPixelFirstLogin = true;
+            ReportFirstOnce("first_login");
+        }
     }
     public void ReportFirstCatEnter()
     {
         PriviFenSDKFile file = PriviFenSDKDate.Instance.priviFenSDKDate;
-        if (!file.iPolyPixelFirstCatEnter) { file.iPolyPixelFirstCatEnter = true; ReportFirstOnce("first_cat_enter"); }
+        if (!file.iPolyPixelFirstCatEnter)
+        {
+            file.iPolyPixelFirstCatEnter = true;
+            ReportFirstOnce("first_cat_enter");
+        }
     }
     public void ReportFirstCatFinish()
     {
         PriviFenSDKFile file = PriviFenSDKDate.Instance.priviFenSDKDate;
-        if (!file.iPolyPixelFirstCatFinish) { file.iPolyPixelFirstCatFinish = true; ReportFirstOnce("first_cat_finish"); }
+        if (!file.iPolyPixelFirstCatFinish)
+        {
+            file.iPolyPixelFirstCatFinish = true;
+            ReportFirstOnce("first_cat_finish");
+        }
     }
     public void ReportFirstMianEnter()
     {
         PriviFenSDKFile file = PriviFenSDKDate.Instance.priviFenSDKDate;
-        if (!file.iPolyPixelMianEnter) { file.iPolyPixelMianEnter = true; ReportFirstOnce("first_main_enter"); }
+        if (!file.iPolyPixelMianEnter)
+        {
+            file.iPolyPixelMianEnter = true;
+            ReportFirstOnce("first_main_enter");
+        }
     }
     void ReportFirstOnce(string eventId)
     {
