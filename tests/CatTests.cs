@@ -54,6 +54,16 @@ public class CatTests : System.IDisposable
         return count;
     }
 
+    // The data of the first message of the id waiting in the action log, or null.
+    static SimpleJson.JsonObject Pending(int msgId)
+    {
+        foreach (object m in (System.Collections.IList)typeof(AccountBook).GetField("CachedMsg", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(AGF.Singleton<AccountBook>.Instance))
+        {
+            if ((int)m.GetType().GetField("msgId").GetValue(m) == msgId) return (SimpleJson.JsonObject)m.GetType().GetField("data").GetValue(m);
+        }
+        return null;
+    }
+
     static void Tap(string name)
     {
         Find<Button>(name).onClick.Invoke();
@@ -108,6 +118,21 @@ public class CatTests : System.IDisposable
         Assert.True(Find<Button>("ShopBtn").enabled);
         Assert.True(Find<Button>("FurnitureButton").enabled);
         Assert.True(content.GetChild(0).GetComponent<Button>().interactable);
+    }
+
+    [Fact]
+    public void TappedSpiritsGoToTheServerWithTheShownCountAndSpawnTime()
+    {
+        uint start = (uint)GameUtil.GetUtcTime();
+        Level(2);
+        SimpleJson.JsonObject before = Pending(MessageID.ClickSpirit);
+        int count = before == null ? 0 : System.Convert.ToInt32(before["count"]);
+        Tap("Sprite(Clone)");
+        Tap("Sprite(Clone)");
+        SimpleJson.JsonObject sent = Pending(MessageID.ClickSpirit);
+        Assert.Equal(count + 2, System.Convert.ToInt32(sent["count"]));
+        Assert.Equal(1u, System.Convert.ToUInt32(sent["remainCount"]));
+        Assert.InRange(System.Convert.ToUInt32(sent["spawnTime"]), start, (uint)GameUtil.GetUtcTime());
     }
 
     [Fact]
