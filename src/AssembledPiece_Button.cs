@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 /// <summary>
 /// One tray slot. Pressing it holds its piece: the piece follows each drag move (PolyPiecePreview.OnDrag)
 /// and goes back on release unless it snapped. Once placed, the piece leaves the slot and a new one
-/// is asked for.
+/// is asked for. A slot that the refilled tray no longer reaches lets go of a piece gone to another one.
 /// </summary>
 public class AssembledPiece_Button : MonoBehaviour, IPointerDownHandler, IDragHandler, IPointerUpHandler
 {
@@ -18,7 +18,7 @@ public class AssembledPiece_Button : MonoBehaviour, IPointerDownHandler, IDragHa
 
     public void OnPointerDown(PointerEventData eventData)
     {
-        if (_piecePreview == null)
+        if (_piecePreview == null || _piecePreview.targetButton != this)
         {
             return;
         }
@@ -51,6 +51,14 @@ public class AssembledPiece_Button : MonoBehaviour, IPointerDownHandler, IDragHa
         if (onPointerUp != null)
         {
             onPointerUp();
+        }
+    }
+
+    void LateUpdate()
+    {
+        if (_piecePreview != null && _piecePreview.targetButton != this)
+        {
+            _piecePreview = null;
         }
     }
 

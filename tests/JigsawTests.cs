@@ -44,19 +44,25 @@ public class JigsawTests
             {
                 continue;
             }
-            Vector3 centre = game.GetCurrentTargetMesh().transform.TransformPoint(piece.targetTriangle.GetTriangleCentre());
-            Vector2 to = onTarget ? (Vector2)game.CameraController.targetCamera.WorldToScreenPoint(centre) : new Vector2(5, 5);
-            Input.mouseButtons.Add(0);
-            for (int i = 0; i <= 4; i++)
-            {
-                Input.mousePosition = Vector2.Lerp(slot.position, to, i / 4f);
-                TestSetup.Frames(1, 0.05f);
-            }
-            Input.mouseButtons.Remove(0);
-            TestSetup.Frames(20, 0.05f);
+            Drag(game, slot, piece, onTarget);
             return piece.targetTriangle.index;
         }
         return -1;
+    }
+
+    // Presses the slot and drags to the piece's triangle, or into the screen's corner.
+    static void Drag(PolyGameSample game, Transform slot, PolyPiecePreview piece, bool onTarget)
+    {
+        Vector3 centre = game.GetCurrentTargetMesh().transform.TransformPoint(piece.targetTriangle.GetTriangleCentre());
+        Vector2 to = onTarget ? (Vector2)game.CameraController.targetCamera.WorldToScreenPoint(centre) : new Vector2(5, 5);
+        Input.mouseButtons.Add(0);
+        for (int i = 0; i <= 4; i++)
+        {
+            Input.mousePosition = Vector2.Lerp(slot.position, to, i / 4f);
+            TestSetup.Frames(1, 0.05f);
+        }
+        Input.mouseButtons.Remove(0);
+        TestSetup.Frames(20, 0.05f);
     }
 
     [Fact]
@@ -99,6 +105,21 @@ public class JigsawTests
         Assert.Empty(game.GetCurrentTargetMesh().CachedSelectIndice);
         Assert.Equal(slot, piece.transform.position);
         Assert.True(game.GetComponent<PolyInputHandler>().enabled);
+    }
+
+    [Fact]
+    public void ASlotLeftEmptyAtTheSectionsEndDragsNothing()
+    {
+        PolyGameSample game = Enter(true);
+        for (int i = 0; i < 3; i++)
+        {
+            Play(game, true);
+        }
+        // the section's last three pieces fill the first three slots; the fourth is empty
+        PolyPiecePreview last = game.PolyPiecesPosition.GetChild(2).GetComponent<AssembledPiece_Button>()._piecePreview;
+        Drag(game, game.PolyPiecesPosition.GetChild(3), last, true);
+        Assert.Equal(3, game.GetCurrentTargetMesh().CachedSelectIndice.Count);
+        Assert.Contains(last, game.AssembledPreviews);
     }
 
     [Fact]
