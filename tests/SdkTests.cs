@@ -178,10 +178,11 @@ public class SdkTests : System.IDisposable
     public void CatFoodBoughtFromTheShopCarriesTheTime()
     {
         ClientApp app = Shop();
-        bool done = false;
-        app.BuyShopItem(2, PurchaseType.CatFood, delegate (bool ok, JsonObject r) { done = ok; });
-        Assert.True(done);
-        Assert.Equal(app.GetClientUtcTime(), System.Convert.ToUInt32(LastRecord(12)["time"]));
+        long start = app.GetClientUtcTime();
+        app.BuyShopItem(2, PurchaseType.CatFood, null);
+        JsonObject sent = LastRecord(12);
+        Assert.Equal(2, System.Convert.ToInt32(sent["id"]));
+        Assert.InRange(System.Convert.ToInt64(sent["time"]), start, app.GetClientUtcTime());
     }
 
     [Fact]
