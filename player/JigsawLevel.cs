@@ -35,7 +35,7 @@ public static class JigsawLevel
         return go;
     }
 
-    static void RegisterPrefabs()
+    public static void RegisterPrefabs()
     {
         s_prefabsRegistered = true;
         foreach (string file in Directory.GetFiles(Path.Combine(Application.dataPath, PrefabRoot.Substring(7), "Jigsaw"), "Jigsaw*.json"))
@@ -43,7 +43,7 @@ public static class JigsawLevel
             string name = Path.GetFileNameWithoutExtension(file);
             Resources.RegisterPrefab(PrefabRoot + "Jigsaw/" + name + ".prefab", Picture(int.Parse(name.Substring(6)), file));
         }
-        foreach (string blank in new string[] { "VFX/VFX_Prefabs/StartX1", "VFX/VFX_Prefabs/Start3_5", "UI/Main/Radar" })
+        foreach (string blank in new string[] { "VFX/VFX_Prefabs/StartX1", "VFX/VFX_Prefabs/Start3_5", "VFX/VFX_Prefabs/Start3_7", "UI/Main/Radar" })
         {
             GameObject go = new GameObject(Path.GetFileName(blank), typeof(RectTransform));
             go.SetActive(false);

@@ -122,11 +122,10 @@ public class UiTests
         Assert.Same(go, ended);
     }
 
-    // The finish panel: the heart template, the chest with its reward bar, and the two effects.
+    // The finish panel: the heart template, the chest with its reward bar, and the jigsaw level's effects.
     static RedHeartFlyAnimCtrl Hearts()
     {
-        Resources.Register("Assets/Content/Prefabs/AB_Prefab/VFX/VFX_Prefabs/StartX1.prefab", new GameObject("StartX1"));
-        Resources.Register("Assets/Content/Prefabs/AB_Prefab/VFX/VFX_Prefabs/Start3_7.prefab", new GameObject("Start3_7"));
+        JigsawLevel.RegisterPrefabs();
         GameObject go = new GameObject("Finish");
         go.SetActive(false);
         Rect("star1003", Rect("HeartContent", go.transform, 1), 1).gameObject.SetActive(false);
