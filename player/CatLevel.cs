@@ -114,6 +114,14 @@ public static class CatLevel
         Node("Label", piece.transform, typeof(RectTransform), typeof(Text));
         Node("Label3", piece.transform, typeof(RectTransform), typeof(Text));
         Resources.Register(Root + "UI/Main/Lingjiang.prefab", piece);
+
+        // The cat's and the food shop's sounds: blank clips.
+        foreach (string sound in new string[] { "cat1", "cat3", "cat4", "cat5", "cat6", "cat7", "cat8", "05_Button", "13.ogg", "15", "16.ogg" })
+        {
+            AudioClip clip = new AudioClip();
+            clip.name = sound;
+            Resources.Register("Assets/Sound/SoundEffect/" + sound, clip);
+        }
     }
 
     // The host's finger, typed at the player: "Tap <name> [n]" presses the n-th (from 0) active
