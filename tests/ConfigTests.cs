@@ -37,6 +37,7 @@ public class ConfigTests
         LuaHelper.ConditionalStarupLuaManager(null, LuaHelper.ExtractABResourceLevel.Full);
         Assert.Equal(2, DataManager.GetArtBookGroupByArtBookID(2001));
         Assert.Equal("MainUI/Quality_SSR", DataManager.GetQualityImagePathByItemID(2002));
+        Assert.Equal(new object[] { "", 0, "" }, new object[] { DataManager.GetQualityImagePathByItemID(9999), DataManager.GetArtBookGroupIndex(9), DataManager.GetFoodName(9) });
         Assert.True(DataManager.GetArtBookEnterNeedAd(1002));
         string iapID = DataManager.GetIAPIDByGooglePlayId("gp.diamond300");
         Assert.Equal(new List<int> { 900001, 300 }, DataManager.GetIAPInfoByProductID(iapID));

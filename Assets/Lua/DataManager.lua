@@ -79,8 +79,11 @@ this.LoginBonus = {
 this.PlayerItems = {}
 this.DailyActivity = { dayOffset = 0, list = nil }
 
-local function book(id) return this.ArtBooks[id] end
-local function groupOf(id) return this.ArtBookGroups[book(id).group] end
+-- a row of a table, or an empty row for an unknown id, so that lookups answer nil
+local function row(t, id) return t[id] or {} end
+local function book(id) return row(this.ArtBooks, id) end
+local function group(gid) return row(this.ArtBookGroups, gid) end
+local function groupOf(id) return group(book(id).group) end
 
 function DataManager.GetMeshTargetPathByID(id) return book(id).mesh end
 function DataManager.GetArtBookEnterNeedAd(id) return book(id).needAd end
@@ -88,27 +91,27 @@ function DataManager.GetArtBookGroupByArtBookID(id) return book(id).group end
 function DataManager.GetArtBookName(id) return book(id).name end
 function DataManager.GetGroupLevelByArtBookID(id) return groupOf(id).level end
 function DataManager.GetArtBookIconPathByID(id) return book(id).icon end
-function DataManager.GetQualityImagePathByItemID(id) return this.Qualities[groupOf(id).level].image end
+function DataManager.GetQualityImagePathByItemID(id) return row(this.Qualities, groupOf(id).level).image end
 function DataManager.GetArtBookIDs() return this.ArtBookIDs end
 function DataManager.GetArtBookHeartCount(id) return book(id).heart end
 function DataManager.GetArtBookTriangleCount(id) return book(id).triangle end
 function DataManager.GetArtBookUnlockType(id) return book(id).unlockType end
-function DataManager.GetArtBookGroupIndex(gid) return this.ArtBookGroups[gid].sortIndex end
-function DataManager.GetArtBookGroupIsUse(gid) return this.ArtBookGroups[gid].isUse end
-function DataManager.GetArtBookGroupLevelByGroupID(gid) return this.ArtBookGroups[gid].level end
-function DataManager.GetArtBookGroupUnlockType(gid) return this.ArtBookGroups[gid].unlockType end
-function DataManager.GetArtBookGroupDesc(gid) return this.ArtBookGroups[gid].desc end
+function DataManager.GetArtBookGroupIndex(gid) return group(gid).sortIndex end
+function DataManager.GetArtBookGroupIsUse(gid) return group(gid).isUse end
+function DataManager.GetArtBookGroupLevelByGroupID(gid) return group(gid).level end
+function DataManager.GetArtBookGroupUnlockType(gid) return group(gid).unlockType end
+function DataManager.GetArtBookGroupDesc(gid) return group(gid).desc end
 
 function DataManager.GetFoodCount() return this.FoodIDs end
-function DataManager.GetFoodPath(id) return this.Foods[id].path end
-function DataManager.GetFoodCostPrice(id) return this.Foods[id].price end
+function DataManager.GetFoodPath(id) return row(this.Foods, id).path end
+function DataManager.GetFoodCostPrice(id) return row(this.Foods, id).price end
 function DataManager.GetFoodID(id) return id end
-function DataManager.GetFoodName(id) return this.Foods[id].name end
-function DataManager.GetFoodDescribe(id) return this.Foods[id].describe end
-function DataManager.GetOutImagePath(id) return this.Foods[id].outImage end
-function DataManager.GetFoodInfoID(id) return this.Foods[id].infoID end
-function DataManager.GetFoodFinishHour(infoID) return this.FoodInfos[infoID].finishHour end
-function DataManager.GetFoodImagePath(infoID) return this.FoodInfos[infoID].image end
+function DataManager.GetFoodName(id) return row(this.Foods, id).name end
+function DataManager.GetFoodDescribe(id) return row(this.Foods, id).describe end
+function DataManager.GetOutImagePath(id) return row(this.Foods, id).outImage end
+function DataManager.GetFoodInfoID(id) return row(this.Foods, id).infoID end
+function DataManager.GetFoodFinishHour(infoID) return row(this.FoodInfos, infoID).finishHour end
+function DataManager.GetFoodImagePath(infoID) return row(this.FoodInfos, infoID).image end
 function DataManager.GetCatConfig(key) return this.CatConfig[key] end
 function DataManager.GetFirstCatPiece() return this.CatPieces.firstPiece end
 function DataManager.GetAllCatTutorialGroup() return this.CatPieces.tutorialGroups end
