@@ -61,7 +61,7 @@ public class LangUtil : MonoBehaviour {
         int i = 0;
         string line;
         string[] kv;
-        bool bNeedReverseWord = (sLang == "sa");
+        bool bNeedReverseWord = (m_sLang == "sa");
 
         for (i = 0; i < lines.Length; i++) {
             line = lines[i];

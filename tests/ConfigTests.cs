@@ -84,5 +84,10 @@ public class ConfigTests
         Assert.Null(lang.Localize("Jigsaw9"));
         Assert.Equal("Jigsaw9", lang.GetKeyFromLocalize("Jigsaw9"));
         Assert.Equal("Jigsaw2001", lang.GetKeyFromLocalize("小猫"));
+        // an Arabic device: no sa.txt, so plain English
+        Application.systemLanguage = SystemLanguage.Arabic;
+        lang.Refresh();
+        Application.systemLanguage = SystemLanguage.English;
+        Assert.Equal("Purchase failed", lang.Localize("购买失败"));
     }
 }
