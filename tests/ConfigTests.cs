@@ -37,6 +37,7 @@ public class ConfigTests
         LuaHelper.ConditionalStarupLuaManager(null, LuaHelper.ExtractABResourceLevel.Full);
         Assert.Equal(2, DataManager.GetArtBookGroupByArtBookID(2001));
         Assert.Equal("MainUI/Quality_SSR", DataManager.GetQualityImagePathByItemID(2002));
+        Assert.Equal(new object[] { "", 0, "" }, new object[] { DataManager.GetQualityImagePathByItemID(9999), DataManager.GetArtBookGroupIndex(9), DataManager.GetFoodName(9) });
         Assert.True(DataManager.GetArtBookEnterNeedAd(1002));
         string iapID = DataManager.GetIAPIDByGooglePlayId("gp.diamond300");
         Assert.Equal(new List<int> { 900001, 300 }, DataManager.GetIAPInfoByProductID(iapID));
@@ -83,5 +84,10 @@ public class ConfigTests
         Assert.Null(lang.Localize("Jigsaw9"));
         Assert.Equal("Jigsaw9", lang.GetKeyFromLocalize("Jigsaw9"));
         Assert.Equal("Jigsaw2001", lang.GetKeyFromLocalize("小猫"));
+        // an Arabic device: no sa.txt, so plain English
+        Application.systemLanguage = SystemLanguage.Arabic;
+        lang.Refresh();
+        Application.systemLanguage = SystemLanguage.English;
+        Assert.Equal("Purchase failed", lang.Localize("购买失败"));
     }
 }
