@@ -14,15 +14,17 @@ public class NetTests : IDisposable
 {
     static GameServer server;
 
-    // The game server on a free port, which the build settings the client reads point at.
+    // The game server on a free port of the settings' host, which the build settings the client reads point at.
     static NetTests()
     {
         TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
         int port = ((IPEndPoint)probe.LocalEndpoint).Port;
         probe.Stop();
-        AssetBundleManager settings = ScriptableObject.CreateInstance<AssetBundleManager>();
-        settings.buildVersionConfig = new BuildVersionConfig { authHost = "127.0.0.1", authPort = port, loginHost = "127.0.0.1", loginPort = port };
+        AssetBundleManager settings = Resources.Load<AssetBundleManager>("AssetBundleManager_FW");
+        settings.buildVersionConfig.authPort = port;
+        settings.buildVersionConfig.loginPort = port;
+        settings.buildVersionConfig.cdnServer = settings.buildVersionConfig.authHost + ":" + port;
         Resources.Register("AssetBundleManager_FW", settings);
         server = new GameServer(null, port);
         server.Start();
