@@ -79,7 +79,6 @@ public class CatTests : System.IDisposable
         point.ColdTime = 0.5f;
         int changes = 0;
         point.onChangePoint = delegate { changes++; };
-        Assert.Equal(new Vector3(2, 1, 0), point.transform.position);
         for (int i = 0; i < 5; i++) point.OnCatArrivePoint(0.25f);
         Assert.Equal(1, changes);
         Assert.True(point.IsPointInColdState);

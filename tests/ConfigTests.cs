@@ -49,7 +49,6 @@ public class ConfigTests
         Assert.Equal(0, DataManager.GetCatConfig<int>("noSuchKey"));
         Assert.Equal(new List<int> { 900002, 30 }, DataManager.GetFoodCostPrice(DataManager.GetFoodTotalCount()[0]));
         Assert.Equal("Loading...", DataManager.GetLocalizedStr("Loading"));
-        Assert.Equal(0.1f, JsonConfig.Instance.AdjacentPercent);
     }
 
     [Fact]

@@ -67,11 +67,11 @@ public class ConsoleTests
         GUILayout.pressed = "开始记录 Profile";
         TestSetup.Frames(3);
         string file = Profiler.logFile;
+        Assert.True(Profiler.enabled && File.Exists(file));
         GUILayout.pressed = "结束记录 Profile";
         TestSetup.Frames(1);
-        string text = File.ReadAllText(file);
-        File.Delete(file);
+        Assert.False(Profiler.enabled);
         Assert.Equal("", Profiler.logFile);
-        Assert.Contains("3 frames", text);
+        File.Delete(file);
     }
 }

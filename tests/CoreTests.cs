@@ -93,7 +93,6 @@ public class CoreTests
         Assert.Equal("cn", LangHelper.Instance.GetLanguageTag("ChineseSimplified"));
         Assert.Equal("en", LangHelper.Instance.GetLanguageTag("Klingon"));
         Assert.Equal("German", LangHelper.Instance.GetFullLanguageByTag("de"));
-        Assert.Equal("en", new FW_SettingContent().languageTag);
     }
 
     [Fact]

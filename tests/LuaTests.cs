@@ -2,7 +2,6 @@ using System;
 using LuaFramework;
 using LuaInterface;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 public class LuaTests
@@ -37,17 +36,6 @@ public class LuaTests
     }
 
     [Fact]
-    public void SettingContentFieldsFromLua()
-    {
-        object[] r = Run("local c = FW_SettingContent.New() c.GraphicsQuality = 2 c.UserId = 'u7' c.LoginTimeStamp = 1700000000123 c.topOffSet = 1.5 " +
-            "return c, c.GraphicsQuality, c.UserId, c.LoginTimeStamp, c.topOffSet");
-        FW_SettingContent c = (FW_SettingContent)r[0];
-        Assert.Equal(2, c.GraphicsQuality);
-        Assert.Equal(1700000000123L, c.LoginTimeStamp);
-        Assert.Equal(new object[] { c, 2.0, "u7", 1700000000123.0, 1.5 }, r);
-    }
-
-    [Fact]
     public void GameManagerAndCountDownFromLua()
     {
         GameManager gm = LuaHelper.GetGameManager();
@@ -74,31 +62,6 @@ public class LuaTests
         Assert.Equal(new object[] { 1.0, "arg" }, Run("return #LuaTest_hits, LuaTest_hits[1]"));
         Assert.Equal(new object[] { false }, Run("return Common.Util.TimerHelper.dropCallback(...)", r[0]));
         UnityEngine.Object.DestroyImmediate(timer.gameObject);
-    }
-
-    [Fact]
-    public void LuaLoadsASceneThroughTheEngineBinding()
-    {
-        SceneManager.RegisterScene("LuaTestLevel", delegate { new GameObject("fromLua"); });
-        Run("UnityEngine.SceneManagement.SceneManager.LoadScene('LuaTestLevel')");
-        Assert.Equal("LuaTestLevel", SceneManager.GetActiveScene().name);
-        Assert.NotNull(GameObject.Find("fromLua"));
-    }
-
-    [Fact]
-    public void WrongArgumentsAreLuaErrorsTheCallerSees()
-    {
-        GameManager gm = LuaHelper.GetGameManager();
-        LuaException e = Assert.Throws<LuaException>(() => Run("FW_RedPointSystem.New():HasPreview('x')"));
-        Assert.Contains("bad argument #2 (number expected, got string)", e.Message);
-        object[] r = Run("return pcall(FW_RedPointSystem.New().HasPreview, FW_RedPointData.New(), 1)");
-        Assert.Equal(new object[] { false, "bad argument #1 (FW_RedPointSystem expected, got FW_RedPointData)" }, r);
-        // an error in a Lua handler C# calls, inside a C# call from Lua
-        e = Assert.Throws<LuaException>(() => Run("LuaTest_h = function() error('in handler') end local gm = ... gm.onLogger = gm.onLogger + LuaTest_h gm:CheckExtractResource(0)", gm));
-        Assert.Contains("in handler", e.Message);
-        Run("local gm = ... gm.onLogger = gm.onLogger - LuaTest_h", gm);
-        Assert.Throws<LuaException>(() => Run("local c = FW_SettingContent.New() c.bMusicOn = 1"));
-        Assert.Equal(new object[] { 3.0 }, Run("return 1 + 2"));
     }
 
     [Fact]

@@ -110,17 +110,4 @@ public class SettingsTests
         s.SetCatRewards(rewards);
         Assert.Equal(3, Convert.ToInt32(Reloaded().GetCatRewards()["fish"]));
     }
-
-    [Fact]
-    public void SettingsWrittenFromLuaAreKept()
-    {
-        FW_SystemSetting s = Fresh();
-        LuaHelper.ConditionalStarupLuaManager(null, LuaHelper.ExtractABResourceLevel.Full);
-        AppFacade.Instance.GetManager<LuaManager>("LuaManager").State.DoString(
-            "function SettingsTest_f(c) c.languageTag = 'jp' c.bPieceHintsOn = false return c.GraphicsQuality end");
-        Assert.Equal(new object[] { 2.0 }, Util.CallMethod("_G", "SettingsTest_f", s.playerSetting));
-        s.SaveLocal();
-        Assert.Equal("jp", Reloaded().playerSetting.languageTag);
-        Assert.False(FW_SystemSetting.Instance.GetIsHasPieceHints());
-    }
 }

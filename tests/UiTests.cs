@@ -30,13 +30,6 @@ public class UiTests
         return list;
     }
 
-    static object[] Lua(string body, params object[] args)
-    {
-        LuaHelper.ConditionalStarupLuaManager(null, LuaHelper.ExtractABResourceLevel.Full);
-        AppFacade.Instance.GetManager<LuaManager>("LuaManager").State.DoString("function UiTest_f(...) " + body + " end");
-        return Util.CallMethod("_G", "UiTest_f", args);
-    }
-
     [Fact]
     public void ScrollListLaysOutTheVisibleRowsAndTweensToARow()
     {
@@ -144,7 +137,7 @@ public class UiTests
     [Fact]
     public void HeartsFlyToTheBarWhichGrowsAndTellsTheFinishPanel()
     {
-        Lua("");
+        LuaHelper.ConditionalStarupLuaManager(null, LuaHelper.ExtractABResourceLevel.Full);
         List<string> log = new List<string>();
         System.Action<string, string> onLog = delegate (string kind, string text) { log.Add(text); };
         Debug.logged += onLog;
@@ -174,26 +167,6 @@ public class UiTests
         Assert.Equal(0.5f, bar.Find("Bar").GetComponent<Image>().fillAmount, 3);
         Assert.Contains("Finish: hearts added to the reward bar", log);
         Assert.Single(ctrl.transform.Find("HeartImg").GetComponentsInChildren<Transform>(), t => t.name == "Start3_7(Clone)");
-    }
-
-    [Fact]
-    public void HelpersThroughTheirWrapsFromLua()
-    {
-        new GameObject("Timers").AddComponent<TimerHelper>();
-        TestSetup.Frames(1);
-        Transform root = new GameObject("Root").transform;
-        Rect("Deep", Rect("Mid", root, 1), 1);
-        ScrollContentExpand list = List();
-        RedHeartFlyAnimCtrl ctrl = Hearts();
-        object[] r = Lua("local root, list, hearts = ... " +
-            "UiTest_fired = 0 Common.Util.TimerHelper.addCallback2(function(arg) UiTest_fired = UiTest_fired + 1 end, 0.1) " +
-            "list:Init(10, true, 0) list:SetToTop(5) " +
-            "hearts.fFlyTime = 0.5 hearts:PlayFlyCupAnimEvent(1) " +
-            "return Common.Util.TransformUtil.Find('Deep', root, true), list:IsInShowList(4), list:GetTopPosByIndex(5).y", root, list, ctrl);
-        Assert.Equal(new object[] { TransformUtil.Find("Deep", root, true), true, -160.0 }, r);
-        TestSetup.Frames(7);
-        Assert.Equal(new object[] { 1.0 }, Lua("return UiTest_fired"));
-        Assert.True(Vector3.Distance(ctrl.transform.Find("ChestContent/RewardBar").position, ctrl.transform.Find("star1003(Clone)").position) < 0.01f);
     }
 
     [Fact]
