@@ -10,7 +10,7 @@ namespace Facebook.Unity
 {
     public delegate void InitDelegate();
     public delegate void FacebookDelegate<T>(T result) where T : IResult;
-    public enum HttpMethod { GET, POST, DELETE }
+    public enum HttpMethod { GET, POST }
 
     public interface IResult
     {
@@ -19,7 +19,7 @@ namespace Facebook.Unity
         bool Cancelled { get; }
     }
     public interface IGraphResult : IResult { }
-    public interface ILoginResult : IResult { AccessToken AccessToken { get; } }
+    public interface ILoginResult : IResult { }
 
     public class AccessToken
     {
@@ -33,7 +33,6 @@ namespace Facebook.Unity
         public string Error { get; set; }
         public IDictionary<string, object> ResultDictionary { get; set; }
         public bool Cancelled { get; set; }
-        public AccessToken AccessToken { get { return AccessToken.CurrentAccessToken; } }
     }
 
     public static class FB

@@ -1,6 +1,6 @@
 // Stand-in for the native PriviFen SDK under PriviFenSDKUtils: analytics reports, ads (videos, open
 // and insert screens), cross-promotion cards, cloud config, local notifications and the native
-// loading view. Every call is recorded in `calls` and every report, with its data, in `reports`.
+// loading view. Every call is logged and every report, with its data, recorded in `reports`.
 // No ad service answers here: no ad, video or card is ever ready or shown, the cloud config holds no
 // value, there is no device id, and a scheduled notification is never delivered.
 using System.Collections.Generic;
@@ -9,13 +9,11 @@ using UnityEngine;
 
 public static class PriviFenNative
 {
-    public static List<string> calls = new List<string>();
     public static List<KeyValuePair<string, Dictionary<string, object>>> reports = new List<KeyValuePair<string, Dictionary<string, object>>>();
 
     public static void Call(string method, params object[] args)
     {
-        calls.Add(method + "(" + string.Join(", ", args) + ")");
-        Debug.Log("PriviFen stand-in: " + calls[calls.Count - 1]);
+        Debug.Log("PriviFen stand-in: " + method + "(" + string.Join(", ", args) + ")");
     }
 
     public static void Report(string eventId, Dictionary<string, object> data)
