@@ -42,7 +42,6 @@ namespace LuaInterface
         [DllImport(LIB)] public static extern void lua_rotate(IntPtr L, int idx, int n);
         [DllImport(LIB)] public static extern LuaTypes lua_type(IntPtr L, int idx);
         [DllImport(LIB)] public static extern int lua_isuserdata(IntPtr L, int idx);
-        [DllImport(LIB)] public static extern int lua_isinteger(IntPtr L, int idx);
         [DllImport(LIB)] public static extern int lua_rawequal(IntPtr L, int a, int b);
         [DllImport(LIB)] public static extern double lua_tonumberx(IntPtr L, int idx, out int isnum);
         [DllImport(LIB)] public static extern long lua_tointegerx(IntPtr L, int idx, out int isnum);

@@ -63,16 +63,6 @@ namespace LuaInterface
         {
             return !(a == b);
         }
-
-        public override bool Equals(object o)
-        {
-            return this == o as LuaBaseRef;
-        }
-
-        public override int GetHashCode()
-        {
-            return reference;
-        }
     }
 
     public class LuaFunction : LuaBaseRef
@@ -210,11 +200,6 @@ namespace LuaInterface
         public EventObject(string name)
         {
             this.name = name;
-        }
-
-        public override string ToString()
-        {
-            return "event " + name;
         }
     }
 

@@ -60,7 +60,6 @@ return wrap, newclass, function(m) return debug.traceback(tostring(m), 2) end";
         int wrapRef, newClassRef, tracebackRef, uboxRef;
         int current;
         readonly Stack<int> tables = new Stack<int>();
-        readonly Stack<string> names = new Stack<string>();
         readonly Dictionary<Type, int> classes = new Dictionary<Type, int>();
         readonly Dictionary<Type, int> metaCache = new Dictionary<Type, int>();
         readonly Dictionary<int, object> objects = new Dictionary<int, object>();
@@ -393,15 +392,6 @@ return wrap, newclass, function(m) return debug.traceback(tostring(m), 2) end";
                 SetField(accessors, name, set);
                 LuaDLL.luaL_unref(L, LuaDLL.LUA_REGISTRYINDEX, accessors);
             }
-            LuaDLL.lua_pop(L, 1);
-        }
-
-        public void RegConstant(string name, double d)
-        {
-            PushRef(current);
-            LuaDLL.lua_pushstring(L, name);
-            LuaDLL.lua_pushnumber(L, d);
-            LuaDLL.lua_rawset(L, -3);
             LuaDLL.lua_pop(L, 1);
         }
 
