@@ -11,12 +11,8 @@ namespace UnityEngine.Purchasing
 {
     public enum ProductType { Consumable, NonConsumable, Subscription }
     public enum PurchaseProcessingResult { Complete, Pending }
-    public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
-    public enum PurchaseFailureReason
-    {
-        PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid, UserCancelled,
-        PaymentDeclined, DuplicateTransaction, Unknown
-    }
+    public enum InitializationFailureReason { NoProductsAvailable }
+    public enum PurchaseFailureReason { PaymentDeclined }
 
     public class ProductDefinition
     {
@@ -44,7 +40,6 @@ namespace UnityEngine.Purchasing
         public bool availableToPurchase { get { return true; } }
         public string transactionID { get; internal set; }
         public string receipt { get; internal set; }
-        public bool hasReceipt { get { return !string.IsNullOrEmpty(receipt); } }
         internal Product(ProductDefinition definition) { this.definition = definition; metadata = new ProductMetadata(); }
     }
 
