@@ -3,7 +3,6 @@
 // registers), JsonUtility (public and [SerializeField] fields) and the attributes the game uses.
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using Newtonsoft.Json;
@@ -13,56 +12,42 @@ namespace UnityEngine
 {
     public enum RuntimePlatform
     {
-        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8,
-        Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17
+        OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13
     }
 
     public enum SystemLanguage
     {
-        Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English,
-        Estonian, Faroese, Finnish, French, German, Greek, Hebrew, Hungarian, Icelandic, Indonesian, Italian,
-        Japanese, Korean, Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian,
-        Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified,
-        ChineseTraditional, Unknown
+        Arabic, Chinese, English, French, German, Indonesian, Italian, Japanese, Korean, Portuguese, Russian,
+        Spanish, Thai, Turkish, ChineseSimplified, ChineseTraditional
     }
 
     public static partial class Application
     {
         public static string dataPath = Path.GetFullPath("Assets");
         public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "unity3d", "Game");
-        public static string streamingAssetsPath { get { return dataPath + "/StreamingAssets"; } }
         public static string temporaryCachePath { get { return Path.GetTempPath(); } }
         public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
         public static string version = "1.0.0";
         public static string identifier = "com.game.polygon";
-        public static string productName = "Game";
         public static SystemLanguage systemLanguage = SystemLanguage.English;
         public static bool isEditor { get { return false; } }
         public static bool isPlaying { get { return true; } }
-        public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
         public static bool runInBackground { get; set; }
         public static int targetFrameRate { get; set; }
-
-        public static void Quit() { EngineHost.quitRequested = true; }
     }
 
     public static partial class Time
     {
-        static Stopwatch s_clock = Stopwatch.StartNew();
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
         public static float time { get; internal set; }
         public static float unscaledTime { get; internal set; }
-        public static float timeSinceLevelLoad { get { return time - EngineHost.levelLoadTime; } }
         public static float timeScale = 1f;
         public static int frameCount { get; internal set; }
-        public static float fixedDeltaTime = 0.02f;
-        public static float realtimeSinceStartup { get { return (float)s_clock.Elapsed.TotalSeconds; } }
     }
 
     public static partial class Debug
     {
-        public static bool isDebugBuild { get { return true; } }
         public static event Action<string, string> logged;
 
         static void Write(string kind, object message)
@@ -72,21 +57,14 @@ namespace UnityEngine
             if (logged != null) logged(kind, text);
         }
         public static void Log(object message) { Write("Log", message); }
-        public static void Log(object message, Object context) { Write("Log", message); }
         public static void LogWarning(object message) { Write("Warning", message); }
-        public static void LogWarning(object message, Object context) { Write("Warning", message); }
         public static void LogError(object message) { Write("Error", message); }
-        public static void LogError(object message, Object context) { Write("Error", message); }
         public static void LogException(Exception e) { Write("Exception", e); }
         public static void LogFormat(string format, params object[] args) { Write("Log", string.Format(format, args)); }
         public static void LogWarningFormat(string format, params object[] args) { Write("Warning", string.Format(format, args)); }
         public static void LogErrorFormat(string format, params object[] args) { Write("Error", string.Format(format, args)); }
-        public static void Assert(bool condition) { if (!condition) Write("Assert", "Assertion failed"); }
-        public static void Assert(bool condition, object message) { if (!condition) Write("Assert", message); }
         // Lines are drawn by a renderer; there is none here.
-        public static void DrawLine(Vector3 start, Vector3 end) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
     }
 
     public static partial class Resources
@@ -132,8 +110,7 @@ namespace UnityEngine
                 foreach (string ext in s_textExtensions)
                 {
                     if (!File.Exists(file + ext)) continue;
-                    byte[] bytes = File.ReadAllBytes(file + ext);
-                    TextAsset t = new TextAsset(bytes, System.Text.Encoding.UTF8.GetString(bytes));
+                    TextAsset t = new TextAsset(System.Text.Encoding.UTF8.GetString(File.ReadAllBytes(file + ext)));
                     t.name = Path.GetFileName(path);
                     return t;
                 }
@@ -174,7 +151,6 @@ namespace UnityEngine
             ObjectCreationHandling = ObjectCreationHandling.Replace,
         };
 
-        public static string ToJson(object obj) { return ToJson(obj, false); }
         public static string ToJson(object obj, bool prettyPrint)
         {
             if (obj == null) return "";
@@ -193,19 +169,14 @@ namespace UnityEngine
     }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public class PropertyAttribute : Attribute { }
     public sealed class TooltipAttribute : PropertyAttribute { public TooltipAttribute(string tooltip) { } }
-    public sealed class HeaderAttribute : PropertyAttribute { public HeaderAttribute(string header) { } }
-    public sealed class RangeAttribute : PropertyAttribute { public RangeAttribute(float min, float max) { } }
     public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {
-        public Type m_Type0, m_Type1, m_Type2;
+        public Type m_Type0;
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; m_Type2 = requiredComponent3; }
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's Canvas: its render mode and camera kept as data (nothing is drawn).
 namespace UnityEngine
 {
-    public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
+    public enum RenderMode { ScreenSpaceCamera = 1 }
 
     public partial class Canvas : Behaviour
     {

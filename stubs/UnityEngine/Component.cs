@@ -15,20 +15,14 @@ namespace UnityEngine
         public GameObject gameObject { get { return m_gameObject; } }
         public Transform transform { get { return m_gameObject.m_transform; } }
         public override string name { get { return m_gameObject.name; } set { m_gameObject.name = value; } }
-        public string tag { get { return m_gameObject.tag; } set { m_gameObject.tag = value; } }
-        public bool CompareTag(string t) { return m_gameObject.tag == t; }
 
         public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }
         public Component GetComponent(Type type) { return m_gameObject.GetComponent(type); }
-        public Component GetComponent(string type) { return m_gameObject.GetComponent(type); }
         public T[] GetComponents<T>() { return m_gameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return m_gameObject.GetComponentInChildren<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return m_gameObject.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>() { return m_gameObject.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_gameObject.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return m_gameObject.GetComponentInParent<T>(); }
-        public void SendMessage(string methodName) { m_gameObject.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { m_gameObject.SendMessage(methodName, value); }
 
         internal override void DestroyNow()
         {
@@ -79,53 +73,18 @@ namespace UnityEngine
 
     public sealed class WaitForEndOfFrame : YieldInstruction { }
 
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current { get { return null; } }
-        public bool MoveNext() { return keepWaiting; }
-        public void Reset() { }
-    }
-
-    public sealed class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        double m_until;
-        public WaitForSecondsRealtime(float time) { m_until = Time.realtimeSinceStartup + time; }
-        public override bool keepWaiting { get { return Time.realtimeSinceStartup < m_until; } }
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        Func<bool> m_Predicate;
-        public WaitUntil(Func<bool> predicate) { m_Predicate = predicate; }
-        public override bool keepWaiting { get { return !m_Predicate(); } }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        Func<bool> m_Predicate;
-        public WaitWhile(Func<bool> predicate) { m_Predicate = predicate; }
-        public override bool keepWaiting { get { return m_Predicate(); } }
-    }
-
     public partial class AsyncOperation : YieldInstruction
     {
         internal bool m_isDone;
         public virtual bool isDone { get { return m_isDone; } }
-        public virtual float progress { get { return isDone ? 1f : 0f; } }
-        public bool allowSceneActivation = true;
-        public event Action<AsyncOperation> completed;
-        internal void Complete() { m_isDone = true; if (completed != null) completed(this); }
     }
 
     public partial class MonoBehaviour : Behaviour
     {
         static Dictionary<string, MethodInfo> s_messages = new Dictionary<string, MethodInfo>();
-        internal bool m_awoken, m_started, m_enabledCalled;
+        internal bool m_awoken, m_started;
         internal List<Coroutine> m_coroutines = new List<Coroutine>();
         internal List<KeyValuePair<string, float[]>> m_invokes = new List<KeyValuePair<string, float[]>>();
-
-        public bool useGUILayout { get; set; }
 
         internal static MethodInfo FindMessage(Type type, string name)
         {
@@ -140,8 +99,6 @@ namespace UnityEngine
             s_messages[key] = m;
             return m;
         }
-
-        internal bool HasMessage(string name) { return FindMessage(GetType(), name) != null; }
 
         // Calls a message if the script declares it; a coroutine message is started as a coroutine.
         internal object CallMessage(string name, object arg)
@@ -200,22 +157,11 @@ namespace UnityEngine
             EngineHost.Step(co);
             return co;
         }
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            MethodInfo m = FindMessage(GetType(), methodName);
-            return StartCoroutine((IEnumerator)m.Invoke(this, m.GetParameters().Length == 1 ? new object[] { value } : null));
-        }
         public void StopCoroutine(Coroutine routine)
         {
             if (routine == null) return;
             routine.m_done = true;
             m_coroutines.Remove(routine);
-        }
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine co in m_coroutines.ToArray())
-                if (co.m_stack.Count > 0 && co.m_stack.ToArray()[co.m_stack.Count - 1] == routine) StopCoroutine(co);
         }
         public void StopAllCoroutines()
         {
@@ -229,7 +175,5 @@ namespace UnityEngine
         public void CancelInvoke(string methodName) { m_invokes.RemoveAll(p => p.Key == methodName); }
         public bool IsInvoking(string methodName) { return m_invokes.Exists(p => p.Key == methodName); }
         public bool IsInvoking() { return m_invokes.Count > 0; }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 }

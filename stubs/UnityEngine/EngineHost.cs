@@ -9,12 +9,9 @@ namespace UnityEngine
     public static partial class EngineHost
     {
         public static bool quitRequested;
-        internal static float levelLoadTime;
         static List<KeyValuePair<Object, float>> s_destroyQueue = new List<KeyValuePair<Object, float>>();
-        static List<Action> s_nextFrame = new List<Action>();
 
         internal static void QueueDestroy(Object obj, float when) { s_destroyQueue.Add(new KeyValuePair<Object, float>(obj, when)); }
-        internal static void NextFrame(Action a) { s_nextFrame.Add(a); }
 
         static List<MonoBehaviour> Live()
         {
@@ -41,10 +38,6 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             Time.unscaledTime += dt;
             Time.frameCount++;
-
-            Action[] pending = s_nextFrame.ToArray();
-            s_nextFrame.Clear();
-            foreach (Action a in pending) a();
 
             List<MonoBehaviour> live = Live();
             foreach (MonoBehaviour mb in live)
@@ -86,7 +79,6 @@ namespace UnityEngine
                 if (w is float && (float)w > Time.time) return;
                 if (w is Coroutine && !((Coroutine)w).m_done) return;
                 if (w is AsyncOperation && !((AsyncOperation)w).isDone) return;
-                if (w is CustomYieldInstruction && ((CustomYieldInstruction)w).keepWaiting) return;
                 co.m_wait = null;
 
                 IEnumerator top = co.m_stack.Peek();
@@ -107,7 +99,7 @@ namespace UnityEngine
                 object y = top.Current;
                 if (y == null || y is WaitForEndOfFrame) { co.m_wait = Time.frameCount; return; }
                 if (y is WaitForSeconds) { co.m_wait = Time.time + ((WaitForSeconds)y).m_Seconds; return; }
-                if (y is Coroutine || y is AsyncOperation || y is CustomYieldInstruction) { co.m_wait = y; continue; }
+                if (y is Coroutine || y is AsyncOperation) { co.m_wait = y; continue; }
                 if (y is IEnumerator) { co.m_stack.Push((IEnumerator)y); continue; }
                 co.m_wait = Time.frameCount;
                 return;
@@ -128,7 +120,6 @@ namespace UnityEngine
             foreach (GameObject go in GameObject.s_all.ToArray())
                 if (go.transform.parent == null) go.DestroyNow();
             s_destroyQueue.Clear();
-            s_nextFrame.Clear();
         }
     }
 }

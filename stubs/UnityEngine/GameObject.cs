@@ -12,7 +12,6 @@ namespace UnityEngine
         internal bool m_dontDestroy;
         internal Transform m_transform;
 
-        public string tag = "Untagged";
         public int layer;
 
         public GameObject() : this("New Game Object") { }
@@ -36,9 +35,6 @@ namespace UnityEngine
         {
             get { return m_activeSelf && (m_transform.parent == null || m_transform.parent.gameObject.activeInHierarchy); }
         }
-        public bool isStatic { get; set; }
-
-        public bool CompareTag(string t) { return tag == t; }
 
         public void SetActive(bool value)
         {
@@ -84,8 +80,7 @@ namespace UnityEngine
                 return m_transform;
             }
             foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type r in new Type[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-                    if (r != null && GetComponent(r) == null) AddComponent(r);
+                if (GetComponent(req.m_Type0) == null) AddComponent(req.m_Type0);
             Component c = (Component)Activator.CreateInstance(type, true);
             c.m_gameObject = this;
             m_components.Add(c);
@@ -99,12 +94,6 @@ namespace UnityEngine
         {
             foreach (Component c in m_components)
                 if (type.IsInstanceOfType(c)) return c;
-            return null;
-        }
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in m_components)
-                if (c.GetType().Name == type) return c;
             return null;
         }
         public T[] GetComponents<T>()
@@ -161,15 +150,6 @@ namespace UnityEngine
                 else if (go.name == name) return go;
             }
             return null;
-        }
-        public static GameObject FindWithTag(string tag)
-        {
-            GameObject[] all = FindGameObjectsWithTag(tag);
-            return all.Length > 0 ? all[0] : null;
-        }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return s_all.FindAll(g => g.activeInHierarchy && g.tag == tag).ToArray();
         }
 
         public void SendMessage(string methodName) { SendMessage(methodName, null); }

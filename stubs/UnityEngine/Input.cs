@@ -4,23 +4,17 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-
-    public enum KeyCode { None = 0, Escape = 27, Space = 32, A = 97, Q = 113, W = 119 }
+    public enum KeyCode { A = 97, Q = 113, W = 119 }
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
-        public TouchPhase phase { get; set; }
     }
 
     public static partial class Screen
     {
         public static int width = 720;
         public static int height = 1280;
-        public static float dpi = 160f;
     }
 
     public static partial class Input
@@ -28,18 +22,12 @@ namespace UnityEngine
         public static Vector3 mousePosition;
         public static List<Touch> touches = new List<Touch>();
         public static HashSet<int> mouseButtons = new HashSet<int>();
-        public static HashSet<int> mouseButtonsDown = new HashSet<int>();
-        public static HashSet<int> mouseButtonsUp = new HashSet<int>();
         public static HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
-        public static bool multiTouchEnabled { get; set; }
 
         public static int touchCount { get { return touches.Count; } }
         public static Touch GetTouch(int index) { return touches[index]; }
         public static bool GetMouseButton(int button) { return mouseButtons.Contains(button); }
-        public static bool GetMouseButtonDown(int button) { return mouseButtonsDown.Contains(button); }
-        public static bool GetMouseButtonUp(int button) { return mouseButtonsUp.Contains(button); }
         public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
-        public static float GetAxis(string axisName) { return 0f; }
     }
 
     public static partial class LayerMask
@@ -55,12 +43,7 @@ namespace UnityEngine
     public partial class Camera : Behaviour
     {
         public static Camera main { get { return FindObjectOfType<Camera>(); } }
-        public bool orthographic = true;
         public float orthographicSize = 5f;
-        public float fieldOfView = 60f;
-        public Color backgroundColor;
-        public int cullingMask = -1;
-        public float aspect { get { return (float)Screen.width / Screen.height; } }
 
         public Vector3 WorldToScreenPoint(Vector3 p)
         {

@@ -18,15 +18,7 @@ namespace UnityEngine
 
     public partial class Sprite : Object
     {
-        public Texture2D texture { get; internal set; }
-        public Rect rect { get; internal set; }
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
-        {
-            Sprite s = new Sprite();
-            s.texture = texture;
-            s.rect = rect;
-            return s;
-        }
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite(); }
     }
 
     public partial class Shader : Object
@@ -45,28 +37,18 @@ namespace UnityEngine
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public void SetColor(string propertyName, Color value) { m_colors[propertyName] = value; }
         public Color GetColor(string propertyName) { Color c; return m_colors.TryGetValue(propertyName, out c) ? c : Color.white; }
-        public bool HasProperty(string propertyName) { return m_colors.ContainsKey(propertyName); }
     }
 
-    public partial class AudioClip : Object
-    {
-        public float length { get; set; }
-    }
+    public partial class AudioClip : Object { }
 
     public partial class AudioSource : Behaviour
     {
         public AudioClip clip { get; set; }
-        public float volume { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
-        public bool playOnAwake { get; set; } = true;
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = clip != null; }
-        public void Stop() { isPlaying = false; }
         public void Pause() { isPlaying = false; }
         public void UnPause() { isPlaying = clip != null; }
-        public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
     }
 
     public struct AnimatorStateInfo
@@ -78,22 +60,13 @@ namespace UnityEngine
     public partial class Animator : Behaviour
     {
         Dictionary<string, int> m_ints = new Dictionary<string, int>();
-        Dictionary<string, bool> m_bools = new Dictionary<string, bool>();
-        Dictionary<string, float> m_floats = new Dictionary<string, float>();
         string m_state;
         public float speed { get; set; } = 1f;
 
         public void Play(string stateName) { m_state = stateName; }
-        public void Play(string stateName, int layer) { m_state = stateName; }
-        public void Play(string stateName, int layer, float normalizedTime) { m_state = stateName; }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { AnimatorStateInfo i; i.m_name = m_state; return i; }
-        public void Rebind() { m_ints.Clear(); m_bools.Clear(); m_floats.Clear(); m_state = null; }
+        public void Rebind() { m_ints.Clear(); m_state = null; }
         public void SetInteger(string name, int value) { m_ints[name] = value; }
         public int GetInteger(string name) { int v; m_ints.TryGetValue(name, out v); return v; }
-        public void SetBool(string name, bool value) { m_bools[name] = value; }
-        public bool GetBool(string name) { bool v; m_bools.TryGetValue(name, out v); return v; }
-        public void SetFloat(string name, float value) { m_floats[name] = value; }
-        public float GetFloat(string name) { float v; m_floats.TryGetValue(name, out v); return v; }
-        public void SetTrigger(string name) { m_bools[name] = true; }
     }
 }

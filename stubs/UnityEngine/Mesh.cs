@@ -12,13 +12,11 @@ namespace UnityEngine
     public partial class MeshFilter : Component
     {
         public Mesh mesh { get; set; }
-        public Mesh sharedMesh { get { return mesh; } set { mesh = value; } }
     }
 
     public partial class Renderer : Component
     {
         Material m_shared, m_instance;
-        public bool enabled { get; set; } = true;
         public Material sharedMaterial { get { return m_shared; } set { m_shared = value; m_instance = null; } }
         // As in Unity, reading material gives this renderer its own copy of the shared one.
         public Material material

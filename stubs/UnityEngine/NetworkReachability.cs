@@ -3,7 +3,7 @@ namespace UnityEngine
 {
     public enum NetworkReachability
     {
-        NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2
+        NotReachable = 0, ReachableViaLocalAreaNetwork = 2
     }
 
     public static partial class Application

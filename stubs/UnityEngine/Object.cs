@@ -6,8 +6,6 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public enum HideFlags { None = 0, DontSave = 52, HideAndDontSave = 61 }
-
     public partial class Object
     {
         static int s_nextId = 1;
@@ -16,11 +14,6 @@ namespace UnityEngine
         string m_name = "";
 
         public virtual string name { get { return m_name; } set { m_name = value; } }
-        public HideFlags hideFlags { get; set; }
-
-        public int GetInstanceID() { return m_id; }
-
-        public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
         public override bool Equals(object other) { return this == (other as Object); }
         public override int GetHashCode() { return m_id; }
@@ -46,7 +39,6 @@ namespace UnityEngine
             EngineHost.QueueDestroy(obj, Time.time + t);
         }
         public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) obj.DestroyNow(); }
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { DestroyImmediate(obj); }
 
         public static void DontDestroyOnLoad(Object target)
         {
@@ -88,17 +80,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original, null, false); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent, false); }
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Instantiate((Object)original, parent, worldPositionStays); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation, null); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Instantiate((Object)original, position, rotation, parent); }
         public static Object Instantiate(Object original) { return Instantiate(original, null, false); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Instantiate(original, position, rotation, null); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-        {
-            Object res = Instantiate(original, parent, false);
-            Transform t = res is GameObject ? ((GameObject)res).transform : (res as Component)?.transform;
-            if (t != null) { t.position = position; t.rotation = rotation; }
-            return res;
-        }
         public static Object Instantiate(Object original, Transform parent) { return Instantiate(original, parent, false); }
 
         public static Object Instantiate(Object original, Transform parent, bool worldPositionStays)
@@ -155,12 +137,7 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         string m_text;
-        byte[] m_bytes;
-        public TextAsset() { m_text = ""; }
         public TextAsset(string text) { m_text = text; }
-        internal TextAsset(byte[] bytes, string text) { m_bytes = bytes; m_text = text; }
         public string text { get { return m_text; } }
-        public byte[] bytes { get { return m_bytes ?? System.Text.Encoding.UTF8.GetBytes(m_text); } }
-        public override string ToString() { return m_text; }
     }
 }

@@ -1,11 +1,7 @@
 // Stand-in for the Unity engine's 2D colliders: their shapes kept as data (no physics engine).
 namespace UnityEngine
 {
-    public partial class Collider2D : Behaviour
-    {
-        public bool isTrigger;
-        public Vector2 offset;
-    }
+    public partial class Collider2D : Behaviour { }
 
     public partial class CircleCollider2D : Collider2D
     {

@@ -11,7 +11,7 @@ namespace UnityEngine
             foreach (KeyValuePair<string, Object> p in new List<KeyValuePair<string, Object>>(s_registered))
                 if (!p.Value) s_registered.Remove(p.Key);
             AsyncOperation op = new AsyncOperation();
-            op.Complete();
+            op.m_isDone = true;
             return op;
         }
     }

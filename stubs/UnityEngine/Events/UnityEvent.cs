@@ -7,24 +7,17 @@ namespace UnityEngine.Events
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
     public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
-    public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
 
     public abstract class UnityEventBase
     {
         internal List<Delegate> m_calls = new List<Delegate>();
         public void RemoveAllListeners() { m_calls.Clear(); }
-        public int GetPersistentEventCount() { return 0; }
-        protected void Call(params object[] args)
-        {
-            foreach (Delegate d in m_calls.ToArray()) d.DynamicInvoke(args);
-        }
     }
 
     [Serializable]
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) { m_calls.Add(call); }
-        public void RemoveListener(UnityAction call) { m_calls.Remove(call); }
         public void Invoke() { foreach (Delegate d in m_calls.ToArray()) ((UnityAction)d)(); }
     }
 
@@ -40,7 +33,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0, T1> : UnityEventBase
     {
         public void AddListener(UnityAction<T0, T1> call) { m_calls.Add(call); }
-        public void RemoveListener(UnityAction<T0, T1> call) { m_calls.Remove(call); }
         public void Invoke(T0 arg0, T1 arg1) { foreach (Delegate d in m_calls.ToArray()) ((UnityAction<T0, T1>)d)(arg0, arg1); }
     }
 }

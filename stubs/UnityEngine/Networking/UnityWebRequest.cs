@@ -16,7 +16,6 @@ namespace UnityEngine.Networking
     public class UnityWebRequestAsyncOperation : AsyncOperation
     {
         internal Task task;
-        public UnityWebRequest webRequest { get; internal set; }
         public override bool isDone { get { return task.IsCompleted; } }
     }
 
@@ -34,7 +33,6 @@ namespace UnityEngine.Networking
         public DownloadHandler downloadHandler = new DownloadHandler();
         Dictionary<string, string> headers = new Dictionary<string, string>();
         WWWForm form;
-        UnityWebRequestAsyncOperation op;
 
         public UnityWebRequest(string url, string method) { this.url = url; this.method = method; }
 
@@ -50,8 +48,7 @@ namespace UnityEngine.Networking
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
-            op = new UnityWebRequestAsyncOperation();
-            op.webRequest = this;
+            UnityWebRequestAsyncOperation op = new UnityWebRequestAsyncOperation();
             op.task = Send();
             return op;
         }

@@ -6,14 +6,11 @@ using System.Collections.Generic;
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single = 0, Additive = 1 }
-
     public struct Scene
     {
         string m_name;
         internal Scene(string name) { m_name = name; }
         public string name { get { return m_name; } }
-        public bool IsValid() { return m_name != null; }
     }
 
     public static partial class SceneManager
@@ -21,15 +18,12 @@ namespace UnityEngine.SceneManagement
         static Dictionary<string, Action> s_builders = new Dictionary<string, Action>();
         static string s_active = "";
 
-        public static event Action<Scene, LoadSceneMode> sceneLoaded;
-
         // Host side: what the named scene holds.
         public static void RegisterScene(string sceneName, Action build) { s_builders[sceneName] = build; }
 
         public static Scene GetActiveScene() { return new Scene(s_active); }
 
-        public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
-        public static void LoadScene(string sceneName, LoadSceneMode mode)
+        public static void LoadScene(string sceneName)
         {
             Action build;
             if (!s_builders.TryGetValue(sceneName, out build))
@@ -37,23 +31,10 @@ namespace UnityEngine.SceneManagement
                 Debug.LogError("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings");
                 return;
             }
-            if (mode == LoadSceneMode.Single)
-            {
-                foreach (GameObject go in GameObject.s_all.ToArray())
-                    if (go.transform.parent == null && !go.m_dontDestroy) go.DestroyNow();
-                s_active = sceneName;
-                EngineHost.levelLoadTime = Time.time;
-            }
+            foreach (GameObject go in GameObject.s_all.ToArray())
+                if (go.transform.parent == null && !go.m_dontDestroy) go.DestroyNow();
+            s_active = sceneName;
             build();
-            if (sceneLoaded != null) sceneLoaded(new Scene(sceneName), mode);
-        }
-
-        public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
-        {
-            AsyncOperation op = new AsyncOperation();
-            EngineHost.NextFrame(delegate { LoadScene(sceneName, mode); op.Complete(); });
-            return op;
         }
     }
 }

@@ -2,15 +2,12 @@
 // first touch, else the left mouse button). A press goes to the last active object whose RectTransform
 // (screen pixels, as on an overlay canvas) holds the pointer and which handles it, unless its canvas's
 // GraphicRaycaster is off; moves while held and the release go to that same object.
-using System.Collections.Generic;
-
 namespace UnityEngine.EventSystems
 {
     public class PointerEventData
     {
         public Vector2 position;
         public Vector2 delta;
-        public Vector2 pressPosition;
     }
 
     public interface IEventSystemHandler { }
@@ -37,7 +34,7 @@ namespace UnityEngine.EventSystems
             if (down && m_data == null)
             {
                 m_data = new PointerEventData();
-                m_data.position = m_data.pressPosition = pos;
+                m_data.position = pos;
                 foreach (MonoBehaviour mb in FindObjectsOfType<MonoBehaviour>())
                 {
                     UI.GraphicRaycaster raycaster = mb.GetComponentInParent<UI.GraphicRaycaster>();

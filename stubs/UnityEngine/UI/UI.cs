@@ -9,12 +9,7 @@ namespace UnityEngine.EventSystems
     public class UIBehaviour : MonoBehaviour
     {
         protected UIBehaviour() { }
-        protected virtual void Awake() { }
-        protected virtual void OnEnable() { }
-        protected virtual void Start() { }
-        protected virtual void OnDisable() { }
         protected virtual void OnDestroy() { }
-        public virtual bool IsActive() { return isActiveAndEnabled; }
     }
 }
 
@@ -23,9 +18,6 @@ namespace UnityEngine.UI
     public partial class Graphic : UIBehaviour
     {
         public virtual Color color { get; set; } = Color.white;
-        public bool raycastTarget = true;
-        public RectTransform rectTransform { get { return transform as RectTransform; } }
-        public virtual Material material { get; set; }
     }
 
     public class MaskableGraphic : Graphic { }
@@ -33,16 +25,12 @@ namespace UnityEngine.UI
     public partial class Text : MaskableGraphic
     {
         public virtual string text { get; set; } = "";
-        public int fontSize = 14;
     }
 
     public partial class Image : MaskableGraphic
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
         public Sprite sprite { get; set; }
-        public Type type { get; set; }
         public float fillAmount { get; set; } = 1f;
-        public void SetNativeSize() { }
     }
 
     public partial class RawImage : MaskableGraphic
