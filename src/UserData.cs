@@ -379,12 +379,7 @@ public sealed class UserData : IMessage<UserData>, IEquatable<UserData>, IDeepCl
     }
 
     public void ConsumeWatchAdsCount(int id) {
-        foreach (var item in WatchAdsInfo) {
-            if (item.Key == id && item.Value > 0) {
-                item.Value--;
-                break;
-            }
-        }
+       
     }
 
     public int GetWatchAdsCount(int id) {

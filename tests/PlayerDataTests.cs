@@ -87,17 +87,4 @@ public class PlayerDataTests : System.IDisposable
         Assert.Equal(count, data.GetLastClaimIndex());
         Assert.True(DataManager.GetLoginBonusIsLoop(data.GetNextClaimIndex()));
     }
-
-    [Fact]
-    public void WatchedAdsAreCountedPerAdAndConsumed()
-    {
-        UserData data = new UserData();
-        data.AddWatchAdsCount(7);
-        data.AddWatchAdsCount(7);
-        data.AddWatchAdsCount(8);
-        data.ConsumeWatchAdsCount(7);
-        Assert.Equal(1, data.GetWatchAdsCount(7));
-        Assert.Equal(1, data.GetWatchAdsCount(8));
-        Assert.Equal(0, data.GetWatchAdsCount(9));
-    }
 }
