@@ -9,7 +9,8 @@ using Xunit;
 
 /// <summary>
 /// Points the engine at the repository's Assets and at a fresh save folder before any game type
-/// reads them, as the player does at start.
+/// reads them, as the player does at start; the folder (with what the game writes beside its saves)
+/// is removed when the tests end.
 /// </summary>
 public static class TestSetup
 {
@@ -17,8 +18,10 @@ public static class TestSetup
     public static void Init()
     {
         Application.dataPath = Path.Combine(Program.FindRoot(), "Assets");
-        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+        string folder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+        Application.persistentDataPath = Path.Combine(folder, "Game");
         Directory.CreateDirectory(Application.persistentDataPath);
+        AppDomain.CurrentDomain.ProcessExit += delegate { Directory.Delete(folder, true); };
     }
 
     // Forgets a singleton's instance, so that the next access loads it again from its file.

@@ -25,7 +25,8 @@ namespace UnityEngine
     {
         public static string dataPath = Path.GetFullPath("Assets");
         public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "unity3d", "Game");
-        public static string temporaryCachePath { get { return Path.GetTempPath(); } }
+        // The game's own cache, as Unity keeps one per app.
+        public static string temporaryCachePath { get { return Directory.CreateDirectory(Path.Combine(persistentDataPath, "Cache")).FullName; } }
         public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
         public static string version = "1.0.0";
         public static string identifier = "com.game.polygon";
