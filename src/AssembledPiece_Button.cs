@@ -18,7 +18,7 @@ public class AssembledPiece_Button : MonoBehaviour, IPointerDownHandler, IDragHa
 
     public void OnPointerDown(PointerEventData eventData)
     {
-        if (_piecePreview == null || _piecePreview.targetButton != this)
+        if (_piecePreview == null)
         {
             return;
         }
