@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using RenteVik;
 using LuaFramework;
 using LuaInterface;
@@ -43,25 +44,15 @@ public class CatTests : System.IDisposable
         return GameObject.Find(name).GetComponent<T>();
     }
 
-    // Messages of the id waiting in the action log.
-    static int Logged(int msgId)
+    // The data of each message of the id waiting in the action log.
+    static List<SimpleJson.JsonObject> Pending(int msgId)
     {
-        int count = 0;
+        List<SimpleJson.JsonObject> found = new List<SimpleJson.JsonObject>();
         foreach (object m in (System.Collections.IList)typeof(AccountBook).GetField("CachedMsg", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(AGF.Singleton<AccountBook>.Instance))
         {
-            if ((int)m.GetType().GetField("msgId").GetValue(m) == msgId) count++;
+            if ((int)m.GetType().GetField("msgId").GetValue(m) == msgId) found.Add((SimpleJson.JsonObject)m.GetType().GetField("data").GetValue(m));
         }
-        return count;
-    }
-
-    // The data of the first message of the id waiting in the action log, or null.
-    static SimpleJson.JsonObject Pending(int msgId)
-    {
-        foreach (object m in (System.Collections.IList)typeof(AccountBook).GetField("CachedMsg", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(AGF.Singleton<AccountBook>.Instance))
-        {
-            if ((int)m.GetType().GetField("msgId").GetValue(m) == msgId) return (SimpleJson.JsonObject)m.GetType().GetField("data").GetValue(m);
-        }
-        return null;
+        return found;
     }
 
     static void Tap(string name)
@@ -93,7 +84,7 @@ public class CatTests : System.IDisposable
     public void FirstFeedTutorialBuysTheFoodAndRestoresTheUI()
     {
         PlayerData player = Level(0);
-        int bought = Logged(MessageID.BuyShopItem);
+        int bought = Pending(MessageID.BuyShopItem).Count;
         Assert.True(GameObject.Find("CatTutorial").activeSelf);
         Assert.False(Find<Button>("ShopBtn").enabled);
         Assert.False(Find<Button>("FurnitureButton").enabled);
@@ -111,7 +102,7 @@ public class CatTests : System.IDisposable
         Assert.Equal(41, player.GetSpiritCount());
         Assert.Equal(104u, player.innerUserData.CurrentCatFood);
         Assert.True(player.IsCatTravelling());
-        Assert.Equal(bought + 1, Logged(MessageID.BuyShopItem));
+        Assert.Equal(bought + 1, Pending(MessageID.BuyShopItem).Count);
         Assert.True(player.HasFinishFeedCatTutorial());
         Assert.Null(GameObject.Find("CatTutorial"));
         Assert.True(Find<Button>("ShopBtn").enabled);
@@ -124,11 +115,11 @@ public class CatTests : System.IDisposable
     {
         uint start = (uint)GameUtil.GetUtcTime();
         Level(2);
-        SimpleJson.JsonObject before = Pending(MessageID.ClickSpirit);
-        int count = before == null ? 0 : System.Convert.ToInt32(before["count"]);
+        List<SimpleJson.JsonObject> before = Pending(MessageID.ClickSpirit);
+        int count = before.Count == 0 ? 0 : System.Convert.ToInt32(before[0]["count"]);
         Tap("Sprite(Clone)");
         Tap("Sprite(Clone)");
-        SimpleJson.JsonObject sent = Pending(MessageID.ClickSpirit);
+        SimpleJson.JsonObject sent = Pending(MessageID.ClickSpirit)[0];
         Assert.Equal(count + 2, System.Convert.ToInt32(sent["count"]));
         Assert.Equal(1u, System.Convert.ToUInt32(sent["remainCount"]));
         Assert.InRange(System.Convert.ToUInt32(sent["spawnTime"]), start, (uint)GameUtil.GetUtcTime());
@@ -164,7 +155,7 @@ public class CatTests : System.IDisposable
     public void ReturnedCatsPiecesAreClaimed()
     {
         PlayerData player = Level(2, 0, 101);
-        int claims = Logged(MessageID.ClaimCatPiece);
+        int claims = Pending(MessageID.ClaimCatPiece).Count;
         Assert.Null(GameObject.Find("CatTutorial"));
         Assert.True(player.CanClaimCat());
         Assert.True(Find<Button>("ReceiveButton").enabled);
@@ -181,7 +172,7 @@ public class CatTests : System.IDisposable
         Assert.True(player.HasFinishAllCatTutorial());
         Assert.Equal(1, player.innerUserData.GetOwnedArtBookPieceCount(2001));
         Assert.NotNull(GameObject.Find("Lingjiang(Clone)"));
-        Assert.Equal(claims + 1, Logged(MessageID.ClaimCatPiece));
+        Assert.Equal(claims + 1, Pending(MessageID.ClaimCatPiece).Count);
         Assert.False(Find<Button>("ReceiveButton").enabled);
     }
 
