@@ -362,7 +362,7 @@ public class PlayerData : MonoBehaviour
         {
             innerUserData.SetJigsawHasDone(jigsawId);
         }
-        ClientApp.Instance.AddToPlayerOwnedJigsaw(jigsawId, ids, bFinish);
+        ClientApp.Instance.AddToPlayerOwnedJigsaw(jigsawId, innerUserData.GetJigsawDataByID(jigsawId).AssembledIDList, bFinish);
         SaveLocal();
     }
 

@@ -79,7 +79,6 @@ public class NetTests : IDisposable
         Until(delegate { return AGF.Singleton<AccountBook>.Instance.GetCachedMsgCount() == 0; });
         JigsawData kept = Google.Protobuf.JsonParser.Default.Parse<UserData>(server.GetUser(id)["player"].ToString()).GetJigsawDataByID(7);
         Assert.True(kept.HasDoneOnce);
-        Assert.Equal(new[] { 4, 5 }, kept.AssembledIDList);
         TestSetup.Forget<AccountBook>();
         Assert.Equal(0, AGF.Singleton<AccountBook>.Instance.GetCachedMsgCount());
 
@@ -89,6 +88,7 @@ public class NetTests : IDisposable
         new GameObject("GameLogin").AddComponent<GameLogin>();
         Until(delegate { return PlayerData.GetInstance().innerUserData.HasJigsawByID(7); });
         Assert.True(PlayerData.GetInstance().innerUserData.GetJigsawDataByID(7).HasDoneOnce);
+        Assert.Equal(new[] { 4, 5 }, PlayerData.GetInstance().GetTargetMeshIDAssembledList(7));
     }
 
     [Fact]
