@@ -135,6 +135,8 @@ public class CatTests : System.IDisposable
         Transform cat = GameObject.Find("CatObj").transform;
         Animator animator = cat.GetComponentInChildren<Animator>();
         Vector3 start = cat.position;
+        // The first point is drawn between floor 1's edges, not left at the origin.
+        Assert.NotEqual(0f, start.x);
         bool left = false;
         player.delageteOnCatLeaveHome = delegate { left = true; };
         for (int i = 0; i < 3000 && (cat.position == start || !animator.GetCurrentAnimatorStateInfo(0).IsName("Sit")); i++) TestSetup.Frames(1, 1f / 30);
