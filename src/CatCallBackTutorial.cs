@@ -72,8 +72,21 @@ public class CatCallBackTutorial : MonoBehaviour {
         ClickCallBackHint.SetActive(true);
     }
 
+    void OnUnregisterEvents()
+    {
+        if (GoldBell != null)
+        {
+            GoldBell.GetComponent<Toggle>().onValueChanged.RemoveListener(OnClickGoldBell);
+        }
+        if (CallBackButton != null)
+        {
+            CallBackButton.GetComponent<Button>().onClick.RemoveListener(OnClickCallBackButton);
+        }
+    }
+
     /// <summary>
-    /// Restores everything Start disabled and ends the tutorial.
+    /// Restores everything Start disabled and ends the tutorial; the bell and recall button no
+    /// longer call into it.
     /// </summary>
     void OnClickCallBackButton()
     {
@@ -83,6 +96,12 @@ public class CatCallBackTutorial : MonoBehaviour {
         ClickCallBackHint.SetActive(false);
         this.enabled = false;
         FurnitureButton.enabled = true;
+        OnUnregisterEvents();
+    }
+
+    void OnDestroy()
+    {
+        OnUnregisterEvents();
     }
 
     void OnClickGoldBell(bool changed)

@@ -18,6 +18,7 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) { m_calls.Add(call); }
+        public void RemoveListener(UnityAction call) { m_calls.Remove(call); }
         public void Invoke() { foreach (Delegate d in m_calls.ToArray()) ((UnityAction)d)(); }
     }
 
