@@ -59,12 +59,15 @@ public class UiTests
     [Fact]
     public void TimersFireOnceOrRepeatAndStopWhenDropped()
     {
+        // made when the game has run a while; a timer added before its first frame waits its time
+        TestSetup.Frames(3);
         new GameObject("Timers").AddComponent<TimerHelper>();
-        TestSetup.Frames(1);
         int once = 0, loops = 0, dropper = 0;
         TimerHelper.addCallback2(delegate { once++; }, 0.25f);
         int loopId = TimerHelper.addCallback(delegate (object arg) { loops += (int)arg; }, 0.1f, 1, 1, true);
-        TestSetup.Frames(12);
+        TestSetup.Frames(2);
+        Assert.Equal(0, once);
+        TestSetup.Frames(10);
         Assert.Equal(1, once);
         Assert.Equal(2, loops);
 

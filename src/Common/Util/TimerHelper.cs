@@ -62,6 +62,9 @@ namespace Common.Util
 			_countDownUsedFlags = new List<bool>() { true };
 			_loopCounts2 = new List<int>() { 0 };
 			_countDownCbIdx = 1;
+
+			// The first LateUpdate counts from now, not from the game's start.
+			_previousTime = Time.time;
 		}
 
 		void LateUpdate()
