@@ -109,13 +109,18 @@ public class UiTests
         Text label = pb.CachedLabel.AddComponent<Text>();
         go.SetActive(true);
         GameObject ended = null;
-        pb.OnAnimEnd += delegate (GameObject g) { ended = g; };
+        int chained = 0;
+        // the end's listener starts the next animation and listens for its end
+        pb.OnAnimEnd += delegate (GameObject g) { ended = g; pb.StarGrowAnimation(8, 10, 10); pb.OnAnimEnd += delegate { chained++; }; };
         pb.StarGrowAnimation(2, 8, 10);
         Assert.Equal("2/10", label.text);
         TestSetup.Frames(4, 0.15f);
         Assert.Equal(0.8f, bar.fillAmount, 3);
         Assert.Equal("8/10", label.text);
         Assert.Same(go, ended);
+        TestSetup.Frames(4, 0.15f);
+        Assert.Equal(1f, bar.fillAmount, 3);
+        Assert.Equal(1, chained);
     }
 
     // The finish panel: the heart template, the chest with its reward bar, and the jigsaw level's effects.

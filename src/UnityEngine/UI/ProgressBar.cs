@@ -154,10 +154,11 @@ namespace UnityEngine.UI
 
 					if(OnAnimEnd != null)
 					{
-						OnAnimEnd(this.gameObject);
 						// Listeners are dropped after one firing, so each animation needs its
-						// listeners registered again.
+						// listeners registered again; those registered during the firing stay.
+						AnimEndDelegate onAnimEnd = OnAnimEnd;
 						OnAnimEnd = null;
+						onAnimEnd(this.gameObject);
 					}
 				}
 				else
