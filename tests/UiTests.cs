@@ -51,9 +51,11 @@ public class UiTests
         Assert.Equal(new List<int> { 2, 3, 4 }, reported);
         Assert.True(shown[3].activeSelf && list.IsInShowList(4) && !list.IsInShowList(7));
 
+        // the first row grows to 60: rows 2 and 3 move down by 20
+        list.SetHeight(0, 60);
         list.ResortPos(3);
-        Assert.Equal(-80, shown[2].transform.localPosition.y);
-        Assert.Equal(-120, shown[3].transform.localPosition.y);
+        Assert.Equal(-100, shown[2].transform.localPosition.y);
+        Assert.Equal(-140, shown[3].transform.localPosition.y);
     }
 
     [Fact]
