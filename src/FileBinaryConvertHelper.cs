@@ -11,8 +11,11 @@ public class FileBinaryConvertHelper {
         FileInfo fi = new FileInfo(path);
         byte[] buff = new byte[fi.Length];
         FileStream fs = fi.OpenRead();
-        fs.Read(buff, 0, Convert.ToInt32(fs.Length));
-        fs.Close();
+        try {
+            fs.Read(buff, 0, Convert.ToInt32(fs.Length));
+        } finally {
+            fs.Close();
+        }
         return buff;
     }
 
@@ -23,8 +26,11 @@ public class FileBinaryConvertHelper {
 
         FileStream fs = new FileStream(savepath, FileMode.Create);
         BinaryWriter bw = new BinaryWriter(fs);
-        bw.Write(buff, 0, buff.Length);
-        bw.Close();
-        fs.Close();
+        try {
+            bw.Write(buff, 0, buff.Length);
+        } finally {
+            bw.Close();
+            fs.Close();
+        }
     }
 }

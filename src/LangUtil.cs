@@ -94,7 +94,7 @@ public class LangUtil : MonoBehaviour {
                     }
                     value = ArabicSupport.ArabicFixer.Fix(value);
                 }
-                _dic.Add(kv[0], value);
+                _dic[kv[0]] = value;
             }
         }
     }
