@@ -51,20 +51,25 @@ public class UiTests
         Assert.Equal(new List<int> { 2, 3, 4 }, reported);
         Assert.True(shown[3].activeSelf && list.IsInShowList(4) && !list.IsInShowList(7));
 
+        // the first row grows to 60: rows 2 and 3 move down by 20
+        list.SetHeight(0, 60);
         list.ResortPos(3);
-        Assert.Equal(-80, shown[2].transform.localPosition.y);
-        Assert.Equal(-120, shown[3].transform.localPosition.y);
+        Assert.Equal(-100, shown[2].transform.localPosition.y);
+        Assert.Equal(-140, shown[3].transform.localPosition.y);
     }
 
     [Fact]
     public void TimersFireOnceOrRepeatAndStopWhenDropped()
     {
+        // made when the game has run a while; a timer added before its first frame waits its time
+        TestSetup.Frames(3);
         new GameObject("Timers").AddComponent<TimerHelper>();
-        TestSetup.Frames(1);
         int once = 0, loops = 0, dropper = 0;
         TimerHelper.addCallback2(delegate { once++; }, 0.25f);
         int loopId = TimerHelper.addCallback(delegate (object arg) { loops += (int)arg; }, 0.1f, 1, 1, true);
-        TestSetup.Frames(12);
+        TestSetup.Frames(2);
+        Assert.Equal(0, once);
+        TestSetup.Frames(10);
         Assert.Equal(1, once);
         Assert.Equal(2, loops);
 
@@ -106,13 +111,18 @@ public class UiTests
         Text label = pb.CachedLabel.AddComponent<Text>();
         go.SetActive(true);
         GameObject ended = null;
-        pb.OnAnimEnd += delegate (GameObject g) { ended = g; };
+        int chained = 0;
+        // the end's listener starts the next animation and listens for its end
+        pb.OnAnimEnd += delegate (GameObject g) { ended = g; pb.StarGrowAnimation(8, 10, 10); pb.OnAnimEnd += delegate { chained++; }; };
         pb.StarGrowAnimation(2, 8, 10);
         Assert.Equal("2/10", label.text);
         TestSetup.Frames(4, 0.15f);
         Assert.Equal(0.8f, bar.fillAmount, 3);
         Assert.Equal("8/10", label.text);
         Assert.Same(go, ended);
+        TestSetup.Frames(4, 0.15f);
+        Assert.Equal(1f, bar.fillAmount, 3);
+        Assert.Equal(1, chained);
     }
 
     // The finish panel: the heart template, the chest with its reward bar, and the jigsaw level's effects.
