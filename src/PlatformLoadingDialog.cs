@@ -117,9 +117,14 @@ public class PlatformLoadingDialog : MonoBehaviour
         {
             AndroidJavaClass jclass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject activity = jclass.GetStatic<AndroidJavaObject>("currentActivity");
+            jclass.Dispose();
+            // The name is read here: Unity objects are reachable from the main thread only.
+            string receiverName = gameObject.name;
             activity.Call("runOnUiThread", new AndroidJavaRunnable(() => {
                 AndroidJavaClass dialogclass = new AndroidJavaClass("com.asg.sbw.LoadingDialog");
-                dialogclass.CallStatic("showLoadingDialog", activity, "loading", gameObject.name, "dummyfunc");
+                dialogclass.CallStatic("showLoadingDialog", activity, "loading", receiverName, "dummyfunc");
+                dialogclass.Dispose();
+                activity.Dispose();
             }));
 
             ++DialogCount;
@@ -170,10 +175,13 @@ public class PlatformLoadingDialog : MonoBehaviour
         {
             AndroidJavaClass jclass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject activity = jclass.GetStatic<AndroidJavaObject>("currentActivity");
+            jclass.Dispose();
             activity.Call("runOnUiThread", new AndroidJavaRunnable(() => {
                 AndroidJavaClass dialogclass = new AndroidJavaClass("com.asg.sbw.LoadingDialog");
                 dialogclass.CallStatic("closeLoadingDialog");
+                dialogclass.Dispose();
             }));
+            activity.Dispose();
 
             DialogCount = 0;
         }

@@ -197,7 +197,7 @@ public class SdkTests : System.IDisposable
         TestSetup.Frames(3);
         Assert.Equal(1.0, Lua("return SdkTest_shown")[0]);
         dialog.CloseLoadingDialog();
-        Assert.Contains(AndroidJavaObject.calls, c => c.StartsWith("com.asg.sbw.LoadingDialog.showLoadingDialog(com.unity3d.player.UnityPlayer.currentActivity, loading, "));
+        Assert.Contains("com.asg.sbw.LoadingDialog.showLoadingDialog(com.unity3d.player.UnityPlayer.currentActivity, loading, " + dialog.name + ", dummyfunc)", AndroidJavaObject.calls);
         Assert.Equal("com.asg.sbw.LoadingDialog.closeLoadingDialog()", AndroidJavaObject.calls[AndroidJavaObject.calls.Count - 1]);
         Assert.False(PlatformLoadingDialog.GetGlobalLoadingCanvasRoot().gameObject.activeSelf);
     }

@@ -1,14 +1,15 @@
 // Stand-in for Unity's Android Java bridge (AndroidJavaClass, AndroidJavaObject, AndroidJavaRunnable).
 // There is no Java here: every call is recorded in AndroidJavaObject.calls as "class.method(args)" and
 // nothing is shown; a static field read gives an object of that name, and "runOnUiThread" runs its
-// runnable at once, as the UI thread would.
+// runnable at once on a thread of its own, as the Java UI thread would (where Unity objects can't be
+// reached), and waits for it; an exception there is logged. Dispose releases nothing (no Java references).
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public delegate void AndroidJavaRunnable();
 
-    public class AndroidJavaObject
+    public class AndroidJavaObject : System.IDisposable
     {
         public static List<string> calls = new List<string>();
         protected string className;
@@ -20,11 +21,20 @@ namespace UnityEngine
             Record(methodName, args);
             if (methodName == "runOnUiThread" && args.Length == 1 && args[0] is AndroidJavaRunnable)
             {
-                ((AndroidJavaRunnable)args[0])();
+                System.Threading.Thread uiThread = new System.Threading.Thread(delegate ()
+                {
+                    Object.offMainThread = true;
+                    try { ((AndroidJavaRunnable)args[0])(); }
+                    catch (System.Exception e) { Debug.LogException(e); }
+                });
+                uiThread.Start();
+                uiThread.Join();
             }
         }
 
         public void CallStatic(string methodName, params object[] args) { Record(methodName, args); }
+
+        public void Dispose() { }
 
         public T GetStatic<T>(string fieldName)
         {

@@ -12,8 +12,15 @@ namespace UnityEngine
         internal bool m_destroyed;
         int m_id = s_nextId++;
         string m_name = "";
+        // Set on a thread that stands for one of the platform's own (e.g. the Java UI thread), where Unity
+        // throws when an object's name is read.
+        [ThreadStatic] internal static bool offMainThread;
 
-        public virtual string name { get { return m_name; } set { m_name = value; } }
+        public virtual string name
+        {
+            get { if (offMainThread) throw new InvalidOperationException("get_name can only be called from the main thread."); return m_name; }
+            set { m_name = value; }
+        }
 
         public override bool Equals(object other) { return this == (other as Object); }
         public override int GetHashCode() { return m_id; }
