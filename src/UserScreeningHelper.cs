@@ -76,7 +76,7 @@ public class UserScreeningHelper : MonoBehaviour {
     }
 
 	// Use this for initialization
-	void Start () {
+	void Awake () {
 		LoadData();
 		// The helper survives scene loads.
 		DontDestroyOnLoad(this);
@@ -128,7 +128,7 @@ public class UserScreeningHelper : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Requires Start to have loaded data.
+	/// Requires Awake to have loaded data.
 	/// </summary>
 	public void CheckGameTime()
 	{

@@ -89,8 +89,9 @@ public class SdkTests : System.IDisposable
     public void UserScreeningSendsEachDaysMilestonesOnce()
     {
         System.IO.File.Delete(Application.persistentDataPath + "/zalviria/UserScreenData.dat");
-        UserScreeningHelper helper = new GameObject("screening").AddComponent<UserScreeningHelper>();
-        TestSetup.Frames(1);
+        foreach (UserScreeningHelper old in Object.FindObjectsOfType<UserScreeningHelper>()) Object.DestroyImmediate(old.gameObject);
+        // As the game reaches it: made on first use and used in the same frame.
+        UserScreeningHelper helper = UserScreeningHelper.Instance;
         TestSetup.Forget<SDKIntergrationManager>();
         SDKIntergrationManager.Instance.RigisterSDK(new FacebookIntergration());
         FB.loggedEvents.Clear();
