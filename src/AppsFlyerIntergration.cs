@@ -33,6 +33,9 @@ public class AppsFlyerIntergration : ISDKIntergration, ISDKGameEvent
         // IMEI and Android ID collection are switched off after init.
         AppsFlyer.setCollectIMEI(false);
         AppsFlyer.setCollectAndroidID(false);
+
+        if (onFinishInitialization != null)
+            onFinishInitialization();
     }
     #endregion
     #region ISDKGameEvent implementation

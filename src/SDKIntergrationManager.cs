@@ -73,9 +73,9 @@ public class SDKIntergrationManager : AGF.Singleton<SDKIntergrationManager>, ISD
         // Requires a registered login SDK.
         loginSDK.RequestLogout();
 
-        onLogOut();
-        // Logout subscribers are notified once and dropped; a subscriber must exist or the invoke
-        // throws.
+        if (onLogOut != null)
+            onLogOut();
+        // Logout subscribers are notified once and dropped.
         onLogOut = null;
     }
 

@@ -72,6 +72,19 @@ public class SdkTests : System.IDisposable
     }
 
     [Fact]
+    public void SdksSignalTheirInitializationAndLogoutGoesOnWithNoListener()
+    {
+        AppsFlyerIntergration appsFlyer = new AppsFlyerIntergration();
+        bool initialized = false;
+        appsFlyer.onFinishInitialization += delegate { initialized = true; };
+        SDKIntergrationManager manager = new SDKIntergrationManager();
+        manager.RigisterSDK(appsFlyer);
+        Assert.True(initialized);
+        manager.RigisterSDK(new FacebookIntergration());
+        manager.SDKLogout();
+    }
+
+    [Fact]
     public void FirstLevelReportIsSentOncePerLevel()
     {
         PriviFenSDKUtils sdk = new GameObject("sdk").AddComponent<PriviFenSDKUtils>();
