@@ -118,11 +118,11 @@ public class FacebookIntergration : ISDKIntergration, ISDKLogin, ISDKGameEvent, 
 
     void DetailUserInfo(IGraphResult result)
     {
-        // On a Graph error neither onFetchUserToken nor onLoginFail is raised; OnLoginResult has
-        // already cleared onLoginFail.
+        // A Graph error fails the login attempt.
         if (result.Error != null)
         {
             //Error occured
+            OnLoginResult(false, string.Empty);
             return;
         }
 
@@ -156,6 +156,7 @@ public class FacebookIntergration : ISDKIntergration, ISDKLogin, ISDKGameEvent, 
             onFetchUserToken(AccessToken.CurrentAccessToken.UserId);
             // Cleared after firing so handlers added for one login attempt run only once.
             onFetchUserToken = null;
+            onLoginFail = null;
             Debug.LogWarning("onFetchUserToken "+ AccessToken.CurrentAccessToken.UserId);
         }
     }
@@ -188,10 +189,10 @@ public class FacebookIntergration : ISDKIntergration, ISDKLogin, ISDKGameEvent, 
         {
             Debug.LogWarning("Failed to onFetchUserToken");
             onLoginFail();
+            // Cleared after a failure; on success DetailUserInfo clears them once the profile answers.
+            onLoginFail = null;
+            onFetchUserToken = null;
         }
-
-        // Cleared on both paths, so a failure after a successful login result raises nothing.
-        onLoginFail = null;
     }
 
     #endregion

@@ -44,29 +44,34 @@ public class SdkTests : System.IDisposable
         Assert.Contains("fb_content_id=diamond_60", FB.loggedEvents[FB.loggedEvents.Count - 1]);
     }
 
-    static List<string> FacebookLogin()
+    static void FacebookLogin(SDKIntergrationManager manager, List<string> results)
     {
+        manager.SDKLogin(delegate (string id) { results.Add("token " + id); }, delegate { results.Add("fail"); });
+    }
+
+    // Each attempt's handlers answer it alone: a declined login and a profile request without network fail.
+    [Fact]
+    public void FacebookLoginFailsUnsignedOrOfflineAndHandsOverTheUserIdOnceSignedIn()
+    {
+        Application.platform = RuntimePlatform.Android;
         List<string> results = new List<string>();
         SDKIntergrationManager manager = new SDKIntergrationManager();
         manager.RigisterSDK(new FacebookIntergration());
-        manager.SDKLogin(delegate (string id) { results.Add("token " + id); }, delegate { results.Add("fail"); });
-        return results;
-    }
-
-    [Fact]
-    public void FacebookLoginFailsUnsignedAndHandsOverTheUserIdOnceSignedIn()
-    {
-        Application.platform = RuntimePlatform.Android;
         try
         {
-            Assert.Equal(new[] { "fail" }, FacebookLogin());
+            FacebookLogin(manager, results);
             FB.SignIn("1234", "Ann Lee Smith");
-            Assert.Equal(new[] { "token 1234" }, FacebookLogin());
+            FB.offline = true;
+            FacebookLogin(manager, results);
+            FB.offline = false;
+            FacebookLogin(manager, results);
+            Assert.Equal(new[] { "fail", "fail", "token 1234" }, results);
             Assert.Equal("AnnLee", FacebookIntergration.PlaformName);
         }
         finally
         {
             Application.platform = RuntimePlatform.LinuxPlayer;
+            FB.offline = false;
             FB.SignIn(null, null);
         }
     }

@@ -1,7 +1,8 @@
 // Stand-in for the Facebook SDK for Unity (Facebook.Unity): init, app events, login, logout and the
 // Graph API, as the game calls them. No network: events are recorded in FB.loggedEvents; a login
 // answers not signed in unless the host's own call (FB.SignIn, e.g. from a test) chose a user; the
-// Graph API answers "/me" from that user's id and name, and anything else with an error.
+// Graph API answers "/me" from that user's id and name, and anything else (or anything while the host
+// has set FB.offline) with an error.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -40,6 +41,8 @@ namespace Facebook.Unity
         public static List<string> loggedEvents = new List<string>();
         static string userId;
         static string userName;
+        // Host side: while true the Graph API finds no network.
+        public static bool offline;
 
         public static bool IsInitialized { get; private set; }
         public static bool IsLoggedIn { get { return AccessToken.CurrentAccessToken != null; } }
@@ -73,7 +76,7 @@ namespace Facebook.Unity
         public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback, WWWForm formData = null)
         {
             FBResult result = new FBResult();
-            if (IsLoggedIn && method == HttpMethod.GET && query.StartsWith("/me"))
+            if (!offline && IsLoggedIn && method == HttpMethod.GET && query.StartsWith("/me"))
             {
                 result.ResultDictionary = new Dictionary<string, object> { { "id", AccessToken.CurrentAccessToken.UserId }, { "name", userName } };
             }
