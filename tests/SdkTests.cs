@@ -44,31 +44,49 @@ public class SdkTests : System.IDisposable
         Assert.Contains("fb_content_id=diamond_60", FB.loggedEvents[FB.loggedEvents.Count - 1]);
     }
 
-    static List<string> FacebookLogin()
+    static void FacebookLogin(SDKIntergrationManager manager, List<string> results)
     {
+        manager.SDKLogin(delegate (string id) { results.Add("token " + id); }, delegate { results.Add("fail"); });
+    }
+
+    // Each attempt's handlers answer it alone: a declined login and a profile request without network fail.
+    [Fact]
+    public void FacebookLoginFailsUnsignedOrOfflineAndHandsOverTheUserIdOnceSignedIn()
+    {
+        Application.platform = RuntimePlatform.Android;
         List<string> results = new List<string>();
         SDKIntergrationManager manager = new SDKIntergrationManager();
         manager.RigisterSDK(new FacebookIntergration());
-        manager.SDKLogin(delegate (string id) { results.Add("token " + id); }, delegate { results.Add("fail"); });
-        return results;
-    }
-
-    [Fact]
-    public void FacebookLoginFailsUnsignedAndHandsOverTheUserIdOnceSignedIn()
-    {
-        Application.platform = RuntimePlatform.Android;
         try
         {
-            Assert.Equal(new[] { "fail" }, FacebookLogin());
+            FacebookLogin(manager, results);
             FB.SignIn("1234", "Ann Lee Smith");
-            Assert.Equal(new[] { "token 1234" }, FacebookLogin());
+            FB.offline = true;
+            FacebookLogin(manager, results);
+            FB.offline = false;
+            FacebookLogin(manager, results);
+            Assert.Equal(new[] { "fail", "fail", "token 1234" }, results);
             Assert.Equal("AnnLee", FacebookIntergration.PlaformName);
         }
         finally
         {
             Application.platform = RuntimePlatform.LinuxPlayer;
+            FB.offline = false;
             FB.SignIn(null, null);
         }
+    }
+
+    [Fact]
+    public void SdksSignalTheirInitializationAndLogoutGoesOnWithNoListener()
+    {
+        AppsFlyerIntergration appsFlyer = new AppsFlyerIntergration();
+        bool initialized = false;
+        appsFlyer.onFinishInitialization += delegate { initialized = true; };
+        SDKIntergrationManager manager = new SDKIntergrationManager();
+        manager.RigisterSDK(appsFlyer);
+        Assert.True(initialized);
+        manager.RigisterSDK(new FacebookIntergration());
+        manager.SDKLogout();
     }
 
     [Fact]
@@ -89,8 +107,9 @@ public class SdkTests : System.IDisposable
     public void UserScreeningSendsEachDaysMilestonesOnce()
     {
         System.IO.File.Delete(Application.persistentDataPath + "/zalviria/UserScreenData.dat");
-        UserScreeningHelper helper = new GameObject("screening").AddComponent<UserScreeningHelper>();
-        TestSetup.Frames(1);
+        foreach (UserScreeningHelper old in Object.FindObjectsOfType<UserScreeningHelper>()) Object.DestroyImmediate(old.gameObject);
+        // As the game reaches it: made on first use and used in the same frame.
+        UserScreeningHelper helper = UserScreeningHelper.Instance;
         TestSetup.Forget<SDKIntergrationManager>();
         SDKIntergrationManager.Instance.RigisterSDK(new FacebookIntergration());
         FB.loggedEvents.Clear();
@@ -197,7 +216,7 @@ public class SdkTests : System.IDisposable
         TestSetup.Frames(3);
         Assert.Equal(1.0, Lua("return SdkTest_shown")[0]);
         dialog.CloseLoadingDialog();
-        Assert.Contains(AndroidJavaObject.calls, c => c.StartsWith("com.asg.sbw.LoadingDialog.showLoadingDialog(com.unity3d.player.UnityPlayer.currentActivity, loading, "));
+        Assert.Contains("com.asg.sbw.LoadingDialog.showLoadingDialog(com.unity3d.player.UnityPlayer.currentActivity, loading, " + dialog.name + ", dummyfunc)", AndroidJavaObject.calls);
         Assert.Equal("com.asg.sbw.LoadingDialog.closeLoadingDialog()", AndroidJavaObject.calls[AndroidJavaObject.calls.Count - 1]);
         Assert.False(PlatformLoadingDialog.GetGlobalLoadingCanvasRoot().gameObject.activeSelf);
     }
