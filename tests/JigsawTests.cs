@@ -152,6 +152,55 @@ public class JigsawTests
         Assert.Equal("MainLevel", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
     }
 
+    // Presses the slot and holds its piece in the screen's middle.
+    static void Hold(Transform slot)
+    {
+        Input.mouseButtons.Add(0);
+        Input.mousePosition = slot.position;
+        TestSetup.Frames(1, 0.05f);
+        Input.mousePosition = new Vector2(Screen.width / 2f, Screen.height / 2f);
+        TestSetup.Frames(1, 0.05f);
+    }
+
+    [Fact]
+    public void TheRadarOfATargetPastTheScreensCornerIsOnTheScreensEdge()
+    {
+        PolyGameSample game = Enter(true);
+        Transform slot = game.PolyPiecesPosition.GetChild(0);
+        PolyPiecePreview piece = slot.GetComponent<AssembledPiece_Button>()._piecePreview;
+        Vector3 centre = game.GetCurrentTargetMesh().transform.TransformPoint(piece.targetTriangle.GetTriangleCentre());
+        // the picture panned so that the piece's triangle lies below and left of the screen's corner
+        game.CameraController.OnDrag(new Vector3(-200, -50, 0) - game.CameraController.targetCamera.WorldToScreenPoint(centre));
+        Hold(slot);
+        Vector3 radar = GameObject.Find("Radar(Clone)").transform.position;
+        Input.mouseButtons.Remove(0);
+        Assert.Equal(0, radar.x, 3);
+        Assert.InRange(radar.y, 0, Screen.height);
+    }
+
+    [Fact]
+    public void ATinyPieceZoomsInNoCloserThanItsHintsBox()
+    {
+        LuaHelper.ConditionalStarupLuaManager(null, LuaHelper.ExtractABResourceLevel.Full);
+        float area = JsonConfig.Instance.MinPieceArea;
+        // every piece counts as tiny: the camera pans to its triangle, then zooms in
+        JsonConfig.Instance.MinPieceArea = 1f;
+        try
+        {
+            PolyGameSample game = Enter(true);
+            Camera camera = game.CameraController.targetCamera;
+            Hold(game.PolyPiecesPosition.GetChild(0));
+            TestSetup.Frames(40, 0.05f);
+            Input.mouseButtons.Remove(0);
+            // each piece's box is wider and taller than a third of the view: no zoom in
+            Assert.Equal(game.CameraController.CameraStartSize, camera.orthographicSize);
+        }
+        finally
+        {
+            JsonConfig.Instance.MinPieceArea = area;
+        }
+    }
+
     [Fact]
     public void QuaternionAxisIsTheRotationsAxis()
     {
