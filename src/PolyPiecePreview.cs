@@ -657,12 +657,11 @@ public class PolyPiecePreview : MonoBehaviour
         adjacentTriangles = meshTarget.GetAdjacentTriangles(targetTriangle);
         foreach (var adjatriangle in adjacentTriangles)
         {
-            // Both checks end the whole loop, not just this triangle: with hints off, or on the
-            // first neighbour already selected, no further hints are made.
+            // With hints off no hints are made; a neighbour already selected gets none.
             if (!FW_SystemSetting.Instance.GetIsHasPieceHints())
                 return;
             if (meshTarget.CachedSelectIndice.Contains(adjatriangle.index))
-                return;
+                continue;
             var hintPiece = CreatePiece(onGetWorldPosition, Vector3.zero, "hint");
             // Clone so the hint colour does not change the picture's triangle.
             var cloneTriangle = adjatriangle.Clone();
