@@ -54,7 +54,9 @@ public class MonoHelper : MonoBehaviour
             polyGame.OnInitOk += OnInitOk;
         }
         targetMeshSwitch_UI = FindObjectOfType<TargetMeshSwitch_UI>();
-        targetMeshSwitch_UI.onReturnBtnClick += onReturnBtnClick;
+        if (targetMeshSwitch_UI != null) {
+            targetMeshSwitch_UI.onReturnBtnClick += onReturnBtnClick;
+        }
     }
 
     void OnInitOk() {
@@ -180,6 +182,12 @@ public class MonoHelper : MonoBehaviour
     void OnDestroy() {
         if (onDestroy != null) {
             onDestroy();
+        }
+        if (polyGame != null) {
+            polyGame.OnInitOk -= OnInitOk;
+        }
+        if (targetMeshSwitch_UI != null) {
+            targetMeshSwitch_UI.onReturnBtnClick -= onReturnBtnClick;
         }
     }
 
