@@ -144,10 +144,10 @@ public sealed class JigsawData : pb::IMessage<JigsawData> {
                 //重置之前记得客户端所有数据要重置
 				AssembledIDList.AddRange(target.AssembledIDList);
                 
+				// The bit array is only ever replaced, never edited, so it may be shared; the view
+				// list is edited in place, so it is copied.
 				AssembledIDListData = target.AssembledIDListData;
-				// This shares the target's list and bit array by reference, so later edits to
-				// either object affect both.
-				AssembledIDListView = target.AssembledIDListView;
+				AssembledIDListView = new List<int>(target.AssembledIDListView);
                 
 				return true;
 			}
