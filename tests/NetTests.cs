@@ -92,6 +92,18 @@ public class NetTests : IDisposable
     }
 
     [Fact]
+    public void AQueuedFuncThatQueuesAnotherRunsItAtTheNextTick()
+    {
+        ClientApp app = NewClient();
+        int ran = 0;
+        app.RunFunc(null, delegate { ran++; app.RunFunc(null, delegate { ran += 10; }); });
+        app.Tick(0.1f);
+        Assert.Equal(1, ran);
+        app.Tick(0.1f);
+        Assert.Equal(11, ran);
+    }
+
+    [Fact]
     public void ALaterLoginDayAdvancesTheScreeningDay()
     {
         EngineHost.Clear();

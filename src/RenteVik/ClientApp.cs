@@ -240,18 +240,20 @@ namespace RenteVik
 			AGF.Singleton<AccountBook>.Instance.Tick(deltaTime);
 			LuaFramework.LocalPatchInfo.GetInstance().Tick(deltaTime);
 
-			// RunFunc may add entries from other threads, so the list is drained under the lock. A
-			// queued func that calls RunFunc would change mainFuncs during the foreach and throw.
+			// RunFunc may add entries from other threads, so the list is taken under the lock and
+			// run outside it. A queued func that calls RunFunc queues its work for the next Tick.
+			FuncInfo[] funcs;
 			lock(m_lockObject)
 			{
-				foreach(var funcInfo in mainFuncs)
-				{
-					if(funcInfo.func != null)
-					{
-						funcInfo.func(funcInfo.param);
-					}
-				}
+				funcs = mainFuncs.ToArray();
 				mainFuncs.Clear();
+			}
+			foreach(var funcInfo in funcs)
+			{
+				if(funcInfo.func != null)
+				{
+					funcInfo.func(funcInfo.param);
+				}
 			}
 
 			// Without web mode, components are not ticked and queued messages stay in MsgList
