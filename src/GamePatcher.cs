@@ -24,6 +24,11 @@ public class GamePatcher : AGF.Singleton<GamePatcher>
     }
     private IEnumerator StartDownloadPatchInfo()
     {
+        // This sync's own number and callbacks, taken before it waits: a call made meanwhile sets
+        // the fields anew for its own sync.
+        int syncCount = tempSyncCount;
+        System.Action finishSyncPatch = onFinishSyncPatch;
+        System.Action preStartLua = onPreStartLua;
         UI_NetworkLoading.gNetworkLoadingUI.StartCoroutine(LocalPatchInfo.GetInstance().TryApplyDownloadPatchInfo());
         LocalPatchInfo.GetInstance().DownloadPatchInfo();
         var login = GameObject.FindObjectOfType<GameLogin>();
@@ -39,29 +44,27 @@ public class GamePatcher : AGF.Singleton<GamePatcher>
         }
         // tempSyncCount counts every StartSyncPatchInfo call, so only the first sync starts the
         // Lua manager; later syncs just run the pre-start and finish callbacks.
-        if (tempSyncCount == 1)
+        if (syncCount == 1)
         {
             AppFacade.Flush();
 
-            if (onPreStartLua != null)
-                onPreStartLua();
+            if (preStartLua != null)
+                preStartLua();
             // Players who finished the tutorial get Full resource extraction, others Minimum.
             if (PlayerData.GetInstance().HasFinishTutorial())
             {
-                LuaHelper.ConditionalStarupLuaManager(onFinishSyncPatch, LuaHelper.ExtractABResourceLevel.Full);
+                LuaHelper.ConditionalStarupLuaManager(finishSyncPatch, LuaHelper.ExtractABResourceLevel.Full);
             }
             else
-                LuaHelper.ConditionalStarupLuaManager(onFinishSyncPatch, LuaHelper.ExtractABResourceLevel.Minimum);
+                LuaHelper.ConditionalStarupLuaManager(finishSyncPatch, LuaHelper.ExtractABResourceLevel.Minimum);
         }
         else
         {
-            if (onPreStartLua != null)
-                onPreStartLua();
-            onFinishSyncPatch();
+            if (preStartLua != null)
+                preStartLua();
+            finishSyncPatch();
         }
 
-        // These fields are shared, so a call made while this coroutine still waits replaces the
-        // callbacks it runs here.
         onFinishSyncPatch = null;
         onPreStartLua = null; 
     }

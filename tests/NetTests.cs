@@ -64,6 +64,7 @@ public class NetTests : IDisposable
         File.Delete(Application.persistentDataPath + "/userdata.dat");
         NewClient();
         EngineHost.Clear();
+        TestSetup.Forget<GamePatcher>();
         Program.RegisterScenes();
         SceneManager.LoadScene("LaunchLevel");
         Until(GameUtil_Level.IsInMainLevel);
@@ -89,6 +90,22 @@ public class NetTests : IDisposable
         Until(delegate { return PlayerData.GetInstance().innerUserData.HasJigsawByID(7); });
         Assert.True(PlayerData.GetInstance().innerUserData.GetJigsawDataByID(7).HasDoneOnce);
         Assert.Equal(new[] { 4, 5 }, PlayerData.GetInstance().GetTargetMeshIDAssembledList(7));
+    }
+
+    [Fact]
+    public void ASyncCalledWhileTheLaunchWaitsForLoginFinishesBoth()
+    {
+        EngineHost.Clear();
+        NewClient();
+        EngineHost.Clear();
+        TestSetup.Forget<GamePatcher>();
+        Program.RegisterScenes();
+        SceneManager.LoadScene("LaunchLevel");
+        int synced = 0;
+        GamePatcher.Instance.StartSyncPatchInfo(delegate { synced++; });
+        Until(GameUtil_Level.IsInMainLevel);
+        Assert.True(GameUtil_Level.IsInMainLevel());
+        Assert.Equal(1, synced);
     }
 
     [Fact]
