@@ -1059,6 +1059,7 @@ namespace RenteVik
 		{
 			debugLoginTime = Time.time;
 			bDebugLogin = true;
+			debugLoginMsg = null;
 			DebugLogin("debuglogin start");
 		}
 
