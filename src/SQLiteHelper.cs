@@ -67,7 +67,7 @@ public class SQLiteHelper
         {
             queryString += (i > 0 ? ", " : "") + colNames[i] + " " + colTypes[i];
         }
-        ExecuteQuery(queryString + ")");
+        ExecuteQuery(queryString + ")").Close();
     }
 
     public SqliteDataReader ReadFullTable(string tableName)
@@ -87,7 +87,7 @@ public class SQLiteHelper
             bound.Add(LiteralValue(values[i]));
         }
         queryString = "INSERT INTO " + tableName + " (" + names + ") VALUES (" + marks + ")";
-        Execute(queryString, bound);
+        Execute(queryString, bound).Close();
     }
 
     public void UpdateValues(string tableName, string[] colNames, string[] colValues, string key, string operation, string value, ref string queryString)
@@ -101,13 +101,15 @@ public class SQLiteHelper
         }
         queryString += " WHERE " + key + " " + operation + " @p" + bound.Count;
         bound.Add(LiteralValue(value));
-        Execute(queryString, bound);
+        Execute(queryString, bound).Close();
     }
 
     public long GetMaxKey(string tableName)
     {
         SqliteDataReader reader = ExecuteQuery("SELECT IFNULL(MAX(key), 0) AS maxKey FROM " + tableName);
         reader.Read();
-        return reader.GetInt64(0);
+        long maxKey = reader.GetInt64(0);
+        reader.Close();
+        return maxKey;
     }
 }

@@ -95,6 +95,7 @@ namespace RenteVik
                 {
                     info.key = reader.GetInt64(reader.GetOrdinal("key"));
                 }
+                reader.Close();
             }
             catch (Exception ex)
             {
@@ -351,6 +352,7 @@ namespace RenteVik
                 }
 
             }
+            reader.Close();
         }
 
         public void Tick(float deltaTime)
@@ -459,12 +461,12 @@ namespace RenteVik
 
         private void RemoveAllFromDatabase()
         {
-            sqlHelper.ExecuteQuery("DELETE FROM " + tableName);
+            sqlHelper.ExecuteQuery("DELETE FROM " + tableName).Close();
         }
         private void RemoveFromDatabaseBefore(long maxKey)
         {
             string queryStr = string.Format("DELETE FROM {0} where key <= {1}", tableName, maxKey);
-            sqlHelper.ExecuteQuery(queryStr);
+            sqlHelper.ExecuteQuery(queryStr).Close();
         }
 
         public int GetCachedMsgCount()

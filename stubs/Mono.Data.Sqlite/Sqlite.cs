@@ -60,5 +60,6 @@ namespace Mono.Data.Sqlite
         public long GetInt64(int i) { return Convert.ToInt64(rows[row][i]); }
         public int GetInt32(int i) { return Convert.ToInt32(rows[row][i]); }
         public string GetString(int i) { return Convert.ToString(rows[row][i]); }
+        public void Close() { }
     }
 }
