@@ -57,16 +57,22 @@ public class NetTests : IDisposable
         }
     }
 
-    [Fact]
-    public void LaunchLogsInUploadsTheActionLogAndGetsTheServersDataBack()
+    // The launch scene on a new client, as the player starts it.
+    static void Launch()
     {
-        EngineHost.Clear();
-        File.Delete(Application.persistentDataPath + "/userdata.dat");
         NewClient();
         EngineHost.Clear();
         TestSetup.Forget<GamePatcher>();
         Program.RegisterScenes();
         SceneManager.LoadScene("LaunchLevel");
+    }
+
+    [Fact]
+    public void LaunchLogsInUploadsTheActionLogAndGetsTheServersDataBack()
+    {
+        EngineHost.Clear();
+        File.Delete(Application.persistentDataPath + "/userdata.dat");
+        Launch();
         Until(GameUtil_Level.IsInMainLevel);
         ClientApp app = ClientApp.Instance;
         string id = app.GetUserID();
@@ -96,11 +102,7 @@ public class NetTests : IDisposable
     public void ASyncCalledWhileTheLaunchWaitsForLoginFinishesBoth()
     {
         EngineHost.Clear();
-        NewClient();
-        EngineHost.Clear();
-        TestSetup.Forget<GamePatcher>();
-        Program.RegisterScenes();
-        SceneManager.LoadScene("LaunchLevel");
+        Launch();
         int synced = 0;
         GamePatcher.Instance.StartSyncPatchInfo(delegate { synced++; });
         Until(GameUtil_Level.IsInMainLevel);
