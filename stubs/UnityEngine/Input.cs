@@ -35,8 +35,7 @@ namespace UnityEngine
         static readonly string[] s_layers = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "PreviewPiece" };
         public static int NameToLayer(string layerName)
         {
-            int i = System.Array.IndexOf(s_layers, layerName);
-            return i >= 0 ? i : -1;
+            return System.Array.IndexOf(s_layers, layerName);
         }
     }
 
