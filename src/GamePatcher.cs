@@ -16,7 +16,7 @@ public class GamePatcher : AGF.Singleton<GamePatcher>
 
     public void StartSyncPatchInfo(System.Action inOnFinishSyncPatch, System.Action inOnPreStartLua = null)
     {
-        tempSyncCount++;
+        syncCallCount++;
         onFinishSyncPatch = inOnFinishSyncPatch;
         onPreStartLua = inOnPreStartLua;
         RenteVik.ClientApp.Instance.DebugLogin("GamePatcher.StartSyncPatchInfo");
@@ -26,7 +26,7 @@ public class GamePatcher : AGF.Singleton<GamePatcher>
     {
         // This sync's own number and callbacks, taken before it waits: a call made meanwhile sets
         // the fields anew for its own sync.
-        int syncCount = tempSyncCount;
+        int syncCount = syncCallCount;
         System.Action finishSyncPatch = onFinishSyncPatch;
         System.Action preStartLua = onPreStartLua;
         UI_NetworkLoading.gNetworkLoadingUI.StartCoroutine(LocalPatchInfo.GetInstance().TryApplyDownloadPatchInfo());
@@ -42,7 +42,7 @@ public class GamePatcher : AGF.Singleton<GamePatcher>
                 yield return null;
             }
         }
-        // tempSyncCount counts every StartSyncPatchInfo call, so only the first sync starts the
+        // syncCallCount counts every StartSyncPatchInfo call, so only the first sync starts the
         // Lua manager; later syncs just run the pre-start and finish callbacks.
         if (syncCount == 1)
         {
@@ -71,7 +71,7 @@ public class GamePatcher : AGF.Singleton<GamePatcher>
    
     private string patchInstallFolderPath;
     private string patchDownloadRootPath;
-    int tempSyncCount = 0;
+    int syncCallCount = 0;
     
     private string GetFolderMD5(string folderPath)
     {

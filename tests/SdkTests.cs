@@ -183,7 +183,7 @@ public class SdkTests : System.IDisposable
         int diamonds = pd.GetDiamondCount();
         FB.loggedEvents.Clear();
         Assert.True(UnityPurchasing.Pay("diamond_60"));
-        Assert.Equal("diamond_60", LastRecord(5)["productID"]);
+        Assert.Equal("diamond_60", LastRecord(MessageID.VerifyIAPReceipt)["productID"]);
         Assert.True(UnityPurchasing.Pay("diamond_60"));
         Assert.True(UnityPurchasing.Pay("vip_week"));
         Assert.Equal(diamonds + 180, pd.GetDiamondCount());
@@ -199,7 +199,7 @@ public class SdkTests : System.IDisposable
         ClientApp app = Shop();
         long start = app.GetClientUtcTime();
         app.BuyShopItem(2, PurchaseType.CatFood, null);
-        JsonObject sent = LastRecord(12);
+        JsonObject sent = LastRecord(MessageID.BuyShopItem);
         Assert.Equal(2, System.Convert.ToInt32(sent["id"]));
         Assert.InRange(System.Convert.ToInt64(sent["time"]), start, app.GetClientUtcTime());
     }

@@ -102,7 +102,7 @@ namespace RenteVik
                 string errMsg = string.Format("AddToDatabase get exception, id:{0}, ex msg:{1}, msg:{2}, queryString:{3}", info.msgId, ex.Message, dataStr, queryString);
                 Debug.Log(errMsg);
                 AGF.Logger.Instance.Log(errMsg);
-                if (info.msgId != 23)
+                if (info.msgId != MessageID.ClientDebugInfo)
                     ClientApp.Instance.AddDebugInfo(errMsg);
             }
         }
@@ -123,7 +123,7 @@ namespace RenteVik
                 string errMsg = string.Format("UpdateToDatabase get exception, id:{0}, ex msg:{1}, msg:{2}, queryString:{3}", info.msgId, ex.Message, dataStr, queryString);
                 Debug.Log(errMsg);
                 AGF.Logger.Instance.Log(errMsg);
-                if (info.msgId != 23)
+                if (info.msgId != MessageID.ClientDebugInfo)
                     ClientApp.Instance.AddDebugInfo(errMsg);
             }
         }
@@ -137,9 +137,9 @@ namespace RenteVik
         {
             switch (info.msgId)
             {
-                case 1:
+                case MessageID.GetPlayerData:
                     return true;
-                case 2:
+                case MessageID.UpdateJigsaw:
                     {
                         MsgInfo msg = FindMsgInfo(info.msgId, info.id);
                         if (msg != null)
@@ -150,30 +150,30 @@ namespace RenteVik
                         }
                     }
                     return false;
-                case 3:
+                case MessageID.CleanAssembledList:
                     {
                         // Type 3 folds into the unsent type 2 with the same id and resets
                         // assembledID to an empty array. With no match, it is itself stored as a
                         // type 2.
-                        MsgInfo msg = FindMsgInfo(2, info.id);
+                        MsgInfo msg = FindMsgInfo(MessageID.UpdateJigsaw, info.id);
                         if (msg != null)
                         {
                             msg.data["assembledID"] = new JsonArray();
                             UpdateToDatabase(msg);
                         }else
                         {
-                            info.msgId = 2;
+                            info.msgId = MessageID.UpdateJigsaw;
                             info.data["assembledID"] = new JsonArray();
                             AddToDatabase(info);
                             CachedMsg.Add (info);
                         }
                     }
                     return true;
-                case 4:
+                case MessageID.FinishJigsaw:
                     {
                         // Type 4 marks the matching unsent type 2 as finished. Otherwise a pending
                         // type 4 with the same id absorbs the duplicate.
-                        MsgInfo msg = FindMsgInfo(2, info.id);
+                        MsgInfo msg = FindMsgInfo(MessageID.UpdateJigsaw, info.id);
                         if (msg != null)
                         {
                             msg.data["finish"] = 1;
@@ -189,13 +189,13 @@ namespace RenteVik
                         }
                     }
                     return false;
-                case 5:
+                case MessageID.VerifyIAPReceipt:
                     return false;
-                case 6:
+                case MessageID.UnlockArtbookGroup:
                     return false;
-                case 8:
+                case MessageID.NewCollection:
                     return false;
-                case 12:
+                case MessageID.BuyShopItem:
                     // Only Spirit and CatFood purchases are kept. Other purchase types are
                     // dropped.
                     int type = System.Convert.ToInt32(info.data["type"]);
@@ -204,9 +204,9 @@ namespace RenteVik
                     if (type == PurchaseType.CatFood)
                         return false;
                     return true;
-                case 11:
+                case MessageID.ClaimCatPiece:
                     return false;
-                case 15:
+                case MessageID.ClickSpirit:
                     {
                         // A single pending entry with id 0 accumulates count, while remainCount
                         // and spawnTime take the newest values. For example, 2 plus 3 gives 5. If
@@ -228,9 +228,9 @@ namespace RenteVik
                         }
                     }
                     return false;
-                case 16:
+                case MessageID.UnlockArtbook:
                     return false;
-                case 17:
+                case MessageID.WatchAdvertisement:
                     {
                         MsgInfo msgInfo = FindMsgInfo(info.msgId, info.id);
                         if (msgInfo != null)
@@ -249,13 +249,13 @@ namespace RenteVik
                         }
                     }
                     return false;
-                case 18:
+                case MessageID.PreviewArtBookPiece:
                     return false;
-                case 20:
+                case MessageID.FinishTutorial:
                     return false;
-                case 21:
+                case MessageID.UpdateAccountBook:
                     return true;
-                case 22:
+                case MessageID.FinishCatTutorial:
                     {
                         MsgInfo msgInfo = FindMsgInfo(info.msgId, 0);
                         if(msgInfo!=null)
@@ -267,7 +267,7 @@ namespace RenteVik
                         }
                     }
                     return false;
-                case 19:
+                case MessageID.GMCommand:
                     {
                         MsgInfo msgInfo = FindMsgInfo(info.msgId, info.id);
                         if(msgInfo!=null)
@@ -278,15 +278,15 @@ namespace RenteVik
                         }
                     }
                     return false;
-                case 23:
+                case MessageID.ClientDebugInfo:
                     return false;
-                case 25:
+                case MessageID.ClaimLoginBonus:
                     return false;
-                case 26:
+                case MessageID.UpdateCallCatBackInfo:
                     return false;
-                case 27:
+                case MessageID.UnlockFurniture:
                     return false;
-                case 28:
+                case MessageID.UpdateFurnitureInfo:
                     {
                         MsgInfo msgInfo = FindMsgInfo(info.msgId, 0);
                         if(msgInfo!=null)
@@ -297,11 +297,11 @@ namespace RenteVik
                         }
                     }
                     return false;
-                case 29:
+                case MessageID.ClaimSlot:
                     return false;
-                case 34:
+                case MessageID.AddDiamondGroup:
                     return false;
-                case 35:
+                case MessageID.FinishDiamondLevel:
                     return false;
                 default:
                     return true;
@@ -419,7 +419,7 @@ namespace RenteVik
                 // New records are appended and merges skip sent entries, so the first count
                 // entries are still this batch when the callback runs.
                 PlayerData.GetInstance().SetMsgKey(maxKey);
-                bool succeeded = client.HttpGameRequest(21, root, (JsonObject downRoot) =>
+                bool succeeded = client.HttpGameRequest(MessageID.UpdateAccountBook, root, (JsonObject downRoot) =>
                 {
                     CachedMsg.RemoveRange(0, count);
                     isWaitingMsg = false;

@@ -500,9 +500,9 @@ namespace RenteVik
 
 		bool ShouldDirectSend(int msgId)
 		{
-            // Ids 1, 10, 21, 24 and 30 to 33 are sent at once. All others, ClientDebugInfo (23)
-            // included, are recorded in AccountBook instead.
-            return msgId == 1 || msgId == 10 || msgId == 21 || msgId == 24 || msgId == 30 || msgId == 31 || msgId == 32 || msgId == 33;
+            // These ids are sent at once. All others, ClientDebugInfo included, are recorded in
+            // AccountBook instead.
+            return msgId == MessageID.GetPlayerData || msgId == MessageID.QueryCat || msgId == MessageID.UpdateAccountBook || msgId == MessageID.QueryArtbook || msgId == MessageID.QueryLeaderboard || msgId == MessageID.ClaimLeaderboard || msgId == MessageID.QueryLeaderboardResult || msgId == MessageID.ClientLogin;
 		}
 
 		IEnumerator SendHttpGameRequest(int msgId, JsonObject data, System.Action<JsonObject> sucessFunc, System.Action<string> failedFunc)
@@ -570,9 +570,9 @@ namespace RenteVik
 					{
 						jsonObj = SimpleJson.SimpleJson.DeserializeObject(result) as JsonObject;
 					}
-					catch(System.Exception ex2)
+					catch(System.Exception parseEx)
 					{
-						var str = string.Format("clientapp deserialize string:{0} in http result get exception:{1}", result, ex2.Message);
+						var str = string.Format("clientapp deserialize string:{0} in http result get exception:{1}", result, parseEx.Message);
 						Debug.Log(str);
 						AGF.Logger.Instance.Log(str);
 						Instance.AddDebugInfo(str);
@@ -1042,8 +1042,7 @@ namespace RenteVik
 		/// </summary>
 		public void DebugLogin(string msg)
 		{
-			var time = Time.time;
-			var deltaTime = time - debugLoginTime;
+			var deltaTime = Time.time - debugLoginTime;
 			msg = string.Format("{0}, {1}", msg, deltaTime);
 			if(string.IsNullOrEmpty(debugLoginMsg))
 			{
@@ -1069,8 +1068,7 @@ namespace RenteVik
 			{
 				bDebugLogin = false;
 				DebugLogin("debuglogin end");
-				var time = Time.time;
-				var deltaTime = time - debugLoginTime;
+				var deltaTime = Time.time - debugLoginTime;
 				// Only logins taking over 30 seconds are reported. Beginning at 5.0 and ending at
 				// 40.0 gives 35, which is sent.
 				if(deltaTime > 30)

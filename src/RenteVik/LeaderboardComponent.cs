@@ -99,12 +99,12 @@ namespace RenteVik
                     root["finish"] = 1;
                 }
 
-                bool flag = owner.HttpGameRequest(30, root, delegate (SimpleJson.JsonObject _msg)
+                bool requestAccepted = owner.HttpGameRequest(MessageID.QueryLeaderboard, root, delegate (SimpleJson.JsonObject _msg)
                 {
                     UpdatePlayerInfos(_msg);
                 });
 
-                if(flag == false)
+                if(requestAccepted == false)
                 {
                     Util.CallMethod("MainBarCtrl", "OpenRankingResult", localPlayerInfos, isFinish, isTop, range, false);
                 }
@@ -134,7 +134,7 @@ namespace RenteVik
                 return;
             }
 
-            owner.HttpGameRequest(31, null, delegate (SimpleJson.JsonObject _msg)
+            owner.HttpGameRequest(MessageID.ClaimLeaderboard, null, delegate (SimpleJson.JsonObject _msg)
             {
                 OnClaimLeaderboardResult(_msg);
             });
@@ -206,7 +206,7 @@ namespace RenteVik
         void OnClaimLeaderboardResult(SimpleJson.JsonObject root)
         {
             int code = Convert.ToInt32(root["code"]);
-            if(code == 200)
+            if(code == Code.OK)
             {
                 if (root.ContainsKey("ids") && root.ContainsKey("counts"))
                 {
@@ -231,7 +231,7 @@ namespace RenteVik
                 isFinish = 0;
 
             }
-            else if (code == 500)
+            else if (code == Code.FAIL)
             {
                 UpdateEndTime(root);
             }
@@ -265,7 +265,7 @@ namespace RenteVik
                 return;
             }
 
-            owner.HttpGameRequest(32, null, delegate (SimpleJson.JsonObject _msg)
+            owner.HttpGameRequest(MessageID.QueryLeaderboardResult, null, delegate (SimpleJson.JsonObject _msg)
             {
                 OnQueryLeaderboardResult(_msg);
             });
@@ -274,7 +274,7 @@ namespace RenteVik
         void OnQueryLeaderboardResult(SimpleJson.JsonObject root)
         {
             int code = Convert.ToInt32(root["code"]);
-            if (code == 200)
+            if (code == Code.OK)
             {
                 UpdateLeaderboardStage(root);
 
@@ -283,7 +283,7 @@ namespace RenteVik
                     range = Convert.ToInt32(root["range"]);
                 }
             }
-            else if (code == 500)
+            else if (code == Code.FAIL)
             {
                 UpdateEndTime(root);
                 isFinish = 0;

@@ -132,12 +132,12 @@ namespace RenteVik
             {
                 int code = Convert.ToInt32(result["code"]);
                 Debug.Log("OnGameLogin, code=" + code);
-                if (code == 200)
+                if (code == Code.OK)
                 {
                     return true;
                 }
 
-                if(code > 500 && code < 600)
+                if(code > Code.FAIL && code < Code.MaxFail)
                 {
                     return owner.HandleVersionCheck(result, 0);
                 }
@@ -206,9 +206,8 @@ namespace RenteVik
         {
             try
             {
-                string aa = File.ReadAllText(fileName, Encoding.UTF8);
-                string uuid = GameEncoding.DecryptDES(aa, uuidKey);
-                return uuid;
+                string encrypted = File.ReadAllText(fileName, Encoding.UTF8);
+                return GameEncoding.DecryptDES(encrypted, uuidKey);
             }
             catch (Exception e)
             {
@@ -278,14 +277,14 @@ namespace RenteVik
 
             UnityWebRequest request = UnityWebRequest.Get(url);
 
-            string t = GetToken();
+            string loginToken = GetToken();
             if (loginType == Code.LoginType.LT_Facebook)
             {
-                request.SetRequestHeader("facebook", t);
+                request.SetRequestHeader("facebook", loginToken);
             }
             else if (loginType == Code.LoginType.LT_Device)
             {
-                request.SetRequestHeader("device", t);
+                request.SetRequestHeader("device", loginToken);
             }
             request.SetRequestHeader("platform", GameUtil.GetPlatformIndex());
             request.SetRequestHeader("timestamp", Convert.ToInt64(GameUtil.GetUtcTime()).ToString());
@@ -317,9 +316,7 @@ namespace RenteVik
 
             owner.NetWorkChanged(NetWorkState.LOGINING);
 
-            UnityWebRequest request = UnityWebRequest.Post(url, form);
-
-            return request;
+            return UnityWebRequest.Post(url, form);
         }
 
         public UnityWebRequest GetServerUsablilityRequest()
@@ -336,8 +333,7 @@ namespace RenteVik
 
             try
             {
-                UnityWebRequest request = UnityWebRequest.Get(url);
-                return request;
+                return UnityWebRequest.Get(url);
             }
             catch(Exception e)
             {
@@ -383,7 +379,7 @@ namespace RenteVik
             if (msg.ContainsKey("code"))
             {
                 int errorCode = Convert.ToInt32(msg["code"]);
-                if (errorCode > 500 && errorCode < 600)
+                if (errorCode > Code.FAIL && errorCode < Code.MaxFail)
                 {
                     EnqueueJsonData(new JsonData("onVersionCheck", msg));
                     return false;

@@ -25,8 +25,7 @@ namespace RenteVik
     }
 
     /// <summary>
-    /// Sent as the msgId form field. ClientApp.ShouldDirectSend lists the direct ids by number
-    /// rather than by these names, so renumbering one here does not change that routing.
+    /// Sent as the msgId form field.
     /// </summary>
     public class MessageID
     {

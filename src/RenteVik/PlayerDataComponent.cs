@@ -204,24 +204,22 @@ namespace RenteVik
                 int count = Convert.ToInt32(counts[i]);
 
                 string name = LuaFramework.DataManager.GetArtBookName(id);
-                string str = string.Format("get {0}({2}) X {1}", name, count, id);
-                Debug.Log(str);
+                Debug.Log(string.Format("get {0}({2}) X {1}", name, count, id));
                 UnityEngine.Object prefab = LuaFramework.LuaHelper.GetResManager().LoadAssetByAssetName("UI/Main/Lingjiang", ".prefab", "Assets/Content/Prefabs/AB_Prefab");
                 GameObject itemObj = UnityEngine.Object.Instantiate(prefab, GameObject.Find("UITopCanvas").transform) as GameObject;
                 itemObj.transform.Find("Price/Quality/Saoguang").gameObject.SetActive(LuaFramework.DataManager.GetGroupLevelByArtBookID(id) == (int)QualityTable.Id.Id_SSR);
                 RawImage rawIcon = itemObj.transform.FindDeepChildByName("Item", true).GetComponent<RawImage>();
-                string str_bg = ImageHelper.Instance.GetCatPieceImage(id);
-                if (str_bg == null)
+                string iconPath = ImageHelper.Instance.GetCatPieceImage(id);
+                if (iconPath == null)
                 {
-                    str_bg = LuaFramework.DataManager.GetArtBookIconPathByID(id);
+                    iconPath = LuaFramework.DataManager.GetArtBookIconPathByID(id);
                 }
-                Debug.Log("cat piece imagePath:" + str_bg);
-                rawIcon.texture = LuaFramework.LuaHelper.GetResManager().GetTexture2D(str_bg);
+                Debug.Log("cat piece imagePath:" + iconPath);
+                rawIcon.texture = LuaFramework.LuaHelper.GetResManager().GetTexture2D(iconPath);
                 Image qualityImg = itemObj.transform.FindDeepChildByName("Quality", true).GetComponent<Image>();
                 qualityImg.gameObject.SetActive(true);
                 string imagePath = DataManager.GetQualityImagePathByItemID(id);
-                object value = Util.CallMethod("CtrlManager", "GetMainSpriteByName", new object[] { imagePath })[0];
-                qualityImg.sprite = value as Sprite;
+                qualityImg.sprite = Util.CallMethod("CtrlManager", "GetMainSpriteByName", new object[] { imagePath })[0] as Sprite;
                 itemObj.transform.FindDeepChildByName("Label", true).GetComponent<Text>().text = count.ToString();
                 itemObj.transform.FindDeepChildByName("Label3", true).GetComponent<Text>().text = LangUtil.GetInstance().Localize("Jigsaw" + id);
                 if (i != 0)

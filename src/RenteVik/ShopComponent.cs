@@ -81,15 +81,15 @@ namespace RenteVik
             if (purchaseInfos != null && purchaseInfos.Count == 2)
             {
                 JsonArray array = new JsonArray();
-                JsonObject object1 = new JsonObject();
-                object1["id"] = purchaseInfos[0];
-                object1["count"] = purchaseInfos[1];
-                array.Add(object1);
+                JsonObject reward = new JsonObject();
+                reward["id"] = purchaseInfos[0];
+                reward["count"] = purchaseInfos[1];
+                array.Add(reward);
                 usedPurchaseData["rewards"] = array;
-                int itemId = Convert.ToInt32(purchaseInfos[0]);
+                int itemId = purchaseInfos[0];
                 if (itemId == UserData.VIPID)
                 {
-                    int day = Convert.ToInt32(purchaseInfos[1]);
+                    int day = purchaseInfos[1];
                     if (day == 1)
                     {
                         usedPurchaseData["vip1"] = GameUtil.GetUtcTime() + 7 * 24 * 60 * 60;
@@ -117,10 +117,10 @@ namespace RenteVik
             Debug.Log("OnIAPResult: " + innerData.ToString());
 
             PlayerData gameData = PlayerData.GetInstance();
-            string storeSpecificID = string.Empty;
+            string iapProductId = string.Empty;
             if (innerData.ContainsKey("productID"))
             {
-                storeSpecificID = innerData["productID"].ToString();
+                iapProductId = innerData["productID"].ToString();
 
                 if (innerData.ContainsKey("storeSpecificId"))
                 {
@@ -129,10 +129,10 @@ namespace RenteVik
                 }
                 else
                 {
-                    IAPButtonStoreManager.Instance.OnReceiveGameServerPurchaseValidation(storeSpecificID);
+                    IAPButtonStoreManager.Instance.OnReceiveGameServerPurchaseValidation(iapProductId);
                 }
                 
-                int id = DataManager.GetShopItemIDByIAPID(storeSpecificID);
+                int id = DataManager.GetShopItemIDByIAPID(iapProductId);
                 if(id > 0)
                 {
                     gameData.AddFirstBuy(id);
@@ -169,8 +169,7 @@ namespace RenteVik
                         }
                         Util.CallMethod("CtrlManager", "PurchaseSucceedRefreshUI");
 
-                        string str = string.Format("get reward, id:{0}, count:{1}", id, count);
-                        Debug.Log(str);
+                        Debug.Log(string.Format("get reward, id:{0}, count:{1}", id, count));
                     }
                 }
                 bool vipUpdate = false;
@@ -208,7 +207,7 @@ namespace RenteVik
                 
                 gameData.SaveLocal();
                 OnHandlePurchaseSuccess(1);
-                AGF.Singleton<SDKIntergrationManager>.Instance.TrackEvent("af_purchase", storeSpecificID);
+                AGF.Singleton<SDKIntergrationManager>.Instance.TrackEvent("af_purchase", iapProductId);
             }
             else
             {
