@@ -53,7 +53,7 @@ public static class GameUtil_Level {
     public static void LoadArtLevelByIndex(int index) {
         LuaManager manager = AppFacade.Instance.AddManager<LuaManager>("LuaManager");
         manager.DoFile("Logic/FootballRandomArtLevel");
-        object[] result = Util.CallMethod("RandomArtLevelStream", "LoadSceneByIndex", new object[] {index});
+        Util.CallMethod("RandomArtLevelStream", "LoadSceneByIndex", new object[] {index});
     }
 
     public static int GetRandomArtLevelIndex() {

@@ -3,7 +3,7 @@ using LuaFramework;
 
 public class MonoHelper : MonoBehaviour
 {
-    private PlayerData PD;
+    private PlayerData playerData;
     private PolyGameSample polyGame;
     private TargetMeshSwitch_UI targetMeshSwitch_UI;
     private int groupId;
@@ -24,8 +24,7 @@ public class MonoHelper : MonoBehaviour
                 _monoHelper = FindObjectOfType(typeof(MonoHelper)) as MonoHelper;
                 if (null == _monoHelper)
                 {
-                    GameObject obj = new GameObject();
-                    _monoHelper = obj.AddComponent<MonoHelper>();
+                    _monoHelper = new GameObject().AddComponent<MonoHelper>();
                 }
                 return _monoHelper;
             }
@@ -48,7 +47,7 @@ public class MonoHelper : MonoBehaviour
     void Awake() {
         _monoHelper = this;
 
-        PD = PlayerData.GetInstance();
+        playerData = PlayerData.GetInstance();
         polyGame = FindObjectOfType<PolyGameSample>();
         if (polyGame != null) {
             polyGame.OnInitOk += OnInitOk;
@@ -71,7 +70,7 @@ public class MonoHelper : MonoBehaviour
             return;
         }
         groupId = DataManager.GetArtBookGroupByArtBookID(polyGame.GetCurrentTargetMesh().polyMeshTargetID);
-        IsEnterFinished = PD.IsFinishedByID(polyGame.GetCurrentTargetMesh().polyMeshTargetID);
+        IsEnterFinished = playerData.IsFinishedByID(polyGame.GetCurrentTargetMesh().polyMeshTargetID);
         PelvoRiaFPSTool.Instance.StartRecordSpecialFPS();
         PriviFenSDKUtils.Instance.ReportLevel("1.0", polyGame.GetCurrentTargetMesh().polyMeshTargetID, groupId,1, 0, IsEnterFinished);
     }
@@ -89,7 +88,7 @@ public class MonoHelper : MonoBehaviour
             return;
         }
         groupId = DataManager.GetArtBookGroupByArtBookID(polyGame.GetCurrentTargetMesh().polyMeshTargetID);
-        IsEnterFinished = PD.IsFinishedByID(polyGame.GetCurrentTargetMesh().polyMeshTargetID);
+        IsEnterFinished = playerData.IsFinishedByID(polyGame.GetCurrentTargetMesh().polyMeshTargetID);
         PriviFenSDKUtils.Instance.ReportLevel("1.0", polyGame.GetCurrentTargetMesh().polyMeshTargetID, groupId, 1, 0, IsEnterFinished);
     }
 
@@ -122,7 +121,7 @@ public class MonoHelper : MonoBehaviour
         if (IsEnterNull) {
             return;
         }
-        if (null == PD || null == polyGame) {
+        if (null == playerData || null == polyGame) {
             return;
         }
         PolyMeshTarget target = polyGame.GetCurrentTargetMesh();
@@ -136,7 +135,7 @@ public class MonoHelper : MonoBehaviour
         }
       
         int level = target.polyMeshTargetID;
-        if (!PD.IsFinishedByID(level) && !IsReseted) {
+        if (!playerData.IsFinishedByID(level) && !IsReseted) {
             ins.ReportLevel("1.0", level, groupId,2, (int)runTime < 1 ? 1 : (int)runTime, IsEnterFinished);
         }
     }
@@ -147,7 +146,7 @@ public class MonoHelper : MonoBehaviour
         {
             return;
         }
-        if (null == PD || null == polyGame)
+        if (null == playerData || null == polyGame)
         {
             return;
         }

@@ -177,7 +177,7 @@ public class PolyGameSample : MonoBehaviour {
             if ( i == 1 ) {
                 piecebutton.bcanspace = true;
             }
-            var piecemovestartpos = cameraController.GetPreviewWorldPointByScreenPosition( (Vector2)PolyPiecesPosition.transform.GetChild( i ).position , 0 );
+            var piecemovestartpos = cameraController.GetPreviewWorldPointByScreenPosition( PolyPiecesPosition.transform.GetChild( i ).position , 0 );
             piecemovestartpos.z = 0f;
             // The first and last slot start positions are pulled inward by
             // PolyPiecePositionOffset.
@@ -257,7 +257,7 @@ public class PolyGameSample : MonoBehaviour {
         }
     }
 
-    GameObject OnSpawnTextMesh( float targetScale , Vector3 angle , Vector3 pos , Vector3 offset , int index , float scale , float zoffset , Transform parent , float colordepth = 255f ) {
+    GameObject OnSpawnTextMesh( float targetScale , Vector3 angle , Vector3 pos , Vector3 offset , int index , float incircleRadius , float zoffset , Transform parent , float colordepth = 255f ) {
         // Returns null when numbers are turned off, so every caller checks before using the
         // result.
         if ( !bSpawnText ) {
@@ -273,7 +273,7 @@ public class PolyGameSample : MonoBehaviour {
         textmesh.transform.position = pos + offset;
         // sqrt(2·r²) = r·√2. For example, r = 0.1 gives 0.1414, and with TextScale 300 and
         // targetScale 1 the prefab scale is multiplied by about 42.4.
-        var textmarkscalecutofrate = Mathf.Sqrt( scale * scale * 2 );
+        var textmarkscalecutofrate = Mathf.Sqrt( incircleRadius * incircleRadius * 2 );
         var textmarkscale = textmesh.transform.localScale;
         textmarkscale *= TextScale * targetScale * textmarkscalecutofrate;
         textmesh.transform.localScale = textmarkscale;
@@ -322,7 +322,7 @@ public class PolyGameSample : MonoBehaviour {
         shadowPpp.transform.parent = ppp.transform;
         shadowPpp.transform.position -= ShadowOffset;
         // Runs after the shadow is parented so both move to the UI layer.
-        ppp.transform.ChangeTagOnSelfAndChildren( UILayerValue );
+        ppp.transform.ChangeLayerOnSelfAndChildren( UILayerValue );
 
         if ( bopenQuickTest ) {
             ppp.ChangeMoveToTargetSpeed( 2.0f );
@@ -425,9 +425,9 @@ public class PolyGameSample : MonoBehaviour {
 
                 // Fits the piece into a maxXScale by maxYScale box. For example, with an x length
                 // of 2, a y length of 0.5 and maxima of 1, the scale is min(0.5, 2) = 0.5.
-                var scale12 = Mathf.Min( maxXScale / randomnotasspiece.GetXMaxLength() , maxYScale / randomnotasspiece.GetYMaxLength() );
+                var fitScale = Mathf.Min( maxXScale / randomnotasspiece.GetXMaxLength() , maxYScale / randomnotasspiece.GetYMaxLength() );
                 if ( randomnotasspiece != null ) {
-                    OnSpawnPreviewPiece( randomnotasspiece , scale12 );
+                    OnSpawnPreviewPiece( randomnotasspiece , fitScale );
                 }
             }
         }
@@ -719,8 +719,7 @@ public class PolyGameSample : MonoBehaviour {
 
     public void TestFinish() {
         // Needs at least one preview on the tray.
-        int CachedIndex = assembledPreviews[0].targetTriangle.index;
-        GetCurrentTargetMesh().FinishExclude( CachedIndex );
+        GetCurrentTargetMesh().FinishExclude( assembledPreviews[0].targetTriangle.index );
     }
     public void TestFinishSection() {
         List<int> indices = new List<int>();

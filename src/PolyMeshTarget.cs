@@ -72,11 +72,11 @@ public class PolyMeshTarget : PolyPGMHolderBase, IPolyChangable
 
     public PolyMeshGenerator.SameSectionTriangles GetSectionsBySectionID(float sectionID)
     {
-        foreach (var i in GetSections())
+        foreach (var section in GetSections())
         {
-            if (i.sectionID == sectionID)
+            if (section.sectionID == sectionID)
             {
-                return i;
+                return section;
             }
         }
         return null;
@@ -85,12 +85,12 @@ public class PolyMeshTarget : PolyPGMHolderBase, IPolyChangable
 
     public PolyMeshGenerator.SameSectionTriangles GetNextSection(float sectionID)
     {
-        foreach (var i in GetSections())
+        foreach (var section in GetSections())
         {
             // Returns the first match in list order, which is the next section only if sections
             // are stored by ascending ID.
-            if (i.sectionID > sectionID && i.triangles.Count > 0)
-                return i;
+            if (section.sectionID > sectionID && section.triangles.Count > 0)
+                return section;
         }
 
         return null;
@@ -201,10 +201,9 @@ public class PolyMeshTarget : PolyPGMHolderBase, IPolyChangable
         // otherwise.
         if (JsonConfig.Instance != null)
         {
-            float temp = JsonConfig.Instance.AdjacentPercent;
             if (adjacentPercent < 0)
             {
-                adjacentPercent = temp;
+                adjacentPercent = JsonConfig.Instance.AdjacentPercent;
             }
         }
 
@@ -234,14 +233,14 @@ public class PolyMeshTarget : PolyPGMHolderBase, IPolyChangable
     {
         Vector3 localMousePos = this.transform.InverseTransformPoint(worldSpacePos);
 
-        foreach (var i in polyMeshGenerator._triangles)
+        foreach (var triangle in polyMeshGenerator._triangles)
         {
             // Takes the first unplaced triangle in list order that contains the point, and marks
             // it placed immediately.
-            if (cachedSelectIndice.IndexOf(i.index) < 0 && i.IsInside(localMousePos))
+            if (cachedSelectIndice.IndexOf(triangle.index) < 0 && triangle.IsInside(localMousePos))
             {
-                RefreshBySelectedTriangleIndex(i.index, true);
-                return i;
+                RefreshBySelectedTriangleIndex(triangle.index, true);
+                return triangle;
             }
         }
         return null;
@@ -280,13 +279,13 @@ public class PolyMeshTarget : PolyPGMHolderBase, IPolyChangable
 
         // The distance is measured in world space with z ignored, so only screen-plane offset
         // matters. The comparison is strict: exactly canAssembledDistance does not snap.
-        Vector3 threeItem = curPosition - worldSpacePos;
-        threeItem.z = 0;
+        Vector3 offset = curPosition - worldSpacePos;
+        offset.z = 0;
         if (bOpenTestLog)
         {
-            Debug.Log("Has this index?" + cachedSelectIndice.IndexOf(t.index) + "Preview and target distance:" + threeItem.magnitude);
+            Debug.Log("Has this index?" + cachedSelectIndice.IndexOf(t.index) + "Preview and target distance:" + offset.magnitude);
         }
-        if (cachedSelectIndice.IndexOf(t.index) < 0 && threeItem.magnitude < canAssembledDistance)
+        if (cachedSelectIndice.IndexOf(t.index) < 0 && offset.magnitude < canAssembledDistance)
         {
             return true;
         }
@@ -374,15 +373,15 @@ public class PolyMeshTarget : PolyPGMHolderBase, IPolyChangable
                     break;
                 }
             }
-            GameObject Effect = LuaHelper.GetResManager().GetParticleSystem(EffectPath + effectName);            
-            GameObject effect = GameObject.Instantiate(Effect);
-            Transform transform = effect.transform ;            
-            transform.ChangeTagOnSelfAndChildren(LayerMask.NameToLayer("UI"));
+            GameObject effectPrefab = LuaHelper.GetResManager().GetParticleSystem(EffectPath + effectName);            
+            GameObject effect = GameObject.Instantiate(effectPrefab);
+            Transform effectTransform = effect.transform ;            
+            effectTransform.ChangeLayerOnSelfAndChildren(LayerMask.NameToLayer("UI"));
             // All effects except the last are moved to the world origin. The last one keeps its
             // prefab position.
             if (i != FinishEffects.Length-1)
             {
-                transform.position = Vector3.zero;
+                effectTransform.position = Vector3.zero;
             }
         }       
     }
@@ -468,9 +467,9 @@ public class PolyMeshTarget : PolyPGMHolderBase, IPolyChangable
             cachedSelectIndice.Add(inTriangle);
         }
 
-        foreach (var i in cachedPolyChangables)
+        foreach (var changable in cachedPolyChangables)
         {
-            i.RefreshBySelectedTriangleIndex(inTriangle, true);
+            changable.RefreshBySelectedTriangleIndex(inTriangle, true);
         }
     }
     public int adjacentCount;

@@ -229,8 +229,8 @@ public class PolyPiecePreview : MonoBehaviour
     }
 
     float minCamRatio;
-    Vector3 minXOffset;
     Vector3 maxXOffset;
+    Vector3 minXOffset;
     Vector3 minYOffset;
     Vector3 maxYOffset;
     public Action onAssembled;
@@ -344,8 +344,8 @@ public class PolyPiecePreview : MonoBehaviour
                 ChangeCameraSize(-PieceScaleMoveSpeed, false);
             }
 
-            Debug.DrawLine(meshTarget.transform.TransformPoint(HintsCenter), minXOffset, Color.green);
             Debug.DrawLine(meshTarget.transform.TransformPoint(HintsCenter), maxXOffset, Color.green);
+            Debug.DrawLine(meshTarget.transform.TransformPoint(HintsCenter), minXOffset, Color.green);
             Debug.DrawLine(meshTarget.transform.TransformPoint(HintsCenter), minYOffset, Color.green);
             Debug.DrawLine(meshTarget.transform.TransformPoint(HintsCenter), maxYOffset, Color.green);
 
@@ -361,8 +361,8 @@ public class PolyPiecePreview : MonoBehaviour
                     flashHintPiece = FlowLightEffect(targetTriangle, Vector3.zero, meshTarget.transform.localScale, 2, PreviewPieceLayerValue, 100.0f, hintColor).gameObject;
                     if (_camController.IsInCameraView(meshTarget.transform.TransformPoint(targetTriangle.GetTriangleCentre())))
                     {
-                        Vector2 worldPos = _camController.targetCamera.WorldToScreenPoint(flashHintPiece.transform.position);
-                        SpawnRaderHint(worldPos);
+                        Vector2 screenPos = _camController.targetCamera.WorldToScreenPoint(flashHintPiece.transform.position);
+                        SpawnRaderHint(screenPos);
                         RaderStartPosition = _camController.targetCamera.transform.position;
                     }
                     bspawnedHintFlash = true;
@@ -395,8 +395,8 @@ public class PolyPiecePreview : MonoBehaviour
             {
                 Destroy(RaderHint);
                 RaderHint = null;
-                Vector2 worldPos = _camController.targetCamera.WorldToScreenPoint(flashHintPiece.transform.position);
-                SpawnRaderHint(worldPos);
+                Vector2 screenPos = _camController.targetCamera.WorldToScreenPoint(flashHintPiece.transform.position);
+                SpawnRaderHint(screenPos);
                 RaderStartPosition = _camController.targetCamera.transform.position;
             }
 
@@ -454,7 +454,7 @@ public class PolyPiecePreview : MonoBehaviour
         // GetCameraScaleRatio, which reads adjacentTriangles.
         if (bDrag == false)
         {
-            transform.ChangeTagOnSelfAndChildren(PreviewPieceLayerValue);
+            transform.ChangeLayerOnSelfAndChildren(PreviewPieceLayerValue);
             transform.localScale = Vector3.one * targetScale;
             GievPieceHints();
             minCamRatio = GetCameraScaleRatio();
@@ -496,7 +496,7 @@ public class PolyPiecePreview : MonoBehaviour
         if (bDrag)
         {
             ClearPieceHints();
-            transform.ChangeTagOnSelfAndChildren(UILayerValue);
+            transform.ChangeLayerOnSelfAndChildren(UILayerValue);
             transform.position = _startPosition;
             transform.localScale = previewScale * Vector3.one;
             bDrag = false;
@@ -548,9 +548,7 @@ public class PolyPiecePreview : MonoBehaviour
         dir.z = 0;
         Vector3 dirnormalize = -dir.normalized;
 
-        float deltaspeed = pieceDragScreenSpeed;
-
-        Vector3 forward = dirnormalize * deltaspeed * Time.deltaTime;
+        Vector3 forward = dirnormalize * pieceDragScreenSpeed * Time.deltaTime;
 
         _camController.OnDrag(forward);
     }
@@ -581,8 +579,7 @@ public class PolyPiecePreview : MonoBehaviour
         if (camMovedDistance + hintMoveDeviationValue < CamNeedMoveDistance || !IsPieceTooSmall())
         {
             Vector3 dirnormalize = -dir.normalized;
-            float deltaspeed = hintcameraMoveSpeed;
-            Vector3 forward = dirnormalize * deltaspeed * Time.deltaTime;
+            Vector3 forward = dirnormalize * hintcameraMoveSpeed * Time.deltaTime;
 
             Vector3 startPos = _camController.targetCamera.transform.position;
             _camController.OnDrag(_camController.targetCamera.transform.position, forward);
@@ -679,11 +676,11 @@ public class PolyPiecePreview : MonoBehaviour
     {
         if (bDragTooLong)
             return;
-        Vector3 ternalScreenCentre = meshTarget.transform.TransformPoint(targetTriangle.GetTriangleCentre());
-        if (!_camController.IsInCameraView(ternalScreenCentre))
+        Vector3 targetWorldCentre = meshTarget.transform.TransformPoint(targetTriangle.GetTriangleCentre());
+        if (!_camController.IsInCameraView(targetWorldCentre))
         {
             // Screen position of the target triangle, which lies outside the view here.
-            Vector3 spawnPos = _camController.targetCamera.WorldToScreenPoint(ternalScreenCentre);
+            Vector3 spawnPos = _camController.targetCamera.WorldToScreenPoint(targetWorldCentre);
             Vector3 moveFromPos = _camController.targetCamera.WorldToScreenPoint(transform.position);
 
             // Pull the piece's screen point 1 pixel inside the screen. The segment from the
@@ -836,46 +833,45 @@ public class PolyPiecePreview : MonoBehaviour
         }
         // Needs at least one adjacent triangle with vertices; an empty list makes this index
         // throw.
-        Vector3 posX = targetTrianglesPosInfo[0];
-        Vector3 negativeX = targetTrianglesPosInfo[0];
-        Vector3 posY = targetTrianglesPosInfo[0];
-        Vector3 negativeY = targetTrianglesPosInfo[0];
-        // After the loop posX holds the vertex with the largest x, negativeX the smallest x, posY
-        // the smallest y and negativeY the largest y.
+        Vector3 maxXVertex = targetTrianglesPosInfo[0];
+        Vector3 minXVertex = targetTrianglesPosInfo[0];
+        Vector3 minYVertex = targetTrianglesPosInfo[0];
+        Vector3 maxYVertex = targetTrianglesPosInfo[0];
+        // After the loop each variable holds the vertex with the extreme x or y its name says.
         foreach (var info in targetTrianglesPosInfo)
         {
-            if (posX.x < info.x)
+            if (maxXVertex.x < info.x)
             {
-                posX = info;
+                maxXVertex = info;
             }
-            if (posY.y > info.y)
+            if (minYVertex.y > info.y)
             {
-                posY = info;
+                minYVertex = info;
             }
-            if (negativeX.x > info.x)
+            if (minXVertex.x > info.x)
             {
-                negativeX = info;
+                minXVertex = info;
             }
-            if (negativeY.y < info.y)
+            if (maxYVertex.y < info.y)
             {
-                negativeY = info;
+                maxYVertex = info;
             }
         }
-        minXOffset = meshTarget.transform.TransformPoint(posX);
-        maxXOffset = meshTarget.transform.TransformPoint(negativeX);
-        minYOffset = meshTarget.transform.TransformPoint(posY);
-        maxYOffset = meshTarget.transform.TransformPoint(negativeY);
-        minXOffset.z = 0; maxXOffset.z = 0; minYOffset.z = 0; maxYOffset.z = 0;
+        maxXOffset = meshTarget.transform.TransformPoint(maxXVertex);
+        minXOffset = meshTarget.transform.TransformPoint(minXVertex);
+        minYOffset = meshTarget.transform.TransformPoint(minYVertex);
+        maxYOffset = meshTarget.transform.TransformPoint(maxYVertex);
+        maxXOffset.z = 0; minXOffset.z = 0; minYOffset.z = 0; maxYOffset.z = 0;
         // Centre of the hints' box in mesh-local space. For x from 1 to 3 and y from -2 to 0 this
         // gives (2, -1, 0).
-        HintsCenter = new Vector3((posX.x + negativeX.x) / 2, (posY.y + negativeY.y) / 2, 0);
-        Debug.Log(meshTarget.transform.TransformPoint(HintsCenter) + "," + meshTarget.transform.TransformPoint(posX) + "," + meshTarget.transform.TransformPoint(negativeX) + "," +
-        meshTarget.transform.TransformPoint(posY) + "," + meshTarget.transform.TransformPoint(negativeY));
-        float temp = (posX.x - negativeX.x) / maxXScale > (negativeY.y - posY.y) / maxYScale ? (negativeY.y - posY.y) / maxYScale : (posX.x - negativeX.x) / maxXScale;
-        // temp is the smaller of the two spans, each divided by its max scale, clamped below at
+        HintsCenter = new Vector3((maxXVertex.x + minXVertex.x) / 2, (minYVertex.y + maxYVertex.y) / 2, 0);
+        Debug.Log(meshTarget.transform.TransformPoint(HintsCenter) + "," + meshTarget.transform.TransformPoint(maxXVertex) + "," + meshTarget.transform.TransformPoint(minXVertex) + "," +
+        meshTarget.transform.TransformPoint(minYVertex) + "," + meshTarget.transform.TransformPoint(maxYVertex));
+        float minSpan = (maxXVertex.x - minXVertex.x) / maxXScale > (maxYVertex.y - minYVertex.y) / maxYScale ? (maxYVertex.y - minYVertex.y) / maxYScale : (maxXVertex.x - minXVertex.x) / maxXScale;
+        // minSpan is the smaller of the two spans, each divided by its max scale, clamped below at
         // the controller's minOrthCamSize. The result caps zoom-in in ChangeCameraSize.
-        temp = temp < _camController.minOrthCamSize ? _camController.minOrthCamSize : temp;
-        return temp * _camController.CameraStartSize * CameraScaleCoefficient;
+        minSpan = minSpan < _camController.minOrthCamSize ? _camController.minOrthCamSize : minSpan;
+        return minSpan * _camController.CameraStartSize * CameraScaleCoefficient;
     }
     /// <summary>
     /// Material: scaling effect uses 4; non-scaling uses glass (3), or 1 when delayed.
@@ -927,7 +923,7 @@ public class PolyPiecePreview : MonoBehaviour
         glassPiece._flashTime = _flashTime;
         glassPiece._alphaChangeSpeed = _alphaChangeSpeed;
         glassPiece._scaleChangeSpeed = _scaleChangeSpeed;
-        glassPiece.transform.ChangeTagOnSelfAndChildren(layer);
+        glassPiece.transform.ChangeLayerOnSelfAndChildren(layer);
         glassPiece.meshTarget = meshTarget;
         glassPiece.bAssembled = bassembled;
         glassPiece.bNeedScale = bneedscale;
@@ -951,7 +947,7 @@ public class PolyPiecePreview : MonoBehaviour
         var renderer = flowPiece.transform.GetComponent<MeshRenderer>();
         renderer.material.SetColor("_MainColor", color);
         flowPiece.SetFlashEffectState();
-        flowPiece.transform.ChangeTagOnSelfAndChildren(layer);
+        flowPiece.transform.ChangeLayerOnSelfAndChildren(layer);
         flowPiece._flashTime = flashtime;
         // An effect piece spawning a flow light registers it on its owning preview, so the owner's
         // next drag removes it. On the owner itself PreviewPiece is null.

@@ -92,7 +92,7 @@ public class RedHeartFlyAnimCtrl : MonoBehaviour
         var piece = 0.2f;
         for(var i=0; i<iAddCups; i++)
         {
-            PlayFlySingleHeartAnim(delayTime + piece * i, i == iAddCups - 1 ? true : false, targetName);
+            PlayFlySingleHeartAnim(delayTime + piece * i, i == iAddCups - 1, targetName);
         }
 
         StartCoroutine(DelayPlaySoundEffect());      
@@ -119,11 +119,11 @@ public class RedHeartFlyAnimCtrl : MonoBehaviour
         var deltaX = UnityEngine.Random.Range(-randomHeartRange.x, randomHeartRange.x);
         var deltaY = UnityEngine.Random.Range(-randomHeartRange.y, randomHeartRange.y);
 
-        cup = (GameObject)UnityEngine.Object.Instantiate(heart, this.gameObject.transform, true);
+        cup = UnityEngine.Object.Instantiate(heart, this.gameObject.transform, true);
         // Random offset within ±randomHeartRange around the template; z becomes 0.
         cup.transform.localPosition = new Vector3(heart.transform.localPosition.x + deltaX, 
                                                     heart.transform.localPosition.y + deltaY);
-        cup.gameObject.SetActive(true);
+        cup.SetActive(true);
         cup.transform.localScale = bigScale;
         cupObjs.Add(cup);
 
@@ -175,9 +175,9 @@ public class RedHeartFlyAnimCtrl : MonoBehaviour
 
     private void PlayParticle(GameObject prefab, GameObject parent)
     {
-        var newParticle = (Transform)UnityEngine.Object.Instantiate(prefab.transform, parent.transform);
+        var newParticle = UnityEngine.Object.Instantiate(prefab.transform, parent.transform);
         // Uses the UI layer index; localPosition zero centres the effect on its parent.
-        newParticle.transform.ChangeTagOnSelfAndChildren(LayerMask.NameToLayer("UI"));
+        newParticle.transform.ChangeLayerOnSelfAndChildren(LayerMask.NameToLayer("UI"));
         newParticle.transform.localPosition = Vector3.zero;
     }
 

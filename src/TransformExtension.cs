@@ -12,8 +12,8 @@ public static class TransformExtension
 		return TransformUtilEx.Find(name, root);
 	}
 
-	// Sets the layer (not the tag) of the transform and all its descendants.
-	public static void ChangeTagOnSelfAndChildren(this Transform root, int layer)
+	// Sets the layer of the transform and all its descendants.
+	public static void ChangeLayerOnSelfAndChildren(this Transform root, int layer)
 	{
 		TransformUtilEx.SwitchLayer(root, layer);
 	}
