@@ -59,7 +59,7 @@ public class CatAnimatorHelper : MonoBehaviour
         {
             return;
         }
-        int stay = (int)target >= 2 && (int)target <= 4 ? (int)target : 0;
+        int stay = target >= CatAnimatorState.ECAS_Sit && target <= CatAnimatorState.ECAS_Lick ? (int)target : 0;
         bool jump = target == CatAnimatorState.ECAS_JumpUp;
         Dictionary<string, int> dic = new Dictionary<string, int>
         {

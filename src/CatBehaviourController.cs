@@ -241,7 +241,7 @@ public class CatBehaviourController : MonoBehaviour
     {
         if (pointPrefab != null)
         {
-            GameObject point = GameObject.Instantiate(pointPrefab, HeightPoint.transform) as GameObject;
+            GameObject point = GameObject.Instantiate(pointPrefab, HeightPoint.transform);
             CatPoint targetpoint = point.GetComponent<CatPoint>();
             pointList.Add(targetpoint);
             int weight = Random.Range(1, RandomPositionMaxWeight);
@@ -265,8 +265,6 @@ public class CatBehaviourController : MonoBehaviour
             targetpoint.onChangePoint = OnRequestPoint;//register delegate for point's change
             targetpoint.Floor = Floor;
             SetCatState(targetpoint);//根据指定信息 设置猫的状态
-            Vector3 localPos = point.transform.localPosition;
-            localPos.y = 0f;
             point.transform.position = pos;
             if (bSpwanStartPoint)// Spawn the cat in(spwan)
             {
@@ -306,8 +304,8 @@ public class CatBehaviourController : MonoBehaviour
         if (targetPoint == null)
             return;
         //固定方法：设置猫移动到目标位置
-        float curX = Mathf.Abs(targetPoint.transform.position.x - CatObj.transform.position.x);
-        if (curX > 0.1f && bSpwanStartPoint == false && !bArrived)
+        float distanceX = Mathf.Abs(targetPoint.transform.position.x - CatObj.transform.position.x);
+        if (distanceX > 0.1f && bSpwanStartPoint == false && !bArrived)
         {
             animatorHelper.SwitchAniamtionState(CatAnimatorHelper.CatAnimatorState.ECAS_Walk, curAnimatorState);//默认播放走路动画
             RunToTarget();
@@ -770,7 +768,6 @@ public class CatBehaviourController : MonoBehaviour
     /// </summary>
     void CatRotate()
     {
-        float t = base.transform.eulerAngles.y;
         percent += Time.deltaTime;
         CatObj.transform.rotation = Quaternion.Lerp(startangle, endangle, percent);
         //移动

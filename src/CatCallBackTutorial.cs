@@ -104,9 +104,9 @@ public class CatCallBackTutorial : MonoBehaviour {
         OnUnregisterEvents();
     }
 
-    void OnClickGoldBell(bool changed)
+    void OnClickGoldBell(bool isOn)
     {
-        if (changed)
+        if (isOn)
         {
             ClickGoldBellHint.SetActive(false);
             // The recall button is looked up only when the bell is switched on, and hooked up

@@ -205,11 +205,11 @@ public class Food_CatUI : MonoBehaviour
             if ((!FW_SystemSetting.Instance.GetIsCatInHome()) && (!PlayerData.GetInstance().IsCatTravelling())
                 && (CatBackHint == null) && (!bSpawnedCatBackHint))
             {
-                object[] Bloodlist = LuaFramework.Util.CallMethod("CtrlManager", "PopCatTip", new object[] { LangUtil.GetInstance().Localize("猫猫回来了"), null });
+                object[] tipResults = LuaFramework.Util.CallMethod("CtrlManager", "PopCatTip", new object[] { LangUtil.GetInstance().Localize("猫猫回来了"), null });
                 LuaFramework.Util.CallMethod("CtrlManager", "SetPopCat", new object[] { false });
                 // The Lua call returns an object array whose first element is the tip. The later
                 // null test relies on Unity's equality for destroyed objects.
-                CatBackHint = Bloodlist[0] as GameObject;
+                CatBackHint = tipResults[0] as GameObject;
                 bSpawnedCatBackHint = true;
             }
             if ((CatBackHint == null) && (bSpawnedCatBackHint) && (PlayerData.GetInstance().CanClaimCat()))
@@ -229,8 +229,7 @@ public class Food_CatUI : MonoBehaviour
         //Enable Audio Effect
         if (ReceivePieceButton.GetComponent<Button>().enabled)
         {
-            string soundName = "13.ogg";
-            LuaHelper.GetSoundManager().PlaySoundEffectByOtherAudioSource(soundName, "SoundEffect", null, true);
+            LuaHelper.GetSoundManager().PlaySoundEffectByOtherAudioSource("13.ogg", "SoundEffect", null, true);
         }
     }
 
@@ -241,9 +240,9 @@ public class Food_CatUI : MonoBehaviour
     /// </summary>
     private void onCallCatBackHome(int type)
     {
-        object[] Bloodlist = LuaFramework.Util.CallMethod("CtrlManager", "PopCatTip", new object[] { LangUtil.GetInstance().Localize("猫猫回来了"), null });
+        object[] tipResults = LuaFramework.Util.CallMethod("CtrlManager", "PopCatTip", new object[] { LangUtil.GetInstance().Localize("猫猫回来了"), null });
         LuaFramework.Util.CallMethod("CtrlManager", "SetPopCat", new object[] { false });
-        CatBackHint = Bloodlist[0] as GameObject;
+        CatBackHint = tipResults[0] as GameObject;
         bSpawnedCatBackHint = true;
         FW_SystemSetting.Instance.SetIsCatInHome(true);
         FW_SystemSetting.Instance.SetNeedNotificationTime(NotificationType.CatTravel, DateTime.Now);
@@ -374,7 +373,7 @@ public class Food_CatUI : MonoBehaviour
                 foodbutton.GetComponentInChildren<Text>().text = item.CostPrice.ToString();
                 // Only the diamond price type swaps the price icon; other types keep the prefab's
                 // icon.
-                if (item.PriceTpye == 900001) {
+                if (item.PriceTpye == RenteVik.UserData.DiamondID) {
                     foodbutton.transform.FindDeepChildByName("Price").
                     GetComponent<Image>().sprite = LuaFramework.Util.CallMethod("CtrlManager", "GetMainSpriteByName", new object[] { "MainUI/Jigsaw0033" })[0] as Sprite;
                 }
@@ -406,7 +405,7 @@ public class Food_CatUI : MonoBehaviour
                 foodcomp.FoodID = item.foodID;
                 foodcomp.onChooseFood = ChoosedFoodID;
                 foodcomp.PriceType = item.PriceTpye;
-                FoodItemList.Add(foodbutton.gameObject);
+                FoodItemList.Add(foodbutton);
             }
         }
 
@@ -490,11 +489,11 @@ public class Food_CatUI : MonoBehaviour
         Transform ResImg = BuyFoodMessageBox.transform.FindDeepChildByName("ResourceImg");
         Transform childlabel = ResImg.FindDeepChildByName("Label");
         // Any other price type keeps the icon left from the previous choice.
-        if (currentChoosedFoodPriceType == 900001)
+        if (currentChoosedFoodPriceType == RenteVik.UserData.DiamondID)
         {
             ResImg.GetComponent<Image>().sprite = LuaFramework.Util.CallMethod("CtrlManager", "GetMainSpriteByName", new object[] { "MainUI/Jigsaw0033" })[0] as Sprite;
         }
-        else if (currentChoosedFoodPriceType == 900002)
+        else if (currentChoosedFoodPriceType == RenteVik.UserData.SpiritID)
         {
             ResImg.GetComponent<Image>().sprite = LuaFramework.Util.CallMethod("CtrlManager", "GetMainSpriteByName", new object[] { "MainUI/Jigsaw0051" })[0] as Sprite;
         }
@@ -544,7 +543,7 @@ public class Food_CatUI : MonoBehaviour
         if (PlayerData.GetInstance().CanFeedCat())
         {
             bool Succeed = false;
-            if (currentChoosedFoodPriceType == 900001)
+            if (currentChoosedFoodPriceType == RenteVik.UserData.DiamondID)
             {
                 // Diamonds are checked before they are consumed. CostSpirite below checks and
                 // deducts in one call, returning false when short.
@@ -562,7 +561,7 @@ public class Food_CatUI : MonoBehaviour
                     LuaFramework.Util.CallMethod("CtrlManager", "PopPurchaseDiamondPanel", new object[0]);
                 }
             }
-            else if (currentChoosedFoodPriceType == 900002)
+            else if (currentChoosedFoodPriceType == RenteVik.UserData.SpiritID)
             {
                 if (PlayerData.GetInstance().CostSpirite(currentChoosedFoodPrice))
                 {
@@ -585,7 +584,7 @@ public class Food_CatUI : MonoBehaviour
                 {
                 });
 
-                int FoodInfoID = OnServerByCatFoodResult();
+                OnServerByCatFoodResult();
                 UserScreeningHelper.Instance.CheckFoodCat();
             }
         }
@@ -652,8 +651,7 @@ public class Food_CatUI : MonoBehaviour
         FW_SystemSetting.Instance.SetIsCatInHome(false);
 
         //Feed Cat Success Audio Effect
-        string soundName = "15";
-        LuaHelper.GetSoundManager().PlaySoundEffect(soundName);
+        LuaHelper.GetSoundManager().PlaySoundEffect("15");
 
         PriviFenSDKUtils.Instance.ReporCat(0, "1.0", 2, currentChoosedFoodID, 0, 0);
     }
@@ -694,8 +692,7 @@ public class Food_CatUI : MonoBehaviour
             OnEnbaleButton(ReceivePieceButton, false);
             SetCatFood(false, 0);
             LuaHelper.GetSoundManager().PauseUISoundEffect();
-            string soundName = "16.ogg";
-            LuaHelper.GetSoundManager().PlaySoundEffectByOtherAudioSource(soundName, "SoundEffect", null, false);
+            LuaHelper.GetSoundManager().PlaySoundEffectByOtherAudioSource("16.ogg", "SoundEffect", null, false);
         }
     }
 
@@ -712,10 +709,9 @@ public class Food_CatUI : MonoBehaviour
         claimPiecesUI.Remove(go);
         if (claimPiecesUI.Count > 0)
         {
-            claimPiecesUI[0].gameObject.SetActive(true);
+            claimPiecesUI[0].SetActive(true);
             LuaHelper.GetSoundManager().PauseUISoundEffect();
-            string soundName = "16.ogg";
-            LuaHelper.GetSoundManager().PlaySoundEffectByOtherAudioSource(soundName, "SoundEffect", null, false);
+            LuaHelper.GetSoundManager().PlaySoundEffectByOtherAudioSource("16.ogg", "SoundEffect", null, false);
         }
         else
         {

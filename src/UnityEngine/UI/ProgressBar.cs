@@ -89,7 +89,7 @@ namespace UnityEngine.UI
 				{
 						// The base count is added to both sides. For example, 3/10 with base 5
 						// shows "8/15".
-						CachedProgressText.text = Convert.ToString(Convert.ToInt32(InNumerator) + PrecetLabelStartBaseCount);
+						CachedProgressText.text = Convert.ToString(InNumerator + PrecetLabelStartBaseCount);
 					if(!bHideDenominator)
 					{
                         CachedProgressText.text += "/" + Convert.ToString(InDenominator + PrecetLabelStartBaseCount);
@@ -171,7 +171,7 @@ namespace UnityEngine.UI
 
             	// Convert.ToInt32 on a float rounds half to even, so an interpolated 2.5 shows as
             	// 2 and 3.5 as 4.
-            	UpdateProgressText((int)Convert.ToInt32(Numerator),(int)Convert.ToInt32(Denominator), pbStartBaseCount);
+            	UpdateProgressText(Convert.ToInt32(Numerator),Convert.ToInt32(Denominator), pbStartBaseCount);
 			}
         }
 
@@ -224,8 +224,7 @@ namespace UnityEngine.UI
 					if(trans == null && ( transform.childCount )> 0)//用特殊的资源 特殊的层级模式 
 					{
 						
-						GameObject imgObj = transform.GetChild(0).gameObject;
-                        img = imgObj.GetComponent<Image>();
+						img = transform.GetChild(0).GetComponent<Image>();
 					}
 
 				}
