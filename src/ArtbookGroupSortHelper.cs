@@ -20,22 +20,20 @@ public class ArtbookGroupSortHelper
 
     private ArtbookGroupSortHelper()
     {
-        string text = Application.dataPath + "/Content/Data/Json/ArtBookGroupSort.json";
+        string filePath = Application.dataPath + "/Content/Data/Json/ArtBookGroupSort.json";
         // On a missing file the instance is still created and cached with an empty list, so the
         // file is never checked again this session.
-        if (!File.Exists(text))
+        if (!File.Exists(filePath))
         {
             Debug.LogError("ArtBookGroupSort.json is not exist!!");
             return;
         }
-        JsonObject jsonFromFile = GameUtil.GetJsonFromFile(text);
-        this.ParseData(jsonFromFile);
+        this.ParseData(GameUtil.GetJsonFromFile(filePath));
     }
 
     private void ParseData(JsonObject root)
     {
-        ICollection<string> keys = root.Keys;
-        foreach (string key in keys)
+        foreach (string key in root.Keys)
         {
             JsonObject jsonObject = root[key] as JsonObject;
             // Entries whose value is not a JSON object are skipped silently.

@@ -58,8 +58,7 @@ public class DateWidget : MonoBehaviour
 	    // ticks, 1.5 seconds.
 	    long lTime = long.Parse(d + "0000");
 	    TimeSpan toNow = new TimeSpan(lTime);
-	    DateTime now = dtStart.Add(toNow);
-	    return now;
+	    return dtStart.Add(toNow);
     }
 
     // 将一个时间戳转化为秒级的
@@ -106,8 +105,8 @@ public class DateWidget : MonoBehaviour
     {
         // Negative means the date has passed; since minutes are rounded, a date passed by under
         // about 30 seconds still reads as not reached.
-        int minutesElapsed = GetMinutesRemainingByUtcDateString(InDateString);
-        return minutesElapsed < 0;
+        int minutesRemaining = GetMinutesRemainingByUtcDateString(InDateString);
+        return minutesRemaining < 0;
     }
         
     // 需要输入UTC为准的To1970UTCMillionSeconds
@@ -130,9 +129,7 @@ public class DateWidget : MonoBehaviour
         DateTime serverDateTime = DateTime.UtcNow.AddSeconds(localToServerDeltaSeconds);
 
         DateTime utcTo0DateTime = DateTime.Parse(inDateString);
-        TimeSpan timeSpanElapsed = utcTo0DateTime.Subtract(serverDateTime);
-
-        return timeSpanElapsed;
+        return utcTo0DateTime.Subtract(serverDateTime);
     }
     public static long GetMillsecondsRemainingByUtcDateString(string inDateString)
     {
@@ -140,7 +137,7 @@ public class DateWidget : MonoBehaviour
     }
     public static long GetTicksRemainingByUtcDateString(string inDateString)
     {
-        return Convert.ToInt64(GetTimeSpanByUtcDateString(inDateString).Ticks);
+        return GetTimeSpanByUtcDateString(inDateString).Ticks;
     }
     public static int GetMinutesRemainingByUtcDateString(string inDateString)
     {

@@ -57,8 +57,7 @@ public class ArtbookGroupHelper
 
     private void ParseData(SimpleJson.JsonObject root)
     {
-        var keys = root.Keys;
-        foreach (var key in keys)
+        foreach (var key in root.Keys)
         {
             // Each key is a group id written as a string. Values that are not JSON objects are
             // skipped.
@@ -211,10 +210,10 @@ public class ArtbookGroupHelper
 
     public void GetPosterResource()
     {
-        var mamager = ImageHelper.Instance;
+        var manager = ImageHelper.Instance;
         // The previous poster list is cleared first, so only groups in use are present when Save
         // runs.
-        mamager.ResetPosterInfo();
+        manager.ResetPosterInfo();
 
         foreach (var info in infos)
         {
@@ -222,14 +221,13 @@ public class ArtbookGroupHelper
             {
                 // ページ一覧に必要な情報
                 string poster = string.Format("{0}/{1}", info.dirName, info.posterName);
-                mamager.AddPosterInfo(info.id, poster);
+                manager.AddPosterInfo(info.id, poster);
 
-                string str = string.Format("poster info, id:{0}, poster:{1}", info.id, poster);
-                AGF.Logger.Instance.Log(str);
+                AGF.Logger.Instance.Log(string.Format("poster info, id:{0}, poster:{1}", info.id, poster));
             }
         }
 
-        mamager.Save();
+        manager.Save();
         AGF.Logger.Instance.Log("poster count:" + inUseCount);
     }
 }
@@ -295,8 +293,7 @@ public class ArtbookUnlockHelper
 
     private void ParseArtbookUnlock(SimpleJson.JsonObject root)
     {
-        var keys = root.Keys;
-        foreach (var key in keys)
+        foreach (var key in root.Keys)
         {
             SimpleJson.JsonObject entry = root[key] as SimpleJson.JsonObject;
             if (entry != null)
@@ -319,8 +316,7 @@ public class ArtbookUnlockHelper
 
     private void ParseArtbook(SimpleJson.JsonObject root)
     {
-        var keys = root.Keys;
-        foreach (var key in keys)
+        foreach (var key in root.Keys)
         {
             SimpleJson.JsonObject entry = root[key] as SimpleJson.JsonObject;
             if (entry != null)
@@ -352,8 +348,8 @@ public class ArtbookUnlockHelper
         foreach (var info in infos)
         {
             // ActivityLocked
-            if ((info.firstUnlockType == (int)RenteVik.UnlockType.Activity && info.firstTypeCount > 0) ||
-                (info.secondUnlockType == (int)RenteVik.UnlockType.Activity && info.secondTypeCount > 0))
+            if ((info.firstUnlockType == RenteVik.UnlockType.Activity && info.firstTypeCount > 0) ||
+                (info.secondUnlockType == RenteVik.UnlockType.Activity && info.secondTypeCount > 0))
             {
                 // IndexOf keeps each group id only once, in order of first appearance.
                 if (groups.IndexOf(info.groupID) < 0)
@@ -365,8 +361,8 @@ public class ArtbookUnlockHelper
             // PieceGet (new or auto)
             if (info.isNewbie == 1 || info.isAutoGet == 1)
             {
-                if ((info.firstUnlockType == (int)RenteVik.UnlockType.Piece && info.firstTypeCount > 0) ||
-                    (info.secondUnlockType == (int)RenteVik.UnlockType.Piece && info.secondTypeCount > 0))
+                if ((info.firstUnlockType == RenteVik.UnlockType.Piece && info.firstTypeCount > 0) ||
+                    (info.secondUnlockType == RenteVik.UnlockType.Piece && info.secondTypeCount > 0))
                 {
                     if (groups.IndexOf(info.groupID) < 0)
                     {
@@ -402,14 +398,13 @@ public class ArtbookUnlockHelper
         foreach (var info in infos)
         {
             // ピースで達成状態の場合
-            if ((info.firstUnlockType == (int)RenteVik.UnlockType.Piece && info.firstTypeCount > 0) ||
-                (info.secondUnlockType == (int)RenteVik.UnlockType.Piece && info.secondTypeCount > 0))
+            if ((info.firstUnlockType == RenteVik.UnlockType.Piece && info.firstTypeCount > 0) ||
+                (info.secondUnlockType == RenteVik.UnlockType.Piece && info.secondTypeCount > 0))
             {
                 ++count;
                 // info.image can be null here if ArtBook.json had no entry for this id.
                 manager.AddCatPiece(info.id, info.image);
-                string str = string.Format("cat piece info, id:{0}, image:{1}", info.id, info.image);
-                AGF.Logger.Instance.Log(str);
+                AGF.Logger.Instance.Log(string.Format("cat piece info, id:{0}, image:{1}", info.id, info.image));
             }
         }
         manager.Save();

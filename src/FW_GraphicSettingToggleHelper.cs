@@ -17,5 +17,5 @@ public class FW_GraphicSettingToggleHelper : MonoBehaviour
         }
     }
 
-    public int graphicSettingThreshold = 2;
+    public int graphicSettingThreshold = (int)GraphicsDef.High;
 }

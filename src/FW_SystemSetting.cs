@@ -219,13 +219,12 @@ public class FW_SystemSetting : AGF.Singleton<FW_SystemSetting>
         {
             if (item.type == (int)type)
             {
-                ticks = item.time * 10000000;
+                ticks = item.time * TimeSpan.TicksPerSecond;
                 break;
             }
         }
 
-		TimeSpan toNow = new TimeSpan(ticks);
-		return startTime.Add(toNow);
+		return startTime.Add(new TimeSpan(ticks));
     }
 
 	[LuaInterface.NoToLuaAttribute]
@@ -462,9 +461,9 @@ public class FW_SystemSetting : AGF.Singleton<FW_SystemSetting>
 	{
 		return playerSettingContent.ActivityStartDay;
 	}
-	public void SetActivityEndGroupId(int day)
+	public void SetActivityEndGroupId(int groupId)
 	{
-		playerSettingContent.ActivityEndGroupId = day;
+		playerSettingContent.ActivityEndGroupId = groupId;
 		this.SaveLocal ();
 	}
 	public int GetActivityEndGroupId()

@@ -84,16 +84,16 @@ public class PlannerReadDataHelp : AGF.Singleton<PlannerReadDataHelp>
         prizeData.Clear();
 
         int[] tempIDList = LuaFramework.DataManager.GetArtBookID();
-        int tempIDs = 0;
+        int currentGroupID = 0;
         PlannerReadDataContent tempContent = null;
         int count = 0;
         foreach (int artBookItemID in tempIDList)
         {
             count++;
             int artBookGroupID = LuaFramework.DataManager.GetArtBookGroupID(artBookItemID);
-            if (artBookGroupID != tempIDs)
+            if (artBookGroupID != currentGroupID)
             {
-                tempIDs = artBookGroupID;
+                currentGroupID = artBookGroupID;
                 if (tempContent != null)
                 {
                     prizeData.Add(tempContent);

@@ -84,13 +84,13 @@ public class LangUtil : MonoBehaviour {
                 string value = kv[1];
                 if (bNeedReverseWord && !kv[0].Contains("0") && !value.Contains("{0}")) {
                    if (value.Contains("\n")) {
-                        string[] lines2 =value.Split(new char[] { '\n' });
+                        string[] valueLines =value.Split(new char[] { '\n' });
                         value = string.Empty;
-                        for (int j = lines2.Length-1; j>0; j--) {
-                            value += lines2[j];
+                        for (int j = valueLines.Length-1; j>0; j--) {
+                            value += valueLines[j];
                             value += "\n";
                         }
-                        value += lines2[0];
+                        value += valueLines[0];
                     }
                     value = ArabicSupport.ArabicFixer.Fix(value);
                 }
@@ -125,12 +125,10 @@ public class LangUtil : MonoBehaviour {
         if (value == null) {
             return null;
         }
-        string result;
         if (this.m_Dictionary.ContainsValue(value)) {
             foreach (KeyValuePair<string, string> pair in m_Dictionary) {
                 if (pair.Value == value) {
-                    result = pair.Key;
-                    return result;
+                    return pair.Key;
                 }
             }
         }

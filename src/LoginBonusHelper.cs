@@ -38,8 +38,7 @@ public class LoginBonusHelper
 
     void ParseLoginBonus(JsonObject root)
     {
-        var keys = root.Keys;
-        foreach (var k in keys)
+        foreach (var k in root.Keys)
         {
             JsonObject info = root[k] as JsonObject;
             if (info != null)

@@ -16,7 +16,7 @@ namespace Common.Util
 		private List<Action<object>> _callbacks;
 		private List<float> _callbackTimes;
 		private List<bool> _isLoops;
-		private List<int> _loopCounts;
+		private List<int> _loopIntervals;
 		private List<object> _args;
 		private List<bool> _usedFlags;
 		protected int _callbackIndex;
@@ -29,7 +29,7 @@ namespace Common.Util
 		private List<bool> _isLoopCoundowns;
 		private List<object> _countDownArgs;
 		private List<bool> _countDownUsedFlags;
-		private List<int> _loopCounts2;
+		private List<int> _countDownLoopIntervals;
 		protected int _countDownCbIdx;
 
 		private float _previousTime;
@@ -49,7 +49,7 @@ namespace Common.Util
 			_callbacks = new List<Action<object>>() { null };
 			_callbackTimes = new List<float>() { 0.0f };
 			_isLoops = new List<bool>() { false };
-			_loopCounts = new List<int>() { 0 };
+			_loopIntervals = new List<int>() { 0 };
 			_args = new List<object>() { null };
 			_usedFlags = new List<bool>() { true };
 			_callbackIndex = 1;
@@ -60,7 +60,7 @@ namespace Common.Util
 			_isLoopCoundowns = new List<bool>() { false };
 			_countDownArgs = new List<object>() { null };
 			_countDownUsedFlags = new List<bool>() { true };
-			_loopCounts2 = new List<int>() { 0 };
+			_countDownLoopIntervals = new List<int>() { 0 };
 			_countDownCbIdx = 1;
 
 			// The first LateUpdate counts from now, not from the game's start.
@@ -89,7 +89,7 @@ namespace Common.Util
 				{
 					// Adding rather than resetting carries the overshoot over. With after=2 and
 					// loop=3, a time of -0.1 becomes 2.9, so the next call comes 2.9 s later.
-					_callbackTimes[i] += _loopCounts[i];
+					_callbackTimes[i] += _loopIntervals[i];
 				}
 
 				cb(_args[i]);
@@ -135,13 +135,13 @@ namespace Common.Util
 					continue;
 
 				var cb = _countDownCallbacks[i];
-				// Looping countdowns tick their own time and reload it by _loopCounts2 seconds.
+				// Looping countdowns tick their own time and reload it by _countDownLoopIntervals seconds.
 				// They never free their slot here.
 				_loopCountDownTimes[i] -= _deltaTime;
 
 				if (!(_loopCountDownTimes[i] > 0))
 				{
-					_loopCountDownTimes[i] += _loopCounts2[i];
+					_loopCountDownTimes[i] += _countDownLoopIntervals[i];
 					cb(_countDownArgs[i]);
 				}
 			}
@@ -171,7 +171,7 @@ namespace Common.Util
 					_instance._callbacks[i] = cb;
 					_instance._callbackTimes[i] = after;
 					_instance._isLoops[i] = is_loop;
-					_instance._loopCounts[i] = loop;
+					_instance._loopIntervals[i] = loop;
 					_instance._args[i] = userArg;
 					_instance._usedFlags[i] = false;
 
@@ -183,7 +183,7 @@ namespace Common.Util
 			_instance._callbacks.Add(cb);
 			_instance._callbackTimes.Add(after);
 			_instance._isLoops.Add(is_loop);
-			_instance._loopCounts.Add(loop);
+			_instance._loopIntervals.Add(loop);
 			_instance._args.Add(userArg);
 			_instance._usedFlags.Add(false);
 			++_instance._callbackIndex;
@@ -208,7 +208,7 @@ namespace Common.Util
 				{
 					_instance._countDownCallbacks[i] = cb;
 					_instance._countDownCallbackTimes[i] = after;
-					_instance._loopCounts2[i] = loop;
+					_instance._countDownLoopIntervals[i] = loop;
 					_instance._isLoopCoundowns[i] = is_loop;
 					_instance._loopCountDownTimes[i] = after;
 					_instance._countDownArgs[i] = userArg;
@@ -220,7 +220,7 @@ namespace Common.Util
 
 			_instance._countDownCallbacks.Add(cb);
 			_instance._countDownCallbackTimes.Add(after);
-			_instance._loopCounts2.Add(loop);
+			_instance._countDownLoopIntervals.Add(loop);
 			_instance._isLoopCoundowns.Add(is_loop);
 			_instance._loopCountDownTimes.Add(after);
 			_instance._countDownArgs.Add(userArg);

@@ -45,8 +45,7 @@ namespace Common.Util
 
 			// The root is checked first. Otherwise the first match from GetComponentsInChildren is
 			// used, which skips inactive objects by default.
-			var com = root.GetComponent(type);
-			if (com != null)
+			if (root.GetComponent(type) != null)
 			{
 				return root;
 			}
@@ -129,20 +128,20 @@ namespace Common.Util
 		/// </summary>
 		/// <returns>The one.</returns>
 		/// <param name="t">The transform.</param>
-		/// <param name="deleteWhitOutName">Delete whit out name.</param>
-		private static bool HasName(Transform t, string deleteWhitOutName)
+		/// <param name="keepName">Keep name.</param>
+		private static bool HasName(Transform t, string keepName)
 		{
 			// Empty names never match. The recursion ends where parent is null.
-			if ((deleteWhitOutName.Length == 0) || (t == null))
+			if ((keepName.Length == 0) || (t == null))
 			{
 				return false;
 			}
 
-			if (t.name == deleteWhitOutName)
+			if (t.name == keepName)
 			{
 				return true;
 			}
-			return HasName(t.parent, deleteWhitOutName);
+			return HasName(t.parent, keepName);
 		}
 
 		/// <summary>

@@ -390,10 +390,10 @@ namespace Common.UI.Components
 
         public void ExtendContendHeight(float val)
         {
-            float oldVerticalPos = _contentRect.sizeDelta.y;
+            float oldHeight = _contentRect.sizeDelta.y;
             // Additive: a negative value shrinks the content, and nothing stops the height from
             // going below zero.
-            _contentRect.sizeDelta = new Vector2(_contentRect.sizeDelta.x, oldVerticalPos + val);
+            _contentRect.sizeDelta = new Vector2(_contentRect.sizeDelta.x, oldHeight + val);
         }
 
         /// <summary>
