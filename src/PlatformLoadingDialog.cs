@@ -57,10 +57,10 @@ public class PlatformLoadingDialog : MonoBehaviour
     {
         if (null == instance)
         {
-            GameObject obj = GameObject.Find("LoginLoadingHint");
-            if (null != obj)
+            GameObject loadingHintGO = GameObject.Find("LoginLoadingHint");
+            if (null != loadingHintGO)
             {
-                instance = obj.GetComponent<PlatformLoadingDialog>();
+                instance = loadingHintGO.GetComponent<PlatformLoadingDialog>();
             }
         }
 

@@ -103,9 +103,9 @@ public class PriviFenSDKDate : Singleton<PriviFenSDKDate>
 
 	public int GetLastLevelReportFirstTime(int levelId){
 		string key = "iPolyLastPixelLevel"+levelId+"Enter";
-		foreach (string obj in _PriviFenSDKDate.dicPolyPixelLastLevelReportFirstTime.Keys) {
-			if (key.Equals (obj)) {
-				return _PriviFenSDKDate.dicPolyPixelLastLevelReportFirstTime [obj];
+		foreach (string storedKey in _PriviFenSDKDate.dicPolyPixelLastLevelReportFirstTime.Keys) {
+			if (key.Equals (storedKey)) {
+				return _PriviFenSDKDate.dicPolyPixelLastLevelReportFirstTime [storedKey];
 			}
 		}
 		// Returns 0 when nothing was saved, so a stored 0 looks the same as none.

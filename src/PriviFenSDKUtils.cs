@@ -67,13 +67,13 @@ public class PriviFenSDKUtils : MonoBehaviour
     {
         values[iPolyPixelLevelEnterTime] = time;
     }
-    public void SetLevelUsedTime(int arg, int usedtime)
+    public void SetLevelUsedTime(int level, int usedtime)
     {
-        values[iPolyPixelLevelUsedTime + arg] = usedtime;
+        values[iPolyPixelLevelUsedTime + level] = usedtime;
     }
-    public int getLevelUsedTime(int arg, int i)
+    public int getLevelUsedTime(int level, int defaultValue)
     {
-        return GetValue(iPolyPixelLevelUsedTime + arg, i);
+        return GetValue(iPolyPixelLevelUsedTime + level, defaultValue);
     }
     #endregion
 
@@ -168,12 +168,12 @@ public class PriviFenSDKUtils : MonoBehaviour
         Report(eventId, "time", GetTimeStamp(true));
     }
 
-    public void ReportFirstLevelEnter(int level, int levelEnterTime)
+    public void ReportFirstLevelEnter(int level, int group)
     {
         if (PriviFenSDKDate.Instance.IsPolyPixelLevelEnter(level))
             return;
         PriviFenSDKDate.Instance.SavePolyPixelLevelEnter(level);
-        Report("first_level_enter", "level", level, "group", levelEnterTime);
+        Report("first_level_enter", "level", level, "group", group);
     }
     public void ReportFirstLevelFinish(int level, int levelId)
     {
@@ -281,9 +281,9 @@ public class PriviFenSDKUtils : MonoBehaviour
         Report("diamond", "scene", scene, "action", action, "property", property, "unitid", unitid, "levelId", levelId, "changenum", changenum, "num", num);
     }
 
-    public void ReportInfocDictionaryData(string arg, Dictionary<string, object> arg2)
+    public void ReportInfocDictionaryData(string eventId, Dictionary<string, object> data)
     {
-        PriviFenNative.Report(arg, arg2);
+        PriviFenNative.Report(eventId, data);
     }
     public void InfocEvent(string eventid, params object[] param)
     {
@@ -301,10 +301,10 @@ public class PriviFenSDKUtils : MonoBehaviour
 
     #region device and time
     // Seconds (true) or milliseconds since 1970 UTC.
-    public long GetTimeStamp(bool result)
+    public long GetTimeStamp(bool inSeconds)
     {
         TimeSpan ts = DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-        return result ? (long)ts.TotalSeconds : (long)ts.TotalMilliseconds;
+        return inSeconds ? (long)ts.TotalSeconds : (long)ts.TotalMilliseconds;
     }
     public string getCurrentTime()
     {

@@ -190,9 +190,9 @@ public class PriviFenSDKUtilsWrap
 			// Self plus two ints. Both are truncated toward zero before the call.
 			ToLua.CheckArgsCount(L, 3);
 			PriviFenSDKUtils priviFenSDKUtils = (PriviFenSDKUtils)ToLua.CheckObject(L, 1, typeof(PriviFenSDKUtils));
-			int arg = (int)LuaDLL.luaL_checknumber(L, 2);
+			int level = (int)LuaDLL.luaL_checknumber(L, 2);
 			int usedtime = (int)LuaDLL.luaL_checknumber(L, 3);
-			priviFenSDKUtils.SetLevelUsedTime(arg, usedtime);
+			priviFenSDKUtils.SetLevelUsedTime(level, usedtime);
 			result = 0;
 		}
 		catch (Exception e)
@@ -211,9 +211,9 @@ public class PriviFenSDKUtilsWrap
 			// Same layout as SetLevelUsedTime: self and two ints.
 			ToLua.CheckArgsCount(L, 3);
 			PriviFenSDKUtils priviFenSDKUtils = (PriviFenSDKUtils)ToLua.CheckObject(L, 1, typeof(PriviFenSDKUtils));
-			int arg = (int)LuaDLL.luaL_checknumber(L, 2);
-			int i = (int)LuaDLL.luaL_checknumber(L, 3);
-			int levelUsedTime = priviFenSDKUtils.getLevelUsedTime(arg, i);
+			int level = (int)LuaDLL.luaL_checknumber(L, 2);
+			int defaultValue = (int)LuaDLL.luaL_checknumber(L, 3);
+			int levelUsedTime = priviFenSDKUtils.getLevelUsedTime(level, defaultValue);
 			// The int result fits a Lua number exactly, so a plain integer push loses nothing.
 			LuaDLL.lua_pushinteger(L, levelUsedTime);
 			result = 1;
@@ -231,11 +231,11 @@ public class PriviFenSDKUtilsWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 			// Overloads are chosen by argument count and Lua types, since Lua passes no static
 			// types. Two values select the form without an Encoding. Any other shape falls through
 			// to the error branch.
-			if (num == 2 && TypeChecker.CheckTypes(L, 1, typeof(string), typeof(bool)))
+			if (count == 2 && TypeChecker.CheckTypes(L, 1, typeof(string), typeof(bool)))
 			{
 				string str = ToLua.ToString(L, 1);
 				// The type check has already required a boolean in slot 2, so lua_toboolean reads
@@ -245,13 +245,13 @@ public class PriviFenSDKUtilsWrap
 				LuaDLL.lua_pushstring(L, s);
 				result = 1;
 			}
-			else if (num == 3 && TypeChecker.CheckTypes(L, 1, typeof(string), typeof(Encoding), typeof(bool)))
+			else if (count == 3 && TypeChecker.CheckTypes(L, 1, typeof(string), typeof(Encoding), typeof(bool)))
 			{
-				string str2 = ToLua.ToString(L, 1);
+				string str = ToLua.ToString(L, 1);
 				Encoding encoding = (Encoding)ToLua.ToObject(L, 2);
-				bool isUpper2 = LuaDLL.lua_toboolean(L, 3);
-				string s2 = PriviFenSDKUtils.UrlEncode(str2, encoding, isUpper2);
-				LuaDLL.lua_pushstring(L, s2);
+				bool isUpper = LuaDLL.lua_toboolean(L, 3);
+				string s = PriviFenSDKUtils.UrlEncode(str, encoding, isUpper);
+				LuaDLL.lua_pushstring(L, s);
 				result = 1;
 			}
 			else
@@ -427,12 +427,12 @@ public class PriviFenSDKUtilsWrap
 		int result;
 		try
 		{
-			// Self, level and levelEnterTime, both truncated ints.
+			// Self, level and group, both truncated ints.
 			ToLua.CheckArgsCount(L, 3);
 			PriviFenSDKUtils priviFenSDKUtils = (PriviFenSDKUtils)ToLua.CheckObject(L, 1, typeof(PriviFenSDKUtils));
 			int level = (int)LuaDLL.luaL_checknumber(L, 2);
-			int levelEnterTime = (int)LuaDLL.luaL_checknumber(L, 3);
-			priviFenSDKUtils.ReportFirstLevelEnter(level, levelEnterTime);
+			int group = (int)LuaDLL.luaL_checknumber(L, 3);
+			priviFenSDKUtils.ReportFirstLevelEnter(level, group);
 			result = 0;
 		}
 		catch (Exception e)
@@ -469,10 +469,10 @@ public class PriviFenSDKUtilsWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 			// Five values means self plus four. CheckTypes has validated every slot, so the
 			// unchecked ToObject, ToString and lua_tonumber reads below cannot meet a wrong type.
-			if (num == 5 && TypeChecker.CheckTypes(L, 1, typeof(PriviFenSDKUtils), typeof(string), typeof(int), typeof(int), typeof(int)))
+			if (count == 5 && TypeChecker.CheckTypes(L, 1, typeof(PriviFenSDKUtils), typeof(string), typeof(int), typeof(int), typeof(int)))
 			{
 				PriviFenSDKUtils priviFenSDKUtils = (PriviFenSDKUtils)ToLua.ToObject(L, 1);
 				string scene = ToLua.ToString(L, 2);
@@ -482,18 +482,18 @@ public class PriviFenSDKUtilsWrap
 				priviFenSDKUtils.ReportFirst(scene, operation, levelID, type);
 				result = 0;
 			}
-			else if (num == 9 && TypeChecker.CheckTypes(L, 1, typeof(PriviFenSDKUtils), typeof(string), typeof(int), typeof(int), typeof(int), typeof(string), typeof(string), typeof(int), typeof(int)))
+			else if (count == 9 && TypeChecker.CheckTypes(L, 1, typeof(PriviFenSDKUtils), typeof(string), typeof(int), typeof(int), typeof(int), typeof(string), typeof(string), typeof(int), typeof(int)))
 			{
-				PriviFenSDKUtils priviFenSDKUtils2 = (PriviFenSDKUtils)ToLua.ToObject(L, 1);
-				string scene2 = ToLua.ToString(L, 2);
-				int operation2 = (int)LuaDLL.lua_tonumber(L, 3);
-				int levelID2 = (int)LuaDLL.lua_tonumber(L, 4);
-				int type2 = (int)LuaDLL.lua_tonumber(L, 5);
+				PriviFenSDKUtils priviFenSDKUtils = (PriviFenSDKUtils)ToLua.ToObject(L, 1);
+				string scene = ToLua.ToString(L, 2);
+				int operation = (int)LuaDLL.lua_tonumber(L, 3);
+				int levelID = (int)LuaDLL.lua_tonumber(L, 4);
+				int type = (int)LuaDLL.lua_tonumber(L, 5);
 				string autocategory = ToLua.ToString(L, 6);
 				string popwindow = ToLua.ToString(L, 7);
 				int custombutton = (int)LuaDLL.lua_tonumber(L, 8);
 				int responsetype = (int)LuaDLL.lua_tonumber(L, 9);
-				priviFenSDKUtils2.ReportFirst(scene2, operation2, levelID2, type2, autocategory, popwindow, custombutton, responsetype);
+				priviFenSDKUtils.ReportFirst(scene, operation, levelID, type, autocategory, popwindow, custombutton, responsetype);
 				result = 0;
 			}
 			else
@@ -603,23 +603,23 @@ public class PriviFenSDKUtilsWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 			// Two values: self and a single message string.
-			if (num == 2 && TypeChecker.CheckTypes(L, 1, typeof(PriviFenSDKUtils), typeof(string)))
+			if (count == 2 && TypeChecker.CheckTypes(L, 1, typeof(PriviFenSDKUtils), typeof(string)))
 			{
 				PriviFenSDKUtils priviFenSDKUtils = (PriviFenSDKUtils)ToLua.ToObject(L, 1);
 				string msg = ToLua.ToString(L, 2);
 				priviFenSDKUtils.ReporSubscription(msg);
 				result = 0;
 			}
-			else if (num == 5 && TypeChecker.CheckTypes(L, 1, typeof(PriviFenSDKUtils), typeof(int), typeof(int), typeof(string), typeof(int)))
+			else if (count == 5 && TypeChecker.CheckTypes(L, 1, typeof(PriviFenSDKUtils), typeof(int), typeof(int), typeof(string), typeof(int)))
 			{
-				PriviFenSDKUtils priviFenSDKUtils2 = (PriviFenSDKUtils)ToLua.ToObject(L, 1);
+				PriviFenSDKUtils priviFenSDKUtils = (PriviFenSDKUtils)ToLua.ToObject(L, 1);
 				int scence = (int)LuaDLL.lua_tonumber(L, 2);
 				int operation = (int)LuaDLL.lua_tonumber(L, 3);
 				string result2 = ToLua.ToString(L, 4);
 				int payScence = (int)LuaDLL.lua_tonumber(L, 5);
-				priviFenSDKUtils2.ReporSubscription(scence, operation, result2, payScence);
+				priviFenSDKUtils.ReporSubscription(scence, operation, result2, payScence);
 				result = 0;
 			}
 			else
@@ -848,11 +848,11 @@ public class PriviFenSDKUtilsWrap
 		{
 			ToLua.CheckArgsCount(L, 3);
 			PriviFenSDKUtils priviFenSDKUtils = (PriviFenSDKUtils)ToLua.CheckObject(L, 1, typeof(PriviFenSDKUtils));
-			string arg = ToLua.CheckString(L, 2);
+			string eventId = ToLua.CheckString(L, 2);
 			// The third argument must already be a C# Dictionary<string, object> userdata. A Lua
 			// table is not converted and fails the check.
-			Dictionary<string, object> arg2 = (Dictionary<string, object>)ToLua.CheckObject(L, 3, typeof(Dictionary<string, object>));
-			priviFenSDKUtils.ReportInfocDictionaryData(arg, arg2);
+			Dictionary<string, object> data = (Dictionary<string, object>)ToLua.CheckObject(L, 3, typeof(Dictionary<string, object>));
+			priviFenSDKUtils.ReportInfocDictionaryData(eventId, data);
 			result = 0;
 		}
 		catch (Exception e)
@@ -871,8 +871,8 @@ public class PriviFenSDKUtilsWrap
 			ToLua.CheckArgsCount(L, 2);
 			PriviFenSDKUtils priviFenSDKUtils = (PriviFenSDKUtils)ToLua.CheckObject(L, 1, typeof(PriviFenSDKUtils));
 			// The flag must be a Lua boolean. The result comes back as int64 below.
-			bool result2 = LuaDLL.luaL_checkboolean(L, 2);
-			long timeStamp = priviFenSDKUtils.GetTimeStamp(result2);
+			bool inSeconds = LuaDLL.luaL_checkboolean(L, 2);
+			long timeStamp = priviFenSDKUtils.GetTimeStamp(inSeconds);
 			// tolua_pushint64 hands Lua an int64 value, not a plain number. A Lua number here is a
 			// double and cannot hold every whole value above 2^53 (9007199254740992), so the long
 			// keeps all its digits this way.
@@ -994,13 +994,13 @@ public class PriviFenSDKUtilsWrap
 		{
 			// There is no fixed count. Everything after the event id is collected into the params
 			// array.
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 			PriviFenSDKUtils priviFenSDKUtils = (PriviFenSDKUtils)ToLua.CheckObject(L, 1, typeof(PriviFenSDKUtils));
 			string eventid = ToLua.CheckString(L, 2);
-			// num - 2 skips self and eventid. InfocEvent(self, "e", 1, "a") gives a two-element
+			// count - 2 skips self and eventid. InfocEvent(self, "e", 1, "a") gives a two-element
 			// array. With only self and eventid the array is empty. With self alone, CheckString
 			// at slot 2 raises an error first.
-			object[] param = ToLua.ToParamsObject(L, 3, num - 2);
+			object[] param = ToLua.ToParamsObject(L, 3, count - 2);
 			priviFenSDKUtils.InfocEvent(eventid, param);
 			result = 0;
 		}
@@ -2038,10 +2038,10 @@ public class PriviFenSDKUtilsWrap
 			// Both sides are cast to UnityEngine.Object, so Unity's overloaded == decides the
 			// result. A destroyed component compares equal to null even while the C# reference
 			// still exists, which plain reference equality would not report.
-			UnityEngine.Object obj = (UnityEngine.Object)ToLua.ToObject(L, 1);
-			UnityEngine.Object obj2 = (UnityEngine.Object)ToLua.ToObject(L, 2);
+			UnityEngine.Object x = (UnityEngine.Object)ToLua.ToObject(L, 1);
+			UnityEngine.Object y = (UnityEngine.Object)ToLua.ToObject(L, 2);
 			// Pushed as a Lua boolean, the only value __eq returns.
-			bool value = obj == obj2;
+			bool value = x == y;
 			LuaDLL.lua_pushboolean(L, value);
 			result = 1;
 		}
@@ -2376,7 +2376,7 @@ public class PriviFenSDKUtilsWrap
 			{
                 // The new delegate now holds eventObject.func. That is why the Add path never
                 // disposes it, unlike the Sub path below.
-                Action<string>_onUserAgreeReceiveNotificationEvent = (Action<string>)(object)DelegateFactory.CreateDelegate(typeof(Action<string>), eventObject.func);
+				Action<string> _onUserAgreeReceiveNotificationEvent = (Action<string>)DelegateFactory.CreateDelegate(typeof(Action<string>), eventObject.func);
 				priviFenSDKUtils.onUserAgreeReceiveNotificationEvent += _onUserAgreeReceiveNotificationEvent;
 			}
 			else if (eventObject.op == EventOp.Sub)
@@ -2384,14 +2384,14 @@ public class PriviFenSDKUtilsWrap
 				// Reads the event's current delegate through ToLua's helper. C# lets only
 				// PriviFenSDKUtils itself enumerate its event, so the wrapper cannot use the event
 				// directly.
-				Action<string> action = (Action<string>)(object)LuaMisc.GetEventHandler(priviFenSDKUtils, typeof(PriviFenSDKUtils), "onUserAgreeReceiveNotificationEvent");
+				Action<string> action = (Action<string>)LuaMisc.GetEventHandler(priviFenSDKUtils, typeof(PriviFenSDKUtils), "onUserAgreeReceiveNotificationEvent");
 				// Walks the handlers in subscription order, so the earliest matching one is the
 				// one removed.
 				Delegate[] invocationList = action.GetInvocationList();
 				LuaState luaState = LuaState.Get(L);
 				for (int i = 0; i < invocationList.Length; i++)
 				{
-					action = (Action<string>)(object)invocationList[i];
+					action = (Action<string>)invocationList[i];
 					LuaDelegate luaDelegate = action.Target as LuaDelegate;
 					// Matches on the wrapped LuaFunction, not on delegate identity. The -= call
 					// carries its own reference to the function, not the delegate created when it
@@ -2444,17 +2444,17 @@ public class PriviFenSDKUtilsWrap
 			}
 			if (eventObject.op == EventOp.Add)
 			{
-               Action<string>_onReceiveLocalNotificationEvent = (Action<string>)(object)DelegateFactory.CreateDelegate(typeof(Action<string>), eventObject.func);
+				Action<string> _onReceiveLocalNotificationEvent = (Action<string>)DelegateFactory.CreateDelegate(typeof(Action<string>), eventObject.func);
 				priviFenSDKUtils.onReceiveLocalNotificationEvent += _onReceiveLocalNotificationEvent;
 			}
 			else if (eventObject.op == EventOp.Sub)
 			{
-				Action<string> action = (Action<string>)(object)LuaMisc.GetEventHandler(priviFenSDKUtils, typeof(PriviFenSDKUtils), "onReceiveLocalNotificationEvent");
+				Action<string> action = (Action<string>)LuaMisc.GetEventHandler(priviFenSDKUtils, typeof(PriviFenSDKUtils), "onReceiveLocalNotificationEvent");
 				Delegate[] invocationList = action.GetInvocationList();
 				LuaState luaState = LuaState.Get(L);
 				for (int i = 0; i < invocationList.Length; i++)
 				{
-					action = (Action<string>)(object)invocationList[i];
+					action = (Action<string>)invocationList[i];
 					LuaDelegate luaDelegate = action.Target as LuaDelegate;
 					// A match needs a LuaDelegate target whose function equals the one given to
 					// -=. Only the first such handler goes, and its stored function is freed
@@ -2501,17 +2501,17 @@ public class PriviFenSDKUtilsWrap
 			{
 				// Ownership of eventObject.func passes to the new Action<string>. It is not
 				// disposed on this path.
-				Action<string> _onReceiveRemoteNotificationEvent = (Action<string>)(object)DelegateFactory.CreateDelegate(typeof(Action<string>), eventObject.func);
+				Action<string> _onReceiveRemoteNotificationEvent = (Action<string>)DelegateFactory.CreateDelegate(typeof(Action<string>), eventObject.func);
 				priviFenSDKUtils.onReceiveRemoteNotificationEvent += _onReceiveRemoteNotificationEvent;
 			}
 			else if (eventObject.op == EventOp.Sub)
 			{
-				Action<string> action = (Action<string>)(object)LuaMisc.GetEventHandler(priviFenSDKUtils, typeof(PriviFenSDKUtils), "onReceiveRemoteNotificationEvent");
+				Action<string> action = (Action<string>)LuaMisc.GetEventHandler(priviFenSDKUtils, typeof(PriviFenSDKUtils), "onReceiveRemoteNotificationEvent");
 				Delegate[] invocationList = action.GetInvocationList();
 				LuaState luaState = LuaState.Get(L);
 				for (int i = 0; i < invocationList.Length; i++)
 				{
-					action = (Action<string>)(object)invocationList[i];
+					action = (Action<string>)invocationList[i];
 					LuaDelegate luaDelegate = action.Target as LuaDelegate;
 					if (luaDelegate != null && luaDelegate.func == eventObject.func)
 					{

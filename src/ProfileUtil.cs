@@ -17,23 +17,23 @@ public class ProfileUtil : MonoBehaviour
         enabled = manager.buildVersionConfig.bShippingEnvironment == false;
     }
 
-    private string name1 = "开始记录 Profile";
-    private string name2 = "...";
+    private string startButtonLabel = "开始记录 Profile";
+    private string stopButtonLabel = "...";
 
     void OnGUI()
     {
-        if (GUILayout.Button(name1))
+        if (GUILayout.Button(startButtonLabel))
         {
             StartRecord();
-            name1 = "...";
-            name2 = "结束记录 Profile";
+            startButtonLabel = "...";
+            stopButtonLabel = "结束记录 Profile";
         }
 
-        if (GUILayout.Button(name2))
+        if (GUILayout.Button(stopButtonLabel))
         {
             StopRecord();
-            name1 = "开始记录 Profile";
-            name2 = "...";
+            startButtonLabel = "开始记录 Profile";
+            stopButtonLabel = "...";
         }
     }
 

@@ -60,17 +60,17 @@ public class RecordVedioCtr : MonoBehaviour
     }
 
     /// <summary>
-    /// Copies path to path2 (creating its folder) and hands onComplete the new path, or null when
+    /// Copies sourcePath to destPath (creating its folder) and hands onComplete the new path, or null when
     /// the copy failed.
     /// </summary>
-    public static void CopyFile(string path, string path2, Action<string> onComplete)
+    public static void CopyFile(string sourcePath, string destPath, Action<string> onComplete)
     {
         string result = null;
         try
         {
-            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path2)));
-            File.Copy(path, path2, true);
-            result = path2;
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(destPath)));
+            File.Copy(sourcePath, destPath, true);
+            result = destPath;
         }
         catch (Exception e)
         {

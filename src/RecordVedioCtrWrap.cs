@@ -101,8 +101,8 @@ public class RecordVedioCtrWrap
 			// CopyFile is static, so there is no instance slot: Lua calls it with dot syntax as
 			// (source, destination, callback).
 			ToLua.CheckArgsCount(L, 3);
-			string path = ToLua.CheckString(L, 1);
-			string path2 = ToLua.CheckString(L, 2);
+			string sourcePath = ToLua.CheckString(L, 1);
+			string destPath = ToLua.CheckString(L, 2);
 			Action<string> onComplete;
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 3);
 			// A Lua function is wrapped in a new Action<string>; any other value must already be
@@ -116,7 +116,7 @@ public class RecordVedioCtrWrap
 			{
 				onComplete = (Action<string>)ToLua.CheckObject(L, 3, typeof(Action<string>));
 			}
-			RecordVedioCtr.CopyFile(path, path2, onComplete);
+			RecordVedioCtr.CopyFile(sourcePath, destPath, onComplete);
 			result = 0;
 		}
 		catch (Exception e)

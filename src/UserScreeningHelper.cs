@@ -22,7 +22,7 @@ public class UserScreenSDKFile
 public class UserScreeningHelper : MonoBehaviour {
 	UserScreenSDKFile _UserScreenSDKFile=null;
 
-	static UserScreeningHelper _monoHelper;
+	static UserScreeningHelper _instance;
 	int CheckGameTimeCount=0;
 	const int iDay=7;
 	/// <summary>
@@ -39,21 +39,21 @@ public class UserScreeningHelper : MonoBehaviour {
 	{
 		get
 		{
-			if (null == _monoHelper)
+			if (null == _instance)
 			{
-				_monoHelper = FindObjectOfType(typeof(UserScreeningHelper)) as UserScreeningHelper;
+				_instance = FindObjectOfType(typeof(UserScreeningHelper)) as UserScreeningHelper;
 				
-				if (null == _monoHelper)
+				if (null == _instance)
 				{
 					
 					GameObject go = new GameObject();
-					_monoHelper = go.AddComponent<UserScreeningHelper>();
+					_instance = go.AddComponent<UserScreeningHelper>();
 					
 				}
 				
-				return _monoHelper;
+				return _instance;
 			}
-			return _monoHelper;
+			return _instance;
 		}
 	}
 
@@ -226,13 +226,13 @@ public class UserScreeningHelper : MonoBehaviour {
 	{
 	// Seconds or milliseconds since the Unix epoch in UTC, rounded by Convert.ToInt64.
 	TimeSpan ts = (DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0));   
-	long stic;
+	long timeStamp;
 
 	if(bSecondsflag==true)
-		stic=Convert.ToInt64(ts.TotalSeconds);
+		timeStamp=Convert.ToInt64(ts.TotalSeconds);
 	else 
-		stic=Convert.ToInt64(ts.TotalMilliseconds);
-	return stic;
+		timeStamp=Convert.ToInt64(ts.TotalMilliseconds);
+	return timeStamp;
 	}
 
 	string GetKey(int type)
