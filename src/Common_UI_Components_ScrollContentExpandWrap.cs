@@ -745,8 +745,7 @@ public class Common_UI_Components_ScrollContentExpandWrap
 			o = ToLua.ToObject(L, 1);
 			ScrollContentExpand obj = (ScrollContentExpand)o;
 			Action<int> ret = obj.onScrollOutRemoveAsycnTask;
-			// The cast selects the delegate overload of Push.
-			ToLua.Push(L, (Delegate)ret);
+			ToLua.Push(L, ret);
 			return 1;
 		}
 		catch (Exception e)
@@ -765,7 +764,7 @@ public class Common_UI_Components_ScrollContentExpandWrap
 			o = ToLua.ToObject(L, 1);
 			ScrollContentExpand obj = (ScrollContentExpand)o;
 			Action<List<int>> ret = obj.onRepositionOutRemoveAsycnTask;
-			ToLua.Push(L, (Delegate)ret);
+			ToLua.Push(L, ret);
 			return 1;
 		}
 		catch (Exception e)
@@ -802,8 +801,7 @@ public class Common_UI_Components_ScrollContentExpandWrap
 			o = ToLua.ToObject(L, 1);
 			ScrollContentExpand obj = (ScrollContentExpand)o;
 			UnityEngine.UI.ScrollRect ret = obj.scrollRect;
-			// The cast selects the UnityEngine.Object overload of Push.
-			ToLua.Push(L, (UnityEngine.Object)ret);
+			ToLua.Push(L, ret);
 			return 1;
 		}
 		catch (Exception e)

@@ -125,7 +125,7 @@ public class Common_Util_TimerHelperWrap
 			ToLua.CheckArgsCount(L, 0);
 			Common.Util.TimerHelper o = Common.Util.TimerHelper.getInst();
 			// Before Awake has run, this pushes nil.
-			ToLua.Push(L, (UnityEngine.Object)o);
+			ToLua.Push(L, o);
 			return 1;
 		}
 		catch (Exception e)

@@ -26,7 +26,7 @@ public class Common_Util_TransformUtilWrap
 				System.Type arg0 = (System.Type)ToLua.ToObject(L, 1);
 				UnityEngine.Transform arg1 = (UnityEngine.Transform)ToLua.ToObject(L, 2);
 				UnityEngine.Transform o = Common.Util.TransformUtil.Find(arg0, arg1);
-				ToLua.Push(L, (UnityEngine.Object)o);
+				ToLua.Push(L, o);
 				return 1;
 			}
 			else if (count == 3 && TypeChecker.CheckTypes(L, 1, typeof(string), typeof(UnityEngine.Transform), typeof(bool)))
@@ -36,7 +36,7 @@ public class Common_Util_TransformUtilWrap
 				// Only nil and false read as false.
 				bool arg2 = LuaDLL.lua_toboolean(L, 3);
 				UnityEngine.Transform o = Common.Util.TransformUtil.Find(arg0, arg1, arg2);
-				ToLua.Push(L, (UnityEngine.Object)o);
+				ToLua.Push(L, o);
 				return 1;
 			}
 			else
@@ -60,7 +60,7 @@ public class Common_Util_TransformUtilWrap
 			UnityEngine.Transform arg0 = (UnityEngine.Transform)ToLua.CheckUnityObject(L, 1, typeof(UnityEngine.Transform));
 			int arg1 = (int)LuaDLL.luaL_checknumber(L, 2);
 			UnityEngine.Transform o = Common.Util.TransformUtil.SwitchLayer(arg0, arg1);
-			ToLua.Push(L, (UnityEngine.Object)o);
+			ToLua.Push(L, o);
 			return 1;
 		}
 		catch (Exception e)

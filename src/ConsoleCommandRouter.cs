@@ -28,8 +28,7 @@ public class ConsoleCommandRouter : MonoBehaviour
         string[] split = commandAndArgs.Split(' ');
         string command = split[0];
         string[] args = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Skip(split, 1));
-        ConsoleCommandsRepository repository = ConsoleCommandsRepository.Instance;
-        repository.ExecuteCommand(command, args, this.EmptyLog);
+        ConsoleCommandsRepository.Instance.ExecuteCommand(command, args, this.EmptyLog);
     }
 
     float currentLoopTime = 0f;
@@ -61,8 +60,7 @@ public class ConsoleCommandRouter : MonoBehaviour
     {
         if (args.Length == 1)
         {
-            float time = System.Convert.ToSingle(args[0]);
-            Time.timeScale = time;
+            Time.timeScale = System.Convert.ToSingle(args[0]);
             return OK;
         }
         return "need 1 param";

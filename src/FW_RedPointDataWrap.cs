@@ -24,9 +24,9 @@ public class FW_RedPointDataWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 			// Only a no-argument New is bound, and any argument raises a Lua error.
-			if (num == 0)
+			if (count == 0)
 			{
 				FW_RedPointData o = new FW_RedPointData();
 				ToLua.PushObject(L, o);

@@ -30,9 +30,9 @@ public class FW_RedPointSystemWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 			// As with the data wrapper, only the zero-argument New is accepted.
-			if (num == 0)
+			if (count == 0)
 			{
 				FW_RedPointSystem o = new FW_RedPointSystem();
 				ToLua.PushObject(L, o);

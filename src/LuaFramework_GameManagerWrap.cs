@@ -362,16 +362,16 @@ public class LuaFramework_GameManagerWrap
 				// Removal matches by Lua function identity, not delegate equality. Each += wraps
 				// the function in a new delegate, so the invocation list is searched for the
 				// wrapper whose LuaDelegate holds the same function.
-				Action<string> d2 = (Action<string>)LuaMisc.GetEventHandler(gameManager, typeof(LuaFramework.GameManager), "onLogger");
-				Delegate[] invocationList = d2.GetInvocationList();
+				Action<string> d = (Action<string>)LuaMisc.GetEventHandler(gameManager, typeof(LuaFramework.GameManager), "onLogger");
+				Delegate[] invocationList = d.GetInvocationList();
 				LuaState state = LuaState.Get(L);
 				for (int i = 0; i < invocationList.Length; i++)
 				{
-					d2 = (Action<string>)invocationList[i];
-					LuaDelegate luaDelegate = d2.Target as LuaDelegate;
+					d = (Action<string>)invocationList[i];
+					LuaDelegate luaDelegate = d.Target as LuaDelegate;
 					if (luaDelegate != null && luaDelegate.func == eventObject.func)
 					{
-						gameManager.onLogger -= d2;
+						gameManager.onLogger -= d;
 						// Released with a delay rather than at once, since the handler's function
 						// may still be in use while this call runs.
 						state.DelayDispose(luaDelegate.func);

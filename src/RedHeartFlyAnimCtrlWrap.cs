@@ -52,11 +52,11 @@ public class RedHeartFlyAnimCtrlWrap
 	{
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 			// Overloads are picked by argument count with the receiver included: 2 means (count)
 			// and 3 means (count, cup type). Any other count or type mix falls through to the
 			// error below.
-			if (num == 2 && TypeChecker.CheckTypes(L, 1, typeof(RedHeartFlyAnimCtrl), typeof(int)))
+			if (count == 2 && TypeChecker.CheckTypes(L, 1, typeof(RedHeartFlyAnimCtrl), typeof(int)))
 			{
 				RedHeartFlyAnimCtrl redHeartFlyAnimCtrl = (RedHeartFlyAnimCtrl)ToLua.ToObject(L, 1);
 				// lua_tonumber does not raise on a bad value. CheckTypes above already confirmed a
@@ -67,12 +67,12 @@ public class RedHeartFlyAnimCtrlWrap
 				// nothing.
 				return 0;
 			}
-			if (num == 3 && TypeChecker.CheckTypes(L, 1, typeof(RedHeartFlyAnimCtrl), typeof(int), typeof(string)))
+			if (count == 3 && TypeChecker.CheckTypes(L, 1, typeof(RedHeartFlyAnimCtrl), typeof(int), typeof(string)))
 			{
-				RedHeartFlyAnimCtrl redHeartFlyAnimCtrl2 = (RedHeartFlyAnimCtrl)ToLua.ToObject(L, 1);
-				int iCupCount2 = (int)LuaDLL.lua_tonumber(L, 2);
+				RedHeartFlyAnimCtrl redHeartFlyAnimCtrl = (RedHeartFlyAnimCtrl)ToLua.ToObject(L, 1);
+				int iCupCount = (int)LuaDLL.lua_tonumber(L, 2);
 				string sCupType = ToLua.ToString(L, 3);
-				redHeartFlyAnimCtrl2.PlayFlyCupAnimEvent(iCupCount2, sCupType);
+				redHeartFlyAnimCtrl.PlayFlyCupAnimEvent(iCupCount, sCupType);
 				return 0;
 			}
 			// luaL_throw raises a Lua error and does not return normally. The return only
@@ -148,11 +148,11 @@ public class RedHeartFlyAnimCtrlWrap
 			ToLua.CheckArgsCount(L, 2);
 			// A non-Unity value at either index fails this cast. The catch below then reports it
 			// as a Lua error.
-			UnityEngine.Object obj = (UnityEngine.Object)ToLua.ToObject(L, 1);
-			UnityEngine.Object obj2 = (UnityEngine.Object)ToLua.ToObject(L, 2);
+			UnityEngine.Object x = (UnityEngine.Object)ToLua.ToObject(L, 1);
+			UnityEngine.Object y = (UnityEngine.Object)ToLua.ToObject(L, 2);
 			// This uses UnityEngine.Object equality, so a destroyed component compares equal to
 			// nil even though the Lua userdata still exists.
-			bool b = obj == obj2;
+			bool b = x == y;
 			LuaDLL.lua_pushboolean(L, b);
 			return 1;
 		}

@@ -18,8 +18,7 @@ namespace LuaFramework
     {
         public static string GetLocalizedSkinThemeName(int InSkinThemeID)
         {
-            string retStr = string.Empty;
-            return retStr;
+            return string.Empty;
         }
 
         /// <summary>
@@ -31,8 +30,7 @@ namespace LuaFramework
         {
             object[] objs = Util.CallMethod("DataManager", luaMethodName, InID);
             LuaTable lt = (LuaTable)objs[0];
-            object Ret = lt[MemberName];
-            return (T)Ret;
+            return (T)lt[MemberName];
         }
 
         /// <summary>
@@ -194,25 +192,16 @@ namespace LuaFramework
         /// </summary>
         public static string GetLocalizedStr(string InKey)
         {
-            object localizedVal;
-            localizedVal = Util.CallMethod("LocalizationManager", "Localize", InKey)[0];
-
-            return Convert.ToString(localizedVal);
+            return Convert.ToString(Util.CallMethod("LocalizationManager", "Localize", InKey)[0]);
         }
 
         public static LuaTable GetArenaByCupNum(int InCupNum)
         {
-            LuaTable lt;
-            lt = (LuaTable)Util.CallMethod("DataManager", "GetArenaByCupNum", InCupNum)[0];
-
-            return lt;
+            return (LuaTable)Util.CallMethod("DataManager", "GetArenaByCupNum", InCupNum)[0];
         }
         public static LuaTable GetArenaByArenaID(int InArenaID)
         {
-            LuaTable lt;
-            lt = (LuaTable)Util.CallMethod("DataManager", "GetArenaByArenaID", InArenaID)[0];
-
-            return lt;
+            return (LuaTable)Util.CallMethod("DataManager", "GetArenaByArenaID", InArenaID)[0];
         }
 
         public static int GetArenaIDByCupNum(int InCupNum)
@@ -245,26 +234,22 @@ namespace LuaFramework
 
         public static LuaTable GetRoutePrizeByCupNum(int iCupNum)
         {
-            LuaTable lt = (LuaTable)Util.CallMethod("DataManager", "GetRoutePrizeByCupNum", iCupNum)[0];
-            return lt;
+            return (LuaTable)Util.CallMethod("DataManager", "GetRoutePrizeByCupNum", iCupNum)[0];
         }
 
         public static LuaTable GetNextRoutePrizeByCupNum(int iCupNum)
         {
-            LuaTable lt = (LuaTable)Util.CallMethod("DataManager", "GetNextRoutePrizeByCupNum", iCupNum)[0];
-            return lt;
+            return (LuaTable)Util.CallMethod("DataManager", "GetNextRoutePrizeByCupNum", iCupNum)[0];
         }
 
         public static int GetNextRoutePrizeCupNum(int iCupNumLimit)
         {
-            int iCupNum = Convert.ToInt32(Util.CallMethod("DataManager", "GetNextRoutePrizeCupNum", iCupNumLimit)[0]);
-            return iCupNum;
+            return Convert.ToInt32(Util.CallMethod("DataManager", "GetNextRoutePrizeCupNum", iCupNumLimit)[0]);
         }
 
         public static int GetLastRoutePrizeCupNum(int iCupNumLimit)
         {
-            int iCupNum = Convert.ToInt32(Util.CallMethod("DataManager", "GetLastRoutePrizeCupNum", iCupNumLimit)[0]);
-            return iCupNum;
+            return Convert.ToInt32(Util.CallMethod("DataManager", "GetLastRoutePrizeCupNum", iCupNumLimit)[0]);
         }
 
         /// <summary>
@@ -279,9 +264,7 @@ namespace LuaFramework
 
         public static LuaTable GetShipUpgradeInfo(int inLevel)
         {
-            LuaTable lt = (LuaTable)Util.CallMethod("DataManager", "GetShipUpgradeInfo", inLevel)[0];
-
-            return lt;
+            return (LuaTable)Util.CallMethod("DataManager", "GetShipUpgradeInfo", inLevel)[0];
         }
         
         /// <summary>
@@ -290,14 +273,14 @@ namespace LuaFramework
         /// </summary>
         public static int[] ConvertLuaTableToIntList(LuaTable rt)
         {
-            object[] die = rt.ToArray();
-            int[] m_showRedit = new int[die.Length];
-            for (int i = 0; i < m_showRedit.Length; i++)
+            object[] results = rt.ToArray();
+            int[] retIDs = new int[results.Length];
+            for (int i = 0; i < retIDs.Length; i++)
             {
-                m_showRedit[i] = Convert.ToInt32(die[i]);
+                retIDs[i] = Convert.ToInt32(results[i]);
             }
 
-            return m_showRedit;
+            return retIDs;
         }
 
         public static int GetShipSkinGroupUsagePeriod(int InShipSkinGroupID)
@@ -428,11 +411,11 @@ namespace LuaFramework
         public static List<int> GetRandomChipIDs(int inCount)
         {
             LuaTable rt = (LuaTable)Util.CallMethod("DataManager", "GetRandomChipIDsByInCount", inCount)[0];
-            object[] die = rt.ToArray();
-            int[] res = new int[die.Length];
+            object[] results = rt.ToArray();
+            int[] res = new int[results.Length];
             for (int i = 0; i < res.Length; i++)
             {
-                res[i] = Convert.ToInt32(die[i]);
+                res[i] = Convert.ToInt32(results[i]);
             }
 
             return res.ToList<int>();
@@ -725,8 +708,7 @@ namespace LuaFramework
             {
                 retpos[i] = Convert.ToSingle(results[i]);
             }
-            Vector3 pos = new Vector3(retpos[0], retpos[1], retpos[2]);
-            return pos;
+            return new Vector3(retpos[0], retpos[1], retpos[2]);
         }
 
         /// <summary>
