@@ -837,7 +837,6 @@ public class PolyPiecePreview : MonoBehaviour
         Vector3 minXVertex = targetTrianglesPosInfo[0];
         Vector3 minYVertex = targetTrianglesPosInfo[0];
         Vector3 maxYVertex = targetTrianglesPosInfo[0];
-        // After the loop each variable holds the vertex with the extreme x or y its name says.
         foreach (var info in targetTrianglesPosInfo)
         {
             if (maxXVertex.x < info.x)
